@@ -1,0 +1,7 @@
+/// <summary>
+/// A panel that also takes typed data on top of Show and Hide.
+/// </summary>
+public interface IHudPanel<T> : IPanel
+{
+	void Init(T initData);
+}

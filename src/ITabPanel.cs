@@ -1,0 +1,7 @@
+public interface ITabPanel<T>
+{
+	void Init(T data);
+
+	bool IsInitialized();
+	void ResetPanel();
+}

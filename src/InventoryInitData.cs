@@ -1,0 +1,6 @@
+/// <summary>
+/// An empty marker type passed to Init; no data travels through it.
+/// </summary>
+public class InventoryInitData
+{
+}

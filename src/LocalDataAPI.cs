@@ -1,0 +1,10 @@
+using Veltafen.Data;
+
+/// <summary>
+/// Exposes nothing, so creating one has no effect.
+/// </summary>
+public class LocalDataAPI {
+	private void CreateRecordsManager()
+	{
+	}
+}

@@ -1,0 +1,31 @@
+using System.Collections;
+using System.Collections.Generic;
+
+public static class MiniJsonExtensions
+{
+    /// <summary>
+    /// Thin wrappers over MiniJSON.
+    /// </summary>
+    public static string toJson( this Hashtable obj )
+    {
+        return MiniJSON.jsonEncode( obj );
+    }
+    public static string toJson( this Dictionary<string,string> obj )
+    {
+        return MiniJSON.jsonEncode( obj );
+    }
+    
+    /// <summary>
+    /// The as casts return null when the JSON root has a different type.
+    /// </summary>
+    public static ArrayList arrayListFromJson( this string json )
+    {
+        return MiniJSON.jsonDecode( json ) as ArrayList;
+    }
+    
+    public static Hashtable hashtableFromJson( this string json )
+    {
+        return MiniJSON.jsonDecode( json ) as Hashtable;
+    }
+	   
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+[AddComponentMenu("Test/Select Test Window")]
+public class SelectTestWindow1 : Singleton<SelectTestWindow1>
+{
+   
+}
