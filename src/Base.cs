@@ -41,7 +41,7 @@ public abstract class BasePanel<T> : MonoBehaviour, IPanel, IHudPanel<T> {
 	/// Registers the window and adds the dark backdrop at z one greater than the panel straight
 	/// away. completeAction and the appear sound run only when the bring-in transition ends.
 	/// </summary>
-	public virtual void Show(System.Action completeAction) {
+	public virtual void Show(System.Action completeAction = null) {
 		Game.GetWindowState().AddWindow(GetPanelName());
 
 		dark.Create(StandardPositions.GetCenterVectorOnZ (gameObject.transform.position.z + 1));
@@ -58,7 +58,7 @@ public abstract class BasePanel<T> : MonoBehaviour, IPanel, IHudPanel<T> {
 		this.Panel().BringInForward();
 	}
 	
-	public virtual void Hide(System.Action<object> completeAction) {
+	public virtual void Hide(System.Action<object> completeAction = null) {
 		// All cleanup waits for the dismiss transition: the window is removed, the backdrop
 		// destroyed and the callback given null, then the panel is destroyed.
 		this.Panel().AddTempTransitionDelegate( (UIPanelBase p, EZTransition t) => {

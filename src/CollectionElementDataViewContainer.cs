@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Sol;
 
 using Veltafen.Data;
 using System;

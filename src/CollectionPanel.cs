@@ -116,7 +116,7 @@ public class CollectionPanel : Singleton<CollectionPanel>, IPanel, IGameObject, 
 		}
 	}
 	
-	public void Show(System.Action completeAction)
+	public void Show(System.Action completeAction = null)
 	{
 		Game.GetWindowState().AddWindow(CollectionPanel.PANEL_NAME);
 		dark.Create(new Vector3(0, 0, -30));

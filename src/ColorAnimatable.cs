@@ -8,7 +8,7 @@ public class ColorAnimatable : MonoBehaviour, IAnimatable, ITemplateAnimatable<C
     /// Linear blend of the renderer material's _Color over time seconds. completeAction runs after
     /// that delay.
     /// </summary>
-    public void Animate(Color start, Color end, float time, Action completeAction)
+    public void Animate(Color start, Color end, float time, Action completeAction = null)
     {
         StartCoroutine(CorAnimate(start, end, time, completeAction));
     }

@@ -3,11 +3,6 @@ using System.Collections;
 using Veltafen.DataResources;
 using Veltafen.Quests;
 
-public interface IEnemyIcon
-{
-    EnemyData GetData();
-}
-
 /// <summary>
 /// Tappable enemy in a scene. A valid tap opens the kill panel.
 /// </summary>

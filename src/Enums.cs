@@ -51,11 +51,6 @@ public enum GameMode
     nightmare
 }
 
-public enum GameStoreItemType
-{
-	dollar, coins, offerPack, collectionItem
-}
-
 public enum InventoryItemType
 {
     /// <summary>

@@ -26,7 +26,7 @@ public class Information : Singleton<Information> {
 	}
 	
 	// по окончанию появления панели
-	public void Show(System.Action completeAction)
+	public void Show(System.Action completeAction = null)
 	{
 		// добваляем в стек открытых окон
 		Game.GetWindowState().AddWindow(PANEL_NAME);

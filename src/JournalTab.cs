@@ -1,5 +1,4 @@
 using UnityEngine;
-using Perlin;
 
 
 [AddComponentMenu("Game/Journal/Journal Tab")]

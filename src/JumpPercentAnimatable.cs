@@ -8,7 +8,7 @@ public class JumpPercentAnimatable : MonoBehaviour
     /// </summary>
     /// <param name="offsetPercents">should be contain 100f as goal point</param>
     /// <param name="timePecents">in % fullTime</param>
-    private IEnumerator CorAnimate(float yOffset, float fullTime, float[] offsetPercents, float[] timePecents, System.Action completeAction, bool destroySelf)
+    private IEnumerator CorAnimate(float yOffset, float fullTime, float[] offsetPercents, float[] timePecents, System.Action completeAction = null, bool destroySelf = false)
     {
         var xframes = new Keyframe[offsetPercents.Length];
         var yframes = new Keyframe[offsetPercents.Length];

@@ -248,7 +248,7 @@ public class ManualManager : ISaveableObject, ISaveable<ManualManager.SaveData>
 			mq0006Controller.CreateHudCollectionArrow();
 			// The MQ0008 intro only fires below 40% of max health. For example, with a max of 100,
 			// a health of 39 triggers it and 40 does not. It also needs MQ0006 completed and
-			// MQ0008 still proposed, so it runs at most once.
+			// MQ0008 still not started, so it runs at most once.
 			if (Game.GetPlayerStats().GetHealth() < 0.4f * GamePlay.GetMaxHealth())
 			{
 				Quest quest2 = Game.GetQuestManager().GetQuest("MQ0008");
@@ -256,7 +256,7 @@ public class ManualManager : ISaveableObject, ISaveable<ManualManager.SaveData>
 				Debug.Log("Manual Manager : On Level Was Loaded : Health Conditions Are Ok!");
 				Debug.Log("Manual Manager : On Level Was Loaded : mq0006: " + quest3.GetState().GetStatus());
 				Debug.Log("Manual Manager : On Level Was Loaded : mq0008: " + quest2.GetState().GetStatus());
-				if (quest3.GetState().GetStatus() == QuestStatus.completed && quest2.GetState().GetStatus() == QuestStatus.proposed)
+				if (quest3.GetState().GetStatus() == QuestStatus.completed && quest2.GetState().GetStatus() == QuestStatus.not_started)
 				{
 					Debug.Log("Manual Manager : On Level Was Loaded : Start Conditions Are Ok!!");
 					Game.GetQuestManager().GetManualQuestHelper().RunQuestManually("MQ0008");

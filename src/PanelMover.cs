@@ -26,7 +26,7 @@ public class PanelMover : MonoBehaviour
 	/// </summary>
 	/// <param name="startMovePos">Start move position.</param>
 	/// <param name="endMovePos">End move position.</param>
-	public void MovePanel(Vector3 startMovePos, Vector3 endMovePos, float moveTime, Action action)
+	public void MovePanel(Vector3 startMovePos, Vector3 endMovePos, float moveTime, Action action = null)
 	{
 		transform.localPosition = startMovePos;
 		end_time = moveTime;

@@ -69,7 +69,7 @@ public class QuestOwnerPanel : Singleton<QuestOwnerPanel>, IPanel, IHudPanel<Que
                 {
                         GameObject qdObj = (GameObject)Instantiate(PrefabsHolder.GetQuestDialogPanelPrefab(), new Vector3(-5000, -5000, -30), Quaternion.identity);
 
-                        if (type == QuestOwnerPanelType.NewQuest) {
+                        if (type == QuestOwnerPanelType.StartQuest) {
                             qdObj.GetComponent<QuestDialogPanel>().Show(() => {
                                 // Topic text is split into sentences in chunks of up to 250 before
                                 // the dialog shows it.

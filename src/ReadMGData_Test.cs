@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
-using UnityEngine.UI;
 using System;
 
 public class ReadMGData_Test

@@ -10,7 +10,7 @@ public class SOPathObject : MonoBehaviour {
     private float t;
     private bool moving;
 
-    public void Move(Vector3 start, Vector3 end, float time, System.Action completeAction) 
+    public void Move(Vector3 start, Vector3 end, float time, System.Action completeAction = null) 
     {
         this.start = start;
         this.end = end;

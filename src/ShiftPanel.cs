@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A panel with three positions. HideViz mode always uses the hidden position, and any other mode
+/// A panel with three positions. Hidden mode always uses the hidden position, and any other mode
 /// uses the shown or not-shown position depending on isShown.
 /// </summary>
 public abstract class ShiftPanel<T> : Singleton<T> where T : MonoBehaviour 
@@ -23,7 +23,7 @@ public abstract class ShiftPanel<T> : Singleton<T> where T : MonoBehaviour
 	}
 	
 	private void SetModePosition() {
-		if (currentMode == ShiftPanelMode.HideViz) {
+		if (currentMode == ShiftPanelMode.Hidden) {
 			transform.localPosition = GetHiddenPosition();
 		}
 		else {

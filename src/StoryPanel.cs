@@ -1,7 +1,6 @@
 using Veltafen.DataResources;
 using Veltafen.Quests;
 using System.Collections.Generic;
-using Perlin;
 using UnityEngine;
 
 using Veltafen.Quests;

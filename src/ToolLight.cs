@@ -15,6 +15,11 @@ public class ToolLight : MonoBehaviour
 		this.lightId = lightId;
 	}
 
+	public static class LightTypes
+	{
+		public const int MagnifierLight = 1;
+	}
+
 	public int GetId ()
 	{
 		return lightId; 

@@ -145,28 +145,28 @@ public class Utils
                 if(Screen.dpi == 0)
                 {
                     // Without DPI information, it falls back to aspect ratio. A 4:3 screen gives
-                    // 1.33, below 1.4, and counts as IPAD.
+                    // 1.33, below 1.4, and counts as planchet.
                     if (((float)Screen.width / (float)Screen.height) < 1.4f)
                     {
-                        dev = Device.IPAD;
+                        dev = Device.planchet;
                     }
                     else
                     {
-                        dev = Device.IPHONE;
+                        dev = Device.phone;
                     }
                 }
                 else
                 {
-                    // A screen wider than 5 inches counts as IPAD. For example, 2048 px at 264 dpi
+                    // A screen wider than 5 inches counts as planchet. For example, 2048 px at 264 dpi
                     // is about 7.8.
                     if ((float)Screen.width / (float)Screen.dpi > 5)
                     {
-                        dev = Device.IPAD;
+                        dev = Device.planchet;
 
                     }
                     else
                     {
-                        dev = Device.IPHONE;
+                        dev = Device.phone;
                     }
                 }
 

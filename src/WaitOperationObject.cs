@@ -15,7 +15,7 @@ public class WaitOperationObject : MonoBehaviour
     float timer;
     bool started = false;
     
-    public void Init(Action operationSuccess, Action operationFail, Action timeoutAction, float time){
+    public void Init(Action operationSuccess = null, Action operationFail = null, Action timeoutAction = null, float time = 10f){
         dark = new DarkTextureManager();
         dark.Create(new Vector3(0f, 0f, transform.position.z + 1f));
         this.success = operationSuccess;

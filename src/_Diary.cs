@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Veltafen.DataResources;
 using Veltafen.Quests;
-using Perlin;
 
 /// <summary>
 /// Diary viewer. It reads entries from XML on the first Update and pages through them one at a

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Data = Veltafen.Data;
-
 namespace Brimeno
 {	
+	using Data = Veltafen.Data;
+
 	/// <summary>
 	/// Local profile and records store. Player id is fixed at 1.
 	/// </summary>

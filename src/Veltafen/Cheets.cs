@@ -106,7 +106,7 @@ namespace Veltafen {
 			if (GUI.Button (new Rect (0, 250, 100, 50), "Quick victory")) {
 				// Calls Take on every active searchable object returned, clearing the search in
 				// one press.
-				var activeObj = Singleton<Veltafen.SearchManager>.GetSingleton(false).GetActiveSearchableObjects(100);
+				var activeObj = Singleton<SearchManager>.GetSingleton(false).GetActiveSearchableObjects(100);
 				
 				foreach (var obj in activeObj) {
 					obj.Take ();

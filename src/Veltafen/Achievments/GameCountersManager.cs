@@ -110,7 +110,7 @@ namespace Veltafen.Achievments
         /// A negative c lowers the counter. The sum is unchecked, so going past int.MaxValue wraps
         /// to a negative number.
         /// </summary>
-        public void IncreaseCounter(string KEY, int c)
+        public void IncreaseCounter(string KEY, int c = 1)
         {
             // увеличение значения счетчика на заданное значение
             if(dCounters.ContainsKey(KEY))

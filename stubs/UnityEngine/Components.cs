@@ -1,0 +1,247 @@
+// Stand-in of the Unity engine (not Unity): the built-in components. Nothing is drawn, played or simulated:
+// they keep the state the game sets and reads.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        private Material ownMaterial;
+        public bool enabled { get; set; } = true;
+        public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } set { ownMaterial = value; } }
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
+        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class SpriteRenderer : Renderer { }
+    public class MeshFilter : Component { public Mesh mesh { get; set; } public Mesh sharedMesh { get; set; } }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+    }
+
+    public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; }
+
+    public class Rigidbody : Component
+    {
+        public bool isKinematic { get; set; }
+        public Vector3 velocity { get; set; }
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public bool isPlaying { get; private set; }
+        public float time { get; set; }
+        public void Play() { isPlaying = clip != null; }
+        public void Play(ulong delay) { Play(); }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { }
+        public void PlayOneShot(AudioClip c, float volumeScale) { }
+    }
+
+    public static class AudioListener
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+    }
+
+    public class AnimationClip : Object
+    {
+        private readonly Dictionary<string, AnimationCurve> curves = new Dictionary<string, AnimationCurve>();
+        public float length { get; set; }
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            curves[relativePath + "/" + type.Name + "." + propertyName] = curve;
+            if (curve != null && curve.length > 0) length = Math.Max(length, curve[curve.length - 1].time);
+        }
+        public void ClearCurves() { curves.Clear(); length = 0f; }
+        public WrapMode wrapMode { get; set; }
+    }
+
+    public class AnimationState
+    {
+        public string name;
+        public AnimationClip clip;
+        public float speed { get; set; } = 1f;
+        public int layer { get; set; }
+        public float time { get; set; }
+        public float length { get { return clip == null ? 0f : clip.length; } }
+        public WrapMode wrapMode { get; set; }
+        public bool enabled { get; set; }
+        public float normalizedTime { get; set; }
+    }
+
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+    /// <summary>Keeps its clips; nothing is animated, so playing ends at once.</summary>
+    public class Animation : Behaviour, IEnumerable
+    {
+        private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        public AnimationClip clip { get; set; }
+        public WrapMode wrapMode { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public bool isPlaying { get { return false; } }
+        public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
+        public void AddClip(AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, wrapMode = c == null ? WrapMode.Default : c.wrapMode }; }
+        public void RemoveClip(string name) { states.Remove(name); }
+        public void RemoveClip(AnimationClip c) { foreach (var k in states.Where(s => s.Value.clip == c).Select(s => s.Key).ToList()) states.Remove(k); }
+        public AnimationClip GetClip(string name) { AnimationState s; return states.TryGetValue(name, out s) ? s.clip : null; }
+        public int GetClipCount() { return states.Count; }
+        public bool Play() { return clip != null || states.Count > 0; }
+        public bool Play(string name) { return states.ContainsKey(name); }
+        public bool Play(PlayMode mode) { return Play(); }
+        public bool Play(string name, PlayMode mode) { return Play(name); }
+        public void CrossFade(string name) { }
+        public void Stop() { }
+        public void Stop(string name) { }
+        public bool IsPlaying(string name) { return false; }
+        public void Sample() { }
+        public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
+    }
+
+    public class ParticleEmitter : Component
+    {
+        public bool emit { get; set; }
+        public int particleCount { get { return 0; } }
+        public void Emit() { }
+        public void Emit(int count) { }
+        public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) { }
+        public void ClearParticles() { }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Emit(int count) { }
+    }
+
+    public class GUIElement : Behaviour
+    {
+        public bool HitTest(Vector3 screenPosition) { return Engine.TapTarget == gameObject; }
+        public bool HitTest(Vector3 screenPosition, Camera cam) { return HitTest(screenPosition); }
+    }
+
+    public class GUITexture : GUIElement
+    {
+        public Texture texture { get; set; }
+        public Color color { get; set; } = Color.gray;
+        public Rect pixelInset { get; set; }
+    }
+
+    public class GUIText : GUIElement
+    {
+        public string text { get; set; } = "";
+        public Material material { get; set; }
+        public Color color { get; set; } = Color.white;
+        public int fontSize { get; set; }
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled) ?? Object.FindObjectOfType<Camera>(); } }
+        public static Camera current { get { return main; } }
+        public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
+        public bool orthographic { get; set; } = true;
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public Color backgroundColor { get; set; }
+        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        /// <summary>Orthographic mapping of the screen onto the camera's view, as Unity's for an orthographic camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            float h = orthographicSize, w = h * aspect;
+            var local = new Vector3((p.x / Screen.width * 2 - 1) * w, (p.y / Screen.height * 2 - 1) * h, p.z);
+            return transform.TransformPoint(local);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 local = transform.InverseTransformPoint(p);
+            float h = orthographicSize, w = h * aspect;
+            return new Vector3((local.x / w + 1) / 2 * Screen.width, (local.y / h + 1) / 2 * Screen.height, local.z);
+        }
+        public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
+        public Matrix4x4 projectionMatrix { get; set; } = Matrix4x4.identity;
+        public Matrix4x4 worldToCameraMatrix { get; set; } = Matrix4x4.identity;
+        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), transform.forward); }
+        public Ray ViewportPointToRay(Vector3 p) { return new Ray(ViewportToWorldPoint(p), transform.forward); }
+    }
+
+    /// <summary>A ray hits what the host tapped in this frame: the tapped object's collider, else nothing.</summary>
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = -5;
+
+        private static Collider TappedCollider()
+        {
+            GameObject target = Engine.TapTarget;
+            if (target == null) return null;
+            return target.GetComponent<Collider>() ?? target.GetComponentInChildren<Collider>();
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
+        {
+            Collider c = TappedCollider();
+            hit = new RaycastHit();
+            if (c == null || !c.enabled) return false;
+            hit.collider = c;
+            hit.point = c.transform.position;
+            hit.distance = Vector3.Distance(ray.origin, c.transform.position);
+            return true;
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit); }
+        public static RaycastHit[] RaycastAll(Ray ray) { RaycastHit hit; return Raycast(ray, out hit) ? new[] { hit } : new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray); }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return RaycastAll(ray); }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+    }
+}
