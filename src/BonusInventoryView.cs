@@ -129,7 +129,7 @@ public class BonusInventoryView : MonoBehaviour, IGameObject, ITransactionHolder
 			this.moneyIcon.gameObject.SetActiveRecursively(true);
 			this.priceText.gameObject.SetActiveRecursively(true);
 			// Every money type other than gold is shown with the silver icon.
-			if (this.data.GetMoneyType() == MoneyType.GOLD)
+			if (this.data.GetMoneyType() == MoneyType.gold)
 			{
 				this.moneyIcon.SetTex(TexturesHolder.GetGoldTexture());
 			}

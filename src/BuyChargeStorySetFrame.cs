@@ -26,7 +26,7 @@ public class BuyChargeStorySetFrame : MonoBehaviour, IGameObject, IDataView<Stor
         buyButton.SetValueChangedDelegate(OnBuy);
         priceText.Text = data.GetChargeItem().GetPrice().ToString();
 
-        if (data.GetChargeItem().GetMoneyType() == MoneyType.Gold)
+        if (data.GetChargeItem().GetMoneyType() == MoneyType.gold)
         {
             moneyTypeSprite.SetTex(TexturesHolder.GetGold2Texture());
         }

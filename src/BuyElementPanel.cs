@@ -60,7 +60,7 @@ public class BuyElementPanel : BasePanel<IStoreElementData>
         itemPrice.Text = initData.GetPrice().ToString();
 
         // Any money type other than Gold shows the silver icon.
-        if (initData.GetMoneyType() == MoneyType.Gold)
+        if (initData.GetMoneyType() == MoneyType.gold)
         {
             moneyIcon.SetTex(TexturesHolder.GetGoldTexture());
         }

@@ -9,7 +9,7 @@ public class BuyToolInSearchTransaction : ITransaction<ToolData> {
 	
     public void Transaction (ToolData product) {
 
-        if(product.GetMoneyType() == MoneyType.btl) {
+        if(product.GetMoneyType() == MoneyType.gold) {
             // The balance is checked before charging, so gold never goes below zero here; with too
             // little gold the bank opens instead.
             if(Game.GetPlayerStats().GetGold() >= product.GetPrice()) {

@@ -37,8 +37,8 @@ public class BuyToolPanel : BasePanel<ToolData>
         itemIcon.SetTex(initData.GetTexture());
         itemPrice.Text = initData.GetPrice().ToString();
 
-        // Only MoneyType.money shows the gold icon; every other type shows silver.
-        if(initData.GetMoneyType() == MoneyType.money)
+        // Only MoneyType.gold shows the gold icon; every other type shows silver.
+        if(initData.GetMoneyType() == MoneyType.gold)
         {
             moneyIcon.SetTex(TexturesHolder.GetGoldTexture ());
         }

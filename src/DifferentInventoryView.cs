@@ -99,7 +99,7 @@ public class DifferentInventoryView : MonoBehaviour, IGameObject, IDataView<Diff
 			// re-enabled.
 			this.moneyIcon.gameObject.SetActiveRecursively(true);
 			this.priceText.gameObject.SetActiveRecursively(true);
-			if (this.data.GetMoneyType() == MoneyType.GOLD)
+			if (this.data.GetMoneyType() == MoneyType.gold)
 			{
 				this.moneyIcon.SetTex(TexturesHolder.GetGoldTexture());
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Veltafen.Data;
-using Veltafen.Data.StoreResources;
 using Veltafen.DataResources;
 
 /// <summary>

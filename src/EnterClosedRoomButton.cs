@@ -33,7 +33,7 @@ public class EnterClosedRoomButton : MonoBehaviour, IGameObject, IDataView<int>
 			Location loc = Res.GetLocationManager().GetLocation(data);
 			
 			// Only this money type is handled; any other unlock type does nothing on click.
-			if(loc.GetUnlockInfo().GetMoneyType() == Veltafen.Data.StoreResources.CostItem.MoneyType.FITC)
+			if(loc.GetUnlockInfo().GetMoneyType() == MoneyType.gold)
 			{
 				if(Game.GetPlayerStats().GetGold() >= loc.GetUnlockInfo().GetPrice())
 				{

@@ -112,7 +112,7 @@ public class FoodInventoryView : MonoBehaviour, IGameObject, ITransactionHolder<
 			this.priceText.GetComponent<DisableSafeOnEnable>().SetNeedDisable(false);
 			this.moneyIcon.gameObject.SetActiveRecursively(true);
 			this.priceText.gameObject.SetActiveRecursively(true);
-			if (this.data.GetMoneyType() == MoneyType.GOLD)
+			if (this.data.GetMoneyType() == MoneyType.gold)
 			{
 				this.moneyIcon.SetTex(TexturesHolder.GetGoldTexture());
 			}

@@ -90,7 +90,7 @@ public class IngredientInventoryView : MonoBehaviour, IGameObject, IDataView<Ing
 			});
 			this.moneyIcon.gameObject.SetActiveRecursively(true);
 			this.priceText.gameObject.SetActiveRecursively(true);
-			if (this.data.GetMoneyType() == MoneyType.GOLD)
+			if (this.data.GetMoneyType() == MoneyType.gold)
 			{
 				this.moneyIcon.SetTex(TexturesHolder.GetGoldTexture());
 			}

@@ -44,7 +44,7 @@ public class IngredientStoreView : UnityEngine.MonoBehaviour, IGameObject, ITran
 	    // Full-texture UVs, so the whole picture shows.
 	    viewSprite.SetUVs(new UnityEngine.Rect(0.0f, 0.0f, 1.0f, 1.0f));
 	    // Every money type other than GOLD shows the silver icon.
-	    if(data.GetMoneyType() == MoneyType.GOLD)
+	    if(data.GetMoneyType() == MoneyType.gold)
 	    {
 		moneySprite.SetTexture(TexturesHolder.GetGoldTexture());
 		moneySprite.SetUVs(new UnityEngine.Rect(0.0f, 0.0f, 1.0f, 1.0f));

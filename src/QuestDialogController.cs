@@ -54,7 +54,7 @@ public class QuestDialogController : MonoBehaviour
 
     void OnQuestStarted(Quest q)
     {
-        if (q.GetData().GetQuestType() == QuestType.charge_story)
+        if (q.GetData().GetQuestType() == QuestType.charge_story_collection)
         {
             print("story quest started");
             StartCoroutine(CorShowDialog(q, QuestOwnerPanelType.StartQuest));
@@ -63,7 +63,7 @@ public class QuestDialogController : MonoBehaviour
 
     void OnQuestCompleted(Quest q)
     {
-        if (q.GetData().GetQuestType() == QuestType.charge_story)
+        if (q.GetData().GetQuestType() == QuestType.charge_story_collection)
         {
             StartCoroutine(CorShowDialog(q, QuestOwnerPanelType.CompleteQuest));
         }

@@ -16,7 +16,7 @@ public class ReloadPlayersSystem : MonoBehaviour
     {
         timerText.Text = "00:00:00";
         priceText.Text = reloadPrice.ToString();
-        if (reloadMoneyType == MoneyType.Gold)
+        if (reloadMoneyType == MoneyType.gold)
         {
             moneyTypeSprite.SetTex(TexturesHolder.GetGoldTexture());            
         }

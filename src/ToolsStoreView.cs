@@ -30,7 +30,7 @@ public class ToolsStoreView : MonoBehaviour, IGameObject, ITransactionHolder<ISt
 			viewSprite.SetTexture(data.GetTexture());
 			viewSprite.SetUVs(new Rect(0f, 0f, 1f, 1f));
 
-			if (data.GetMoneyType() == MoneyType.Gold)
+			if (data.GetMoneyType() == MoneyType.gold)
             {
 				moneySprite.SetTexture(TexturesHolder.GetGoldTexture());
 				moneySprite.SetUVs(new Rect(0f, 0f, 1f, 1f));

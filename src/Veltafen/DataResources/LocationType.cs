@@ -8,6 +8,16 @@ namespace Veltafen.DataResources
 		root,
 		hallway,
 		search,
-		loader
+		loader,
+		Start,
+		map,
+		home,
+		hangar,
+		cabinet,
+		deliveryRoom,
+		list,
+		main_hallway,
+		office,
+		room
 	}
 }

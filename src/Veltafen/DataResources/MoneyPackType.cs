@@ -10,6 +10,8 @@ namespace Veltafen.DataResources
 		medium,
 		large,
 		verylarge,
-		giant
+		giant,
+		mini,
+		test
 	}
 }

@@ -39,6 +39,7 @@ namespace Veltafen.Quests
         find_object,
         tutorial,
         charge_collection,
-        manual
+        manual,
+        levelly
 	}
 }

@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Veltafen.DataResources
+{
+	/// <summary>
+	/// An enemy of Data/npc: where it stands in each room and mode (its paths), what kills it, its chance and
+	/// the level it needs, its reward and its pictures.
+	/// </summary>
+	public class EnemyData : BaseNpc
+	{
+		public class EnemyPath
+		{
+			public int RoomId;
+			public GameMode GameMode;
+			public string PrefabPath;
+			public Vector3 Position;
+		}
+
+		private string id;
+		private string nameId;
+		private int prob;
+		private EnemyEffect effect;
+		private string weaponId;
+		private int minPlayerLevel;
+		private List<Reward> rewards;
+		private string mapIconPath;
+		private List<EnemyPath> paths;
+		private string descriptionId;
+		private string panelTexture;
+		private string planIconPath;
+		private int tag;
+		private string roomNameTexture;
+		private string killTextId;
+		private string dbTextId;
+		private string infoTexture;
+		private string listIconPath;
+
+		public EnemyData(string id, string nameId, int prob, EnemyEffect effect, string weaponId, int minPlayerLevel, List<Reward> rewards,
+		                 string mapIconPath, List<EnemyPath> paths, string descriptionId, string panelTexture, string planIconPath, int tag,
+		                 string roomNameTexture, string killTextId, string dbTextId, string infoTexture, string listIconPath)
+		{
+			this.id = id;
+			this.nameId = nameId;
+			this.prob = prob;
+			this.effect = effect;
+			this.weaponId = weaponId;
+			this.minPlayerLevel = minPlayerLevel;
+			this.rewards = rewards;
+			this.mapIconPath = mapIconPath;
+			this.paths = paths;
+			this.descriptionId = descriptionId;
+			this.panelTexture = panelTexture;
+			this.planIconPath = planIconPath;
+			this.tag = tag;
+			this.roomNameTexture = roomNameTexture;
+			this.killTextId = killTextId;
+			this.dbTextId = dbTextId;
+			this.infoTexture = infoTexture;
+			this.listIconPath = listIconPath;
+		}
+
+		public override string GetId() { return id; }
+		public override string GetName() { return Localization.GetText(nameId); }
+		public string GetDescription() { return Localization.GetText(descriptionId); }
+		public string GetKillText() { return Localization.GetText(killTextId); }
+		public string GetDbText() { return Localization.GetText(dbTextId); }
+		/// <summary>The chance, in percent, that the enemy appears.</summary>
+		public int GetProb() { return prob; }
+		public EnemyEffect GetEffect() { return effect; }
+		public string GetWeaponId() { return weaponId; }
+		public int GetMinPlayerLevel() { return minPlayerLevel; }
+		public List<Reward> GetRewards() { return rewards; }
+		public int GetTag() { return tag; }
+		public Texture2D GetPanelTexture() { return (Texture2D)Resources.Load(panelTexture, typeof(Texture2D)); }
+		public Texture2D GetRoomNameTexture() { return (Texture2D)Resources.Load(roomNameTexture, typeof(Texture2D)); }
+		public Texture2D GetInfoTexture() { return (Texture2D)Resources.Load(infoTexture, typeof(Texture2D)); }
+		public GameObject GetMapIconPrefab() { return (GameObject)Resources.Load(mapIconPath, typeof(GameObject)); }
+		public GameObject GetPlanIconPrefab() { return (GameObject)Resources.Load(planIconPath, typeof(GameObject)); }
+		public GameObject GetListIconPrefab() { return (GameObject)Resources.Load(listIconPath, typeof(GameObject)); }
+
+		/// <summary>The rooms the enemy has a place in.</summary>
+		public List<int> GetEnemyLocations()
+		{
+			return paths.ConvertAll(p => p.RoomId);
+		}
+
+		/// <summary>The prefab of its first place.</summary>
+		public override GameObject GetGamePrefab()
+		{
+			return paths.Count == 0 ? null : (GameObject)Resources.Load(paths[0].PrefabPath, typeof(GameObject));
+		}
+
+		/// <summary>Null when the enemy has no place in that room and mode.</summary>
+		public GameObject GetGamePrefab(int roomId, GameMode mode)
+		{
+			EnemyPath path = paths.Find(p => p.RoomId == roomId && p.GameMode == mode);
+			return path == null ? null : (GameObject)Resources.Load(path.PrefabPath, typeof(GameObject));
+		}
+
+		public Vector3 GetPosition(int roomId, GameMode mode)
+		{
+			EnemyPath path = paths.Find(p => p.RoomId == roomId && p.GameMode == mode);
+			return path == null ? Vector3.zero : path.Position;
+		}
+	}
+}

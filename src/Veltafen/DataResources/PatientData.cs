@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Veltafen.DataResources
+{
+	/// <summary>
+	/// A patient of Data/npc: where it stands in each room and mode, its plan icon and its reward text.
+	/// </summary>
+	public class PatientData : BaseNpc
+	{
+		public class PatientPath
+		{
+			public int RoomId;
+			public GameMode GameMode;
+			public string PrefabPath;
+			public Vector3 Position;
+		}
+
+		private string id;
+		private string nameId;
+		private List<PatientPath> paths;
+		private string planIconPath;
+		private string rewardTextId;
+
+		public PatientData(string id, string nameId, List<PatientPath> paths, string planIconPath, string rewardTextId)
+		{
+			this.id = id;
+			this.nameId = nameId;
+			this.paths = paths;
+			this.planIconPath = planIconPath;
+			this.rewardTextId = rewardTextId;
+		}
+
+		public override string GetId() { return id; }
+		public override string GetName() { return Localization.GetText(nameId); }
+		public string GetRewardText() { return Localization.GetText(rewardTextId); }
+		public GameObject GetPlanIconPrefab() { return (GameObject)Resources.Load(planIconPath, typeof(GameObject)); }
+
+		public override GameObject GetGamePrefab()
+		{
+			return paths.Count == 0 ? null : (GameObject)Resources.Load(paths[0].PrefabPath, typeof(GameObject));
+		}
+
+		/// <summary>Null when the patient has no place in that room and mode.</summary>
+		public GameObject GetGamePrefab(int roomId, GameMode mode)
+		{
+			PatientPath path = paths.Find(p => p.RoomId == roomId && p.GameMode == mode);
+			return path == null ? null : (GameObject)Resources.Load(path.PrefabPath, typeof(GameObject));
+		}
+
+		public Vector3 GetPosition(int roomId, GameMode mode)
+		{
+			PatientPath path = paths.Find(p => p.RoomId == roomId && p.GameMode == mode);
+			return path == null ? Vector3.zero : path.Position;
+		}
+	}
+}
