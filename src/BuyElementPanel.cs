@@ -111,8 +111,8 @@ public class BuyElementPanel : BasePanel<IStoreElementData>
 
     private void OnInventoryChangedCount(string itemId, int iCount, InventoryItemType itemType)
     {
-        // Only star and bonus changes for this panel's item id trigger a refresh.
-        if (itemType == InventoryItemType.star || itemType == InventoryItemType.bonus)
+        // Only tool and bonus changes for this panel's item id trigger a refresh.
+        if (itemType == InventoryItemType.tool || itemType == InventoryItemType.bonus)
         {
             if (itemId == GetPanelData().GetId())
             {
@@ -123,9 +123,9 @@ public class BuyElementPanel : BasePanel<IStoreElementData>
 
     private void OnBuyButton(IUIObject btn)
     {
-        // A star item goes through the tool transaction and a bonus through the bonus transaction.
+        // A tool goes through the tool transaction and a bonus through the bonus transaction.
         // Any other store type does nothing.
-        if (GetPanelData().GetStoreDataType() == StoreDataType.star)
+        if (GetPanelData().GetStoreDataType() == StoreDataType.tool)
         {
             toolTransaction.Transaction(GetPanelData());
         }

@@ -137,7 +137,7 @@ public class BuyToolPanel : BasePanel<ToolData>
     #region Callbacks listeners
     private void OnInventoryChangedCount(string itemId, int iCount, InventoryItemType itemType)
     {
-        if(itemType == InventoryItemType.tools)
+        if(itemType == InventoryItemType.tool)
         {
             // Only changes to this panel's own tool refresh the count.
             if(itemId == GetPanelData().GetId())

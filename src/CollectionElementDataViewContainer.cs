@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using Veltafen.DataResources;
 
 using Veltafen.Data;
 using System;

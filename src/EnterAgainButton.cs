@@ -37,7 +37,7 @@ public class EnterAgainButton : MonoBehaviour, IGameObject, IDataView<Location>
 		{
 			// The win or fail analytics for the room just finished are sent on every click, even
 			// when the player lacks the energy to enter again.
-			if(Game.GetGameState().GetLastSearchResultStatus() == InventoryManager.SearchResultStatus.WIN)
+			if(Game.GetGameState().GetLastSearchResultStatus() == SearchResultStatus.success)
 			{	
 				if(XCODE.Instance)
 				{

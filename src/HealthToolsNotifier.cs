@@ -76,7 +76,7 @@ public class HealthToolsNotifier : MonoBehaviour
 
     private void OnInventoryChanged(string id, int count, InventoryItemType itemType)
     {
-        if(itemType == InventoryItemType.tools)
+        if(itemType == InventoryItemType.tool)
         {
             StartCoroutine(CorUpdateTools());
         }

@@ -8,7 +8,7 @@ public class JumpPercentAnimatable : MonoBehaviour
     /// </summary>
     /// <param name="offsetPercents">should be contain 100f as goal point</param>
     /// <param name="timePecents">in % fullTime</param>
-    private IEnumerator CorAnimate(float yOffset, float fullTime, float[] offsetPercents, float[] timePecents, System.Action completeAction = null, bool destroySelf = false)
+    private IEnumerator CorAnimate(float yOffset, float fullTime, float[] offsetPercents, float[] timePecents, System.Action completeAction, bool destroySelf)
     {
         var xframes = new Keyframe[offsetPercents.Length];
         var yframes = new Keyframe[offsetPercents.Length];
@@ -56,7 +56,7 @@ public class JumpPercentAnimatable : MonoBehaviour
         }
     }
 
-    public void Animate(float yOffset, float fullTime, float[] offsetPercents, float[] timePercents, System.Action completeAction, bool destroySelf)
+    public void Animate(float yOffset, float fullTime, float[] offsetPercents, float[] timePercents, System.Action completeAction = null, bool destroySelf = false)
     {
         StartCoroutine(CorAnimate(yOffset, fullTime, offsetPercents, timePercents, completeAction, destroySelf));
     }

@@ -22,7 +22,7 @@ public class NumberText : MonoBehaviour
 	/// time is the duration in seconds. A time of zero shows numberNew on the first Update, because
 	/// 0/0 is NaN and fails the perc &lt; 1 test.
 	/// </summary>
-	public void SetNumber(int numberOld, int numberNew, int max, float time, NumberMode mode){
+	public void SetNumber(int numberOld, int numberNew, int max = 0, float time = 1f, NumberMode mode = NumberMode.Single){
         nOld = numberOld;
         nNew = numberNew;
         this.time = time;

@@ -48,7 +48,7 @@ public class RewardRoomManager
     /// </summary>
     public void GetRoomRewards(ExitRoomPanel.InitData data)
     {
-        if (data.Status == SearchStatus.success)
+        if (data.Status == SearchResultStatus.success)
         {
             foreach (CollectionElementData cd in data.Elements)
             {
@@ -140,7 +140,7 @@ public class RewardRoomManager
 
     private void UpdateStats()
     {
-        if (Game.GetGameState().GetLastSearchResultStatus() == SearchStatus.success)
+        if (Game.GetGameState().GetLastSearchResultStatus() == SearchResultStatus.success)
         {
             // newRank holds the room record points for this search time and location rank.
             int oldRank = 0;

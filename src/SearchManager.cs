@@ -324,7 +324,7 @@ public class SearchManager : Singleton<SearchManager> {
             Game.GetGameState().SetSearchTime(SearchTimer.GetSingleton().GetValue());
             Game.GetGameState().SetSearchRewardFlag();
             Game.GetGameState().SetSearchLocation(SceneManager.GetSingleton().GetSceneId());
-            List<ICollectionElementData> colEl = Game.GetCollectionResourceManager().
+            List<CollectionElementData> colEl = Game.GetCollectionResourceManager().
             GetCollectionElementDatasForLocationAvailableOnRank(
                 SceneManager.GetSingleton().GetSceneId(), 
                 Game.GetPlayerLocationsManager().GetLocationRank(SceneManager.GetSingleton().GetSceneId()));

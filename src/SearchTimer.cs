@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Veltafen.Utils.Debug;
 using Veltafen.DataResources;
 
 [AddComponentMenu("Search/Search Timer")]

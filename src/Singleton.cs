@@ -24,4 +24,12 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
         }
         return Singleton<T>._instance;
     }
+
+    /// <summary>
+    /// The live instance, or null when there is none; the same as GetSingleton(false).
+    /// </summary>
+    public static T Instance
+    {
+        get { return GetSingleton(false); }
+    }
 }

@@ -139,7 +139,6 @@ public class StoreBuyUseDialog : BasePanel<StoreBuyUseDialog.StoreBuyUseDialogDa
             element.GetStoreDataType() == StoreDataType.charge_element ||
             element.GetStoreDataType() == StoreDataType.charge_story_collection_element ||
             element.GetStoreDataType() == StoreDataType.weapon ||
-            element.GetStoreDataType() == StoreDataType.XZ ||
             element.GetStoreDataType() == StoreDataType.ingredient)
         {
             useButton.controlIsEnabled = false;

@@ -4,7 +4,6 @@ using UnityEngine;
 using Veltafen.DataResources;
 using Veltafen.CommonButtons;
 using Veltafen.Store;
-using Veltafen.Utils;
 using Veltafen.Awards;
 
 public class StoreTest : BaseTest

@@ -147,7 +147,7 @@ public static class TextUtils
 			return source;
 		}
 		
-		public static string ReplaceVar(string source, string variable, string val) 
+		public static string ReplaceVar(this string source, string variable, string val) 
 		{
 			return ReplaceVars(source, new string[] { variable }, new string[] { val });
 		}

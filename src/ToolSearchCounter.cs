@@ -28,7 +28,7 @@ public class ToolSearchCounter : MonoBehaviour {
     /// </summary>
     void OnInventoryItemChangedCount(string itemId, int count, InventoryItemType itemType)
     {
-        if (itemType == InventoryItemType.Tool && itemId == toolId)
+        if (itemType == InventoryItemType.tool && itemId == toolId)
             text.Text = count.ToString();
     }
 }

@@ -12,6 +12,13 @@ namespace Veltafen.DataResources
 		}
 
 		public List<BonusFormulaEntry> GetEntries() { return entries; }
-		public int GetEntryCount() { return entries.Count; }
+		/// <summary>
+		/// How many of this ingredient the formula needs; 0 when it needs none.
+		/// </summary>
+		public int GetEntryCount(string ingredientId)
+		{
+			BonusFormulaEntry entry = entries.Find(e => e.GetIngredientId() == ingredientId);
+			return entry == null ? 0 : entry.GetIngredientCount();
+		}
 	}
 }

@@ -1,0 +1,11 @@
+using System;
+using Veltafen.PlayerAPI;
+
+public class PlayerStatsChangedHandler : BaseHandler<Action<PlayerStatsParam>>
+{
+	public void OnPlayerStatsChanged(PlayerStatsParam param)
+	{
+		if (action != null)
+			action(param);
+	}
+}
