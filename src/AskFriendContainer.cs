@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Veltafen.Data;
 using Veltafen.DataResources;
-using Veltafen.Model;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Veltafen.DataResources;
-using Veltafen.AudienceManagement;
 
 [AddComponentMenu("Game/EnterRoom/Exit Panle Reward View")]
 public class ExitPanelRewardView : MonoBehaviour, IGameObject, IDataView<Location>

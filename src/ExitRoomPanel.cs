@@ -3,7 +3,6 @@ using System;
 using Veltafen.Quests;
 using Veltafen.DataResources;
 using Veltafen.Data;
-using Veltafen.Controllers;
 using System.Collections.Generic;
 
 [AddComponentMenu("Game/EnterRoom/Exit room panel")]

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Veltafen.Components;
 using Veltafen.DataResources;
 using Veltafen.Data;
-using Veltafen.Dialogs;
 using Veltafen.PlayerAPI;
 using System;
 

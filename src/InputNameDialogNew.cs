@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Veltafen.DataResources;
-using Veltafen.DataResources.Export;
 
 /// <summary>
 /// Dialog for typing the player's name. Confirming stores the name in player stats, saves the game,

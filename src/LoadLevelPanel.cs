@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Veltafen.Model;
 
 /// <summary>
 /// Panel that covers a level change. It survives the scene load and destroys itself once loading

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Veltafen.Common;
 using DataResources = Veltafen.DataResources;  
 
 /// <summary>

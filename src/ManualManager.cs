@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using Veltafen;
 using Veltafen.Quests;
-using Veltafen.Databases;
 using Veltafen.DataResources;
-using Veltafen.Activity.Search;
 using System;
 using UnityEngine;
-using Veltafen.Databases.SaveAndLoad;
 
 public class ManualManager : ISaveableObject, ISaveable<ManualManager.SaveData>
 {

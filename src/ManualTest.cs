@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Veltafen.Messages;
-using Veltafen.Manuals;
 using Veltafen.DataResources;
 using Veltafen.Quests;
 

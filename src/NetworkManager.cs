@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Xml;
 using Veltafen.Network;
-using Veltafen.Core;
-using Veltafen.Core.Cutscene;
 using Veltafen.DataResources;
 using Veltafen.Data;
 

@@ -1,4 +1,3 @@
-using Veltafen.Model;
 using UnityEngine;
 
 [RequireComponent(typeof(InputHandler))]

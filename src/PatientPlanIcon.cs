@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections;
 using Veltafen.DataResources;
 using System.Collections.Generic;
-using Veltafen.Core;
-using Veltafen.Core.Clock;
 
 /// <summary>
 /// Класс реализующий поведение пациента по плану на карте.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Veltafen.Model;
 
 /// <summary>
 /// Pinch zoom and one-finger pan of the scene camera, kept inside a fixed world rectangle. Only the

@@ -16,7 +16,7 @@ public class PlayersPanel : Singleton<PlayersPanel>, IGameObject, ITabPanel<List
     /// <param name="actionKey">Ключ действия</param>
     void OnCodePosted(FacebookController.SocialAction socialAction, string actionKey)
     {
-        if (socialAction == FacebookController.SocialAction.Post && actionKey == "POST_CODE")
+        if (socialAction == FacebookController.SocialAction.POST_MESSAGE && actionKey == "POST_CODE")
         {
             //возвращемся в стену
             NetworkPanel.Instance.Hide(null);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Veltafen.Model;
 
 [AddComponentMenu("Game/Objects/Rotate Manager")]
 public class RotateManager : Singleton<RotateManager>

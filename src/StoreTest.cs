@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Veltafen.DataResources;
-using Veltafen.CommonButtons;
-using Veltafen.Store;
-using Veltafen.Awards;
 
 public class StoreTest : BaseTest
 {

@@ -1,6 +1,5 @@
 using System;
 using Veltafen.DataResources;
-using Veltafen.Model;
 using UnityEngine;
 
 /*

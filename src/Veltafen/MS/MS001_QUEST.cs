@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Veltafen.DataResources;
 using Veltafen.MS;
-using Veltafen.SearchSystem;
 
 namespace Veltafen.MS
 {

@@ -123,6 +123,8 @@ namespace Veltafen.PlayerAPI
 				MessageSender.SendStorySetWasChargedMessage(data.GetSetId());
 		}
 
+		public bool HasElement(string elementId) { return elements.Contains(elementId); }
+
 		public bool IsFullCollection(string setId)
 		{
 			StoryCollectionData set = Res.GetStoryCollectionManager().GetCollection(setId);

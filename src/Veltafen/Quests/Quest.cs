@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Veltafen.DataResources;
-using Veltafen.Quests.Saving;
 
 namespace Veltafen.Quests {
     /// <summary>
