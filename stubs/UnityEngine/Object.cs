@@ -53,7 +53,14 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type) { return Engine.FindObjects(type).FirstOrDefault(); }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjects(type).ToArray(); }
+        /// <summary>As in Unity, the array is of the asked type, so it can be cast to that type's array.</summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = Engine.FindObjects(type).ToList();
+            Array array = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) array.SetValue(found[i], i);
+            return (Object[])array;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindObjects(typeof(T)).Cast<T>().ToArray(); }
     }
 

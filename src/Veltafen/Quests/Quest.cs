@@ -263,6 +263,7 @@ namespace Veltafen.Quests {
         /// Plain fields saved for each quest. GetSaveInfo fills them and SetFromSaveInfo reads
         /// them.
         /// </summary>
+        [System.Xml.Serialization.XmlType("QuestSaveInfo")]
         public class SaveInfo {
             public string id;
             public QuestStatus status;
