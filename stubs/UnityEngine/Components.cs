@@ -101,28 +101,44 @@ namespace UnityEngine
 
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
-    /// <summary>Keeps its clips; nothing is animated, so playing ends at once.</summary>
+    /// <summary>
+    /// Keeps its clips; nothing is animated, but a played clip counts as playing for its length on the
+    /// simulated clock (a looping one until stopped), so code that waits for it goes on in time.
+    /// </summary>
     public class Animation : Behaviour, IEnumerable
     {
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        private string playing;
+        private double playingUntil;
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
         public bool playAutomatically { get; set; } = true;
-        public bool isPlaying { get { return false; } }
+        public bool isPlaying { get { return playing != null && Engine.Now < playingUntil; } }
         public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
         public void AddClip(AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, wrapMode = c == null ? WrapMode.Default : c.wrapMode }; }
         public void RemoveClip(string name) { states.Remove(name); }
         public void RemoveClip(AnimationClip c) { foreach (var k in states.Where(s => s.Value.clip == c).Select(s => s.Key).ToList()) states.Remove(k); }
         public AnimationClip GetClip(string name) { AnimationState s; return states.TryGetValue(name, out s) ? s.clip : null; }
         public int GetClipCount() { return states.Count; }
-        public bool Play() { return clip != null || states.Count > 0; }
-        public bool Play(string name) { return states.ContainsKey(name); }
+        public bool Play() { return clip != null ? Start("", clip, wrapMode) : states.Count > 0 && Play(states.Keys.First()); }
+        public bool Play(string name)
+        {
+            AnimationState s;
+            return states.TryGetValue(name, out s) && Start(name, s.clip, s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode);
+        }
+        private bool Start(string name, AnimationClip c, WrapMode mode)
+        {
+            playing = name;
+            bool looping = mode == WrapMode.Loop || mode == WrapMode.PingPong;
+            playingUntil = looping ? double.MaxValue : Engine.Now + (c == null ? 0f : c.length);
+            return true;
+        }
         public bool Play(PlayMode mode) { return Play(); }
         public bool Play(string name, PlayMode mode) { return Play(name); }
-        public void CrossFade(string name) { }
-        public void Stop() { }
-        public void Stop(string name) { }
-        public bool IsPlaying(string name) { return false; }
+        public void CrossFade(string name) { Play(name); }
+        public void Stop() { playing = null; }
+        public void Stop(string name) { if (playing == name) playing = null; }
+        public bool IsPlaying(string name) { return playing == name && isPlaying; }
         public void Sample() { }
         public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
     }

@@ -46,40 +46,19 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
         public static void UnloadAsset(Object asset) { }
 
-        /// <summary>
-        /// A view file names, a line each, an object of the prefab and its components: "path: Type Type ...",
-        /// the path "." for the root, "a/b" for a child; '#' starts a comment. Serialized fields are then wired
-        /// to the children named like them and the rest get blank placeholders, as Engine.Fill does.
-        /// </summary>
+        /// <summary>A prefab from its view file (Engine.BuildView), built once.</summary>
         private static GameObject LoadPrefab(string path)
         {
             GameObject cached;
             if (prefabs.TryGetValue(path, out cached)) return cached;
-            GameObject root = Engine.BuildTemplate(Path.GetFileName(path), new Type[0]);
-            foreach (string raw in File.ReadAllLines(FileFor(path, ".prefab")))
+            try
             {
-                string line = raw.Split('#')[0].Trim();
-                if (line.Length == 0) continue;
-                int colon = line.IndexOf(':');
-                string objectPath = colon < 0 ? line : line.Substring(0, colon).Trim();
-                GameObject target = root;
-                if (objectPath != ".")
-                    foreach (string part in objectPath.Split('/'))
-                    {
-                        Transform child = target.transform.Find(part);
-                        target = child != null ? child.gameObject : Engine.NewPrefabChild(target, part);
-                    }
-                if (colon < 0) continue;
-                foreach (string typeName in line.Substring(colon + 1).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    Type type = Engine.FindType(typeName);
-                    if (type == null) throw new InvalidDataException(path + ".prefab: no component type " + typeName);
-                    if (target.GetComponent(type) == null) target.AddComponent(type);
-                }
+                return prefabs[path] = Engine.BuildView(Path.GetFileName(path), File.ReadAllLines(FileFor(path, ".prefab")));
             }
-            Engine.Fill(root);
-            prefabs[path] = root;
-            return root;
+            catch (InvalidDataException e)
+            {
+                throw new InvalidDataException(path + ".prefab: " + e.Message);
+            }
         }
     }
 

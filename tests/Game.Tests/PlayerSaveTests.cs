@@ -12,7 +12,7 @@ public class PlayerSaveTests
     /// </summary>
     public static void StartScene()
     {
-        Engine.Reset();
+        NewProcess.Begin();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
         Res.LoadResources();
         Engine.CreateSceneObject("SoundManager", typeof(AudioSource), typeof(SoundManager));

@@ -32,9 +32,13 @@ namespace Veltafen.DataResources
 			return locations.FindAll(l => l.GetLocationType() == type);
 		}
 
+		/// <summary>
+		/// A scene that is no location (the loader) counts as the root.
+		/// </summary>
 		public LocationType GetLocationType(int id)
 		{
-			return GetLocation(id).GetLocationType();
+			Location location = GetLocation(id);
+			return location == null ? default(LocationType) : location.GetLocationType();
 		}
 
 		/// <summary>

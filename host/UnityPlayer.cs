@@ -1,0 +1,149 @@
+// The start of the game here. It does what the Unity player does and nothing else: creates the objects of
+// the first scene, creates on each level load what that scene holds that the game looks up, and runs frames.
+// Engine scenes are not written; the objects come from the game's own classes and data.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Veltafen.DataResources;
+
+public static class UnityPlayer
+{
+    public const string FIRST_SCENE = "LoaderScene";
+
+    /// <summary>
+    /// The objects of the first scene: the game controller, the managers the game looks up there, and the
+    /// persistent managers that keep themselves across levels.
+    /// </summary>
+    private static readonly string[][] firstScene =
+    {
+        new[] { "MainCamera", ".: Camera InputManager InputHandler" },
+        new[] { "GameController", ".: PlayerCollectionElementAddedHandler PlayerStatsChangedHandler GameController" },
+        new[] { "SoundManager", ".: AudioSource SoundManager" },
+        new[] { "MusicManager", ".: AudioSource MusicManager" },
+        new[] { "XCODE", ".: XCODE" },
+        new[] { "MemoryManager", ".: MemoryManager" },
+        new[] { "HUDPanel", ".: UIPanel PlayerStatsChangedHandler GameStateChangedHandler RoomWillBeChangedHandler HUDPanel",
+                "playerHealth: SpriteText NumberText", "playerSilver: SpriteText NumberText", "playerGold: SpriteText NumberText", "playerExp: SpriteText NumberText" },
+        new[] { "EnemyManager", ".: EnemyManager" },
+        new[] { "PatientManager", ".: PatientManager" },
+        new[] { "MSManager", ".: MSManager" },
+        new[] { "GameStateAgent", ".: GameStateAgent" },
+        new[] { "GameStoreManager", ".: GameStoreManager" },
+        new[] { "DiscountController", ".: DiscountController", "discountIcon/btnAction: UIButton LoopPulse" },
+        new[] { "HotOfferController", ".: HotOfferController" },
+        new[] { "FirstPurchaseBonusController", ".: FirstPurchaseBonusController", "notifierIcon/btnAction: UIButton LoopPulse" },
+        new[] { "BankBonusController", ".: BankBonusController" },
+        new[] { "DailyBonusController", ".: DailyBonusController" },
+        new[] { "HourBonusNotifier", ".: HourBonusNotifier" },
+        new[] { "StatsManager", ".: StatsManager" },
+        new[] { "ReviewManager", ".: ReviewManager" },
+        new[] { "QuestDialogController", ".: QuestCompletedHandler QuestDialogController" },
+        new[] { "SideQuestCompletedController", ".: SideQuestCompletedController" },
+        new[] { "QuestTargetManager", ".: QuestTargetManager" },
+        new[] { "QuestListPanel", ".: QuestListPanel", "questListController: QuestCompletedHandler QuestStartedHandler QuestAcceptedStateChangedHandler QuestResettedHandler StartedQuestListController listItemPrefab=Prefabs/StartQuestListItem" },
+        new[] { "AchievmentRewardController", ".: AchievmentRewardController" },
+        new[] { "ActiveBuffsPanel", ".: ActiveBuffsPanel" },
+        new[] { "ActiveEnemiesPanel", ".: ActiveEnemiesPanel" },
+        new[] { "IAManager", ".: IAManager" },
+        new[] { "StockManager", ".: StockManager" },
+        new[] { "NotificationManager", ".: NotificationManager" },
+        new[] { "ScreenShotController", ".: ScreenShotController" },
+        new[] { "PushController", ".: PushController" },
+        new[] { "TwitterController", ".: TwitterController" },
+        new[] { "ServerGiftManager", ".: ServerGiftManager" },
+    };
+
+    /// <summary>
+    /// Starts the game as the player does: the first scene is loaded and its objects wake.
+    /// </summary>
+    public static void Boot(string savePath)
+    {
+        Application.persistentDataPath = savePath;
+        Engine.LevelLoading -= OnLevelLoading;
+        Engine.LevelLoading += OnLevelLoading;
+        Application.LoadLevel(FIRST_SCENE);
+        Engine.Step();
+    }
+
+    private static void OnLevelLoading(string scene)
+    {
+        if (scene == FIRST_SCENE)
+        {
+            Engine.CreateSceneObject("SceneManager", typeof(SceneManager));
+            Engine.CreateSceneView("StorageManager", ".: ExistUserHandler " + (CrSettings.EnableNetworkFeature ? "NetworkManager" : "LocalDataManager"));
+            foreach (string[] view in firstScene)
+                Engine.CreateSceneView(view[0], view.Skip(1).ToArray());
+            return;
+        }
+        Location location = Res.GetLocationManager().GetLocations().FirstOrDefault(l => l.GetScene() == scene);
+        GameObject sceneManager = Engine.CreateSceneObject("SceneManager", typeof(SceneManager));
+        sceneManager.GetComponent<SceneManager>().sceneId = location == null ? 0 : location.GetId();
+    }
+
+    /// <summary>
+    /// What the screen shows: the active objects with their texts and the buttons that can be tapped.
+    /// </summary>
+    public static void PrintScreen(TextWriter output)
+    {
+        output.WriteLine("level: " + Application.loadedLevelName + "  windows: " + (Game.GetWindowState() == null ? "" : Game.GetWindowState().GetWindowsString().Trim().Replace("\n", ", ")));
+        foreach (GameObject go in Engine.LiveObjects().Where(g => g.activeInHierarchy && g.transform.parent == null))
+            Print(output, go, 0);
+    }
+
+    private static void Print(TextWriter output, GameObject go, int depth)
+    {
+        List<string> parts = new List<string>();
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            if (c is AutoSpriteControlBase control) parts.Add("[" + (c is UITextField ? "field" : "button") + (string.IsNullOrEmpty(control.Text) ? "" : " \"" + control.Text + "\"") + "]");
+            else if (c is SpriteText text && !string.IsNullOrEmpty(text.Text)) parts.Add("\"" + text.Text + "\"");
+        }
+        if (depth == 0 || parts.Count > 0)
+            output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? " " + string.Join(" ", parts) : ""));
+        foreach (Transform child in go.transform)
+            if (child.gameObject.activeInHierarchy)
+                Print(output, child.gameObject, depth + 1);
+    }
+
+    public static void Main(string[] args)
+    {
+        string savePath = args.Length > 0 ? args[0]
+            : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Veltafen");
+        Boot(savePath);
+        Engine.Run(3f);
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2);
+            string arg = words.Length > 1 ? words[1].Trim() : "";
+            switch (words[0])
+            {
+                case "tap":
+                    if (!Engine.Tap(arg)) Console.WriteLine("nothing named " + arg);
+                    Engine.Run(0.5f);
+                    break;
+                case "type":
+                    UITextField field = UIManager.instance.FocusObject as UITextField;
+                    if (field == null) Console.WriteLine("no text field has the focus");
+                    else field.Type(arg);
+                    Engine.Run(0.1f);
+                    break;
+                case "wait":
+                    Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                    break;
+                case "screen":
+                    PrintScreen(Console.Out);
+                    break;
+                case "quit":
+                    return;
+                case "":
+                    break;
+                default:
+                    Console.WriteLine("commands: tap NAME, type TEXT, wait SECONDS, screen, quit");
+                    break;
+            }
+        }
+    }
+}

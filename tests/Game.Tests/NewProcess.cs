@@ -1,0 +1,21 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// What a new start of the program gives the game: a fresh engine and the game's static state as it is
+/// before anything runs (the "only once" flags of its persistent objects, the storage and save caches).
+/// </summary>
+public static class NewProcess
+{
+    public static void Begin()
+    {
+        Engine.Reset();
+        foreach (Type t in typeof(Game).Assembly.GetTypes())
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (f.FieldType == typeof(bool) && (f.Name == "started" || f.Name == "created") && !f.IsInitOnly && !f.IsLiteral)
+                    f.SetValue(null, false);
+        typeof(Game).GetField("storageManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        typeof(SaveManager).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+}
