@@ -54,6 +54,7 @@ public class UVAnimation
 }
 
 /// <summary>The base of every sprite: its size, colour, texture and shown state.</summary>
+[RequireComponent(typeof(MeshRenderer))]
 public class SpriteRoot : MonoBehaviour
 {
     [SerializeField] protected float spriteWidth = 1f;
