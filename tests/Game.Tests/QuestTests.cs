@@ -1,0 +1,79 @@
+using UnityEngine;
+using Veltafen.Quests;
+using Xunit;
+
+public class QuestTests
+{
+    /// <summary>
+    /// A started game whose player has a name and has skipped the tutorial, as the first-start dialogs let them.
+    /// </summary>
+    private static void StartNamedGame()
+    {
+        StartTests.StartGame();
+        Engine.Tap("nameTextField");
+        Engine.Step();
+        ((UITextField)UIManager.instance.FocusObject).Type("Holmes");
+        Engine.Tap("okButton");
+        Engine.Run(1f);
+        Engine.Tap("skipButton");
+        Engine.Run(1f);
+    }
+
+    [Fact]
+    public void SideQuestStartsAtItsLevelAndItsRewardIsTaken()
+    {
+        StartNamedGame();
+        QuestManager quests = Game.GetQuestManager();
+        quests.RunNotStartedQuests();
+        quests.RunNotStartedQuests();
+        Assert.Equal(QuestStatus.not_started, quests.GetQuest("SQ2001").GetState().GetStatus());
+
+        Game.GetPlayerStats().AddExp(100);
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("closeButton"));
+        Engine.Run(1f);
+        quests.RunNotStartedQuests();
+        quests.RunNotStartedQuests();
+        Assert.True(quests.IsRunning("SQ2001"));
+
+        quests.CompleteQuests(QuestType.side_kill_enemy);
+        Assert.True(quests.IsRunning("SQ2001"));
+        quests.IncreaseEnemyCounterOnRunningSideKillEnemyQuests("E0001", 1);
+        quests.CompleteQuests(QuestType.side_kill_enemy);
+        Assert.True(quests.IsCompleted("SQ2001"));
+
+        int silver = Game.GetPlayerStats().GetSilver();
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("takeButton"));
+        Engine.Run(1f);
+        Assert.Equal(silver + 100, Game.GetPlayerStats().GetSilver());
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>
+    /// Takes the rewards of the achievement ranks that opened, as the player does in a hallway.
+    /// </summary>
+    private static void TakeRankRewards()
+    {
+        Engine.Run(3f);
+        while (Engine.Tap("getRewardButton"))
+            Engine.Run(1f);
+    }
+
+    [Fact]
+    public void GameCounterOpensAnAchievementRankAndItsRewardIsTaken()
+    {
+        StartNamedGame();
+        ObjectUtils.LoadLevel(Veltafen.DataResources.Res.GetLocationManager().GetScene(2));
+        TakeRankRewards();
+        int tools = Game.GetInventoryManager().GetToolManager().GetItemCount("T001");
+        Assert.False(Game.GetAchievmentManager().IsRankOpened("A0003", 1));
+
+        Game.GetGameCountersManager().IncreaseCounter("AC_KILL_N_E0001");
+        Assert.True(Game.GetAchievmentManager().IsRankOpened("A0003", 1));
+
+        TakeRankRewards();
+        Assert.Equal(tools + 1, Game.GetInventoryManager().GetToolManager().GetItemCount("T001"));
+        Assert.Empty(Engine.Errors);
+    }
+}
