@@ -40,11 +40,12 @@ public class IAManager : Singleton<IAManager>
             "bp001", "bp002", "bp003", "bp004", "bp006", "bp007", "bp008", "bp009", "bp010", "bp012",
             "bpack01", "bpack02", "bpack03",
             "pack01", "pack02", "pack03", "pack04"};
+		BillingService.Init(base64PublicKey, consumableProducts);
 	}
 
 	/// <summary>
-	/// Only records the pending product and shows the wait plank. Items are granted later by
-	/// AddItemsToPlayerById.
+	/// Records the pending product, shows the wait plank and asks the store for it. Items are
+	/// granted by AddItemsToPlayerById once the store answers paid.
 	/// </summary>
 	public void PurchaseProduct(IBankProductData product)
 	{
@@ -52,6 +53,7 @@ public class IAManager : Singleton<IAManager>
 		currentProduct = product;
 		Debug.Log("IAManager : PurchaseProduct : IAManager trying to purchase product : " + currentProduct.GetStoreId());
 		CreateWaitPlank();
+		BillingService.PurchaseProduct(product.GetStoreId().ToLower());
 	}
 
 	/// <summary>
@@ -64,6 +66,7 @@ public class IAManager : Singleton<IAManager>
 		currentOffer = product;
 		Debug.Log("IAManager : PurchaseProduct : IAManager trying to purchase product : " + currentOffer.GetAppStoreId());
 		CreateWaitPlank();
+		BillingService.PurchaseProduct(product.GetAppStoreId().ToLower());
 	}
 
 	#endregion
@@ -222,10 +225,22 @@ public class IAManager : Singleton<IAManager>
 
 	void OnEnable()
 	{
+		BillingService.billingSupportedEvent += billingSupportedEvent;
+		BillingService.billingNotSupportedEvent += billingNotSupportedEvent;
+		BillingService.queryInventoryFailedEvent += queryInventoryFailedEvent;
+		BillingService.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent;
+		BillingService.purchaseFailedEvent += purchaseFailedEvent;
+		BillingService.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
 	}
 	
 	void OnDisable()
 	{
+		BillingService.billingSupportedEvent -= billingSupportedEvent;
+		BillingService.billingNotSupportedEvent -= billingNotSupportedEvent;
+		BillingService.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		BillingService.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent;
+		BillingService.purchaseFailedEvent -= purchaseFailedEvent;
+		BillingService.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
 	}
 	
 	
@@ -254,6 +269,7 @@ public class IAManager : Singleton<IAManager>
 	void purchaseCompleteAwaitingVerificationEvent( string purchaseData, string signature )
 	{
 		Debug.Log("IAManager : Events : purchaseCompleteAwaitingVerificationEvent. purchaseData: " + purchaseData + ", signature: " + signature);
+		AddItemsToPlayerById();
 	}
 	
 	/// <summary>

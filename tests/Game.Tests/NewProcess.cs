@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 
@@ -13,9 +14,19 @@ public static class NewProcess
         Engine.Reset();
         foreach (Type t in typeof(Game).Assembly.GetTypes())
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (f.FieldType == typeof(bool) && (f.Name == "started" || f.Name == "created") && !f.IsInitOnly && !f.IsLiteral)
+                if (f.FieldType == typeof(bool) && (f.Name == "started" || f.Name == "created" || f.Name == "initialized") && !f.IsInitOnly && !f.IsLiteral)
                     f.SetValue(null, false);
         typeof(Game).GetField("storageManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(SaveManager).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    /// <summary>
+    /// The game started as the player starts it, on saves of its own, and run for some seconds.
+    /// </summary>
+    public static void StartGame(float seconds = 3f)
+    {
+        NewProcess.Begin();
+        UnityPlayer.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+        Engine.Run(seconds);
     }
 }

@@ -10,7 +10,7 @@ public class PlayerSaveTests
     /// <summary>
     /// The first scene's objects that InitGame and Load reach, on a fresh engine with its own saves.
     /// </summary>
-    public static void StartScene()
+    private static void StartScene()
     {
         NewProcess.Begin();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());

@@ -9,7 +9,7 @@ public class QuestTests
     /// </summary>
     private static void StartNamedGame()
     {
-        StartTests.StartGame();
+        NewProcess.StartGame();
         Engine.Tap("nameTextField");
         Engine.Step();
         ((UITextField)UIManager.instance.FocusObject).Type("Holmes");

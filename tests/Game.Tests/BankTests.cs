@@ -1,0 +1,43 @@
+using System.Linq;
+using UnityEngine;
+using Veltafen.DataResources;
+using Xunit;
+
+public class BankTests
+{
+    [Fact]
+    public void UnpaidPurchaseGrantsNothingAndRemovesTheWaitPlank()
+    {
+        NewProcess.StartGame();
+        IBankProductData pack = Res.GetBankProductDataManager().GetProducts().First(p => p.GetMoneyType() == MoneyType.gold);
+        int gold = Game.GetPlayerStats().GetGold();
+
+        IAManager.GetSingleton().PurchaseProduct(pack);
+        Engine.Run(0.5f);
+
+        Assert.Equal(gold, Game.GetPlayerStats().GetGold());
+        Assert.Empty(Object.FindObjectsOfType<BankWaitPlank>());
+    }
+
+    [Fact]
+    public void PaidPurchasesGrantThePackGoldAndTheOfferItemsAndSaveThem()
+    {
+        NewProcess.StartGame();
+        IBankProductData pack = Res.GetBankProductDataManager().GetProducts().First(p => p.GetMoneyType() == MoneyType.gold && p.GetPackType() == MoneyPackType.small);
+        int gold = Game.GetPlayerStats().GetGold();
+        int tools = Game.GetInventoryManager().GetToolManager().GetItemCount("T002");
+
+        BillingService.AnswerPaidForTest();
+        IAManager.GetSingleton().PurchaseProduct(pack);
+        BillingService.AnswerPaidForTest();
+        IAManager.GetSingleton().PurchaseProduct(Res.GetOfferPacksManager().GetBankOffer("BPACK02"));
+        Engine.Run(0.5f);
+
+        Assert.Equal(gold + pack.GetTotalCount(), Game.GetPlayerStats().GetGold());
+        Assert.Equal(tools + 5, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
+        Assert.Empty(Object.FindObjectsOfType<BankWaitPlank>());
+        Game.InitGame();
+        Assert.Equal(gold + pack.GetTotalCount(), Game.GetPlayerStats().GetGold());
+        Assert.Equal(tools + 5, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
+    }
+}
