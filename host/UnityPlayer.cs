@@ -61,10 +61,28 @@ public static class UnityPlayer
     public static void Boot(string savePath)
     {
         Application.persistentDataPath = savePath;
+        Engine.NetworkReachable = ServerAnswers;
         Engine.LevelLoading -= OnLevelLoading;
         Engine.LevelLoading += OnLevelLoading;
         Application.LoadLevel(FIRST_SCENE);
         Engine.Step();
+    }
+
+    /// <summary>
+    /// The network counts as reachable while the game server of the settings takes connections.
+    /// </summary>
+    private static bool ServerAnswers()
+    {
+        try
+        {
+            Uri server = new Uri(CrSettings.ServerUrl);
+            using (var client = new System.Net.Sockets.TcpClient())
+                return client.ConnectAsync(server.Host, server.Port).Wait(200) && client.Connected;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
     }
 
     private static void OnLevelLoading(string scene)

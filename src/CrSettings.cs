@@ -18,6 +18,10 @@ public static class CrSettings
 	public static readonly bool EnableCheets;
 	public static readonly bool EnableStandaloneBuild;
 	public static readonly bool GovnoBank;
+	/// <summary>
+	/// The game server's address, ending in a slash; each request adds its page (main.php, ...).
+	/// </summary>
+	public static readonly string ServerUrl;
 
 	private static readonly string hudPanelPath;
 	private static readonly string profilePanelPath;
@@ -32,6 +36,7 @@ public static class CrSettings
 		EnableCheets = Flag(features, "cheats");
 		EnableStandaloneBuild = Flag(features, "standalone");
 		GovnoBank = Flag(features, "bank_products");
+		ServerUrl = features.GetStringAttribute("server");
 		hudPanelPath = features.GetStringAttribute("hud_panel");
 		profilePanelPath = features.GetStringAttribute("profile_panel");
 		preloadPath = features.GetStringAttribute("preload_path");

@@ -12,8 +12,8 @@ public class DiscountController : Singleton<DiscountController>
 	private const string END_OF_DISCOUNT_DATE_KEY = "END_OF_DISCOUNT_DATE";
 	private const string START_OF_DISCOUNT_DATE_KEY = "START_OF_DISCOUNT_DATE";
 	// Url from where we can get discount end time
-	private const string url_end = "http://203.0.113.10/stock_date.php";
-	private const string url_start = "http://203.0.113.10/stock_date_start.php";
+	private static readonly string url_end = CrSettings.ServerUrl + "stock_date.php";
+	private static readonly string url_start = CrSettings.ServerUrl + "stock_date_start.php";
 	
 	private string testDate = "02/18/2016 19:30:00";
 	// Antient date - for sure :)

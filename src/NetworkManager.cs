@@ -15,12 +15,12 @@ using Veltafen.Data;
 [RequireComponent(typeof(ExistUserHandler))]
 public class NetworkManager : Singleton<NetworkManager>, ISaveableObject, ISaveable<NetworkManager.SaveInfo>, IStorageManager
 {
-	public const string MAIN_URL = "http://203.0.113.10/main.php";
-	public const string BASE_INFO_URL = "http://203.0.113.10/base_info.php";
-	public const string RECORD_URL = "http://203.0.113.10/write_record.php";
-	public const string READ_RECORDS_URL = "http://203.0.113.10/read_records.php";
-	public const string TOP_URL = "http://203.0.113.10/top.php";
-	public const string SERVER_GIFT_URL = "http://203.0.113.10/server_gift.php";
+	public static readonly string MAIN_URL = CrSettings.ServerUrl + "main.php";
+	public static readonly string BASE_INFO_URL = CrSettings.ServerUrl + "base_info.php";
+	public static readonly string RECORD_URL = CrSettings.ServerUrl + "write_record.php";
+	public static readonly string READ_RECORDS_URL = CrSettings.ServerUrl + "read_records.php";
+	public static readonly string TOP_URL = CrSettings.ServerUrl + "top.php";
+	public static readonly string SERVER_GIFT_URL = CrSettings.ServerUrl + "server_gift.php";
 	
 	public class GameInfo
 	{

@@ -36,7 +36,7 @@ public class ServerGiftManager : Singleton<ServerGiftManager>
                 // The player id is sent as an int form field.
                 form.AddField("id", (int)id);
                 Debug.Log("try get gifts for player: " + id);
-                WWW www = new WWW("http://203.0.113.10/server_gift.php", form);
+                WWW www = new WWW(CrSettings.ServerUrl + "server_gift.php", form);
                 yield return www;
                 // On a request error nothing is parsed, and the next try follows after another 20
                 // seconds.

@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 [AddComponentMenu("Game/Network/Stats Manager")]
 public class StatsManager : Singleton<StatsManager> {
-    const string URL = @"http://203.0.113.10/save_info.php";
+    static readonly string URL = CrSettings.ServerUrl + "save_info.php";
 
     public StatsManager() {
     }

@@ -391,11 +391,11 @@ public class XCODE : Singleton<XCODE>
 	}
 	
 	/// <summary>
-	/// Always reports no connection.
+	/// Whether the device can reach the network, as the player reports it.
 	/// </summary>
 	public bool IsInternetReachable ()
 	{
-		return false;
+		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 
 	public void VideoCompleted (object obj)
