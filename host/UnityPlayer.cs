@@ -18,7 +18,6 @@ public static class UnityPlayer
     /// </summary>
     private static readonly string[][] firstScene =
     {
-        new[] { "MainCamera", ".: Camera InputManager InputHandler" },
         new[] { "GameController", ".: PlayerCollectionElementAddedHandler PlayerStatsChangedHandler GameController" },
         new[] { "SoundManager", ".: AudioSource SoundManager" },
         new[] { "MusicManager", ".: AudioSource MusicManager" },
@@ -87,6 +86,8 @@ public static class UnityPlayer
 
     private static void OnLevelLoading(string scene)
     {
+        // Every scene has its camera, which also takes the player's taps.
+        Engine.CreateSceneView("MainCamera", ".: Camera InputManager");
         if (scene == FIRST_SCENE)
         {
             Engine.CreateSceneObject("SceneManager", typeof(SceneManager));

@@ -13,7 +13,7 @@ public class StoryCollectionPanel : BasePanel<StoryCollectionData>
 
     [SerializeField] SpriteText nameText;
     [SerializeField] SpriteBase collectionTexture;
-    [SerializeField] SpriteText[] elementTexts = new SpriteText[4];
+    [SerializeField] SpriteText[] elementTexts;
     [SerializeField] StoryCollectionChargeElementView chargeElementView;
     [SerializeField] UIButton playButton;
     [SerializeField] UIButton closeButton;

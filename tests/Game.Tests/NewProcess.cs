@@ -29,4 +29,19 @@ public static class NewProcess
         UnityPlayer.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
         Engine.Run(seconds);
     }
+
+    /// <summary>
+    /// A started game whose player has a name and has skipped the tutorial, as the first-start dialogs let them.
+    /// </summary>
+    public static void StartNamedGame()
+    {
+        StartGame();
+        Engine.Tap("nameTextField");
+        Engine.Step();
+        ((UITextField)UIManager.instance.FocusObject).Type("Holmes");
+        Engine.Tap("okButton");
+        Engine.Run(1f);
+        Engine.Tap("skipButton");
+        Engine.Run(1f);
+    }
 }

@@ -4,25 +4,10 @@ using Xunit;
 
 public class QuestTests
 {
-    /// <summary>
-    /// A started game whose player has a name and has skipped the tutorial, as the first-start dialogs let them.
-    /// </summary>
-    private static void StartNamedGame()
-    {
-        NewProcess.StartGame();
-        Engine.Tap("nameTextField");
-        Engine.Step();
-        ((UITextField)UIManager.instance.FocusObject).Type("Holmes");
-        Engine.Tap("okButton");
-        Engine.Run(1f);
-        Engine.Tap("skipButton");
-        Engine.Run(1f);
-    }
-
     [Fact]
     public void SideQuestStartsAtItsLevelAndItsRewardIsTaken()
     {
-        StartNamedGame();
+        NewProcess.StartNamedGame();
         QuestManager quests = Game.GetQuestManager();
         quests.RunNotStartedQuests();
         quests.RunNotStartedQuests();
@@ -63,7 +48,7 @@ public class QuestTests
     [Fact]
     public void GameCounterOpensAnAchievementRankAndItsRewardIsTaken()
     {
-        StartNamedGame();
+        NewProcess.StartNamedGame();
         ObjectUtils.LoadLevel(Veltafen.DataResources.Res.GetLocationManager().GetScene(2));
         TakeRankRewards();
         int tools = Game.GetInventoryManager().GetToolManager().GetItemCount("T001");

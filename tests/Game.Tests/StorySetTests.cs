@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class StorySetTests
+{
+    private static string PageText(string page)
+    {
+        return GameObject.Find("StoryCollectionPanel(Clone)").transform.Find(page).GetComponent<SpriteText>().Text;
+    }
+
+    [Fact]
+    public void FamehallOpensAStorySetWithThePagesThePlayerHas()
+    {
+        NewProcess.StartNamedGame();
+        Game.GetPlayerStoryCollectionManager().AddElement("SC0001_E1");
+        Game.GetPlayerStoryCollectionManager().AddElement("SC0001_E2");
+
+        Assert.True(Engine.Tap("HudFamehall"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("SC0001"));
+        Engine.Run(1f);
+
+        Assert.Equal("Page 1", PageText("page1"));
+        Assert.Equal("Page 2", PageText("page2"));
+        Assert.Equal("?", PageText("page3"));
+        Assert.Empty(Engine.Errors);
+    }
+}
