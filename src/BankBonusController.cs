@@ -8,6 +8,11 @@ using UnityEngine;
 /// </summary>
 public class BankBonusController : Singleton<BankBonusController>
 {
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
     private const string DATE_KEY = "BANK_BONUS_START_DATE";
     private const double BONUS_HOURS = 48;
 

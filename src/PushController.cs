@@ -7,6 +7,11 @@ using UnityEngine;
 /// </summary>
 public class PushController : Singleton<PushController>
 {
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
     public void SetHealthPushesEnabled(bool enabled)
     {
         SaveManager.SetInt("HEALTH_PUSHES", enabled ? 1 : 0);

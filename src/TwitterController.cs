@@ -6,6 +6,11 @@ using UnityEngine;
 /// </summary>
 public class TwitterController : Singleton<TwitterController>
 {
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
     private const string POST_URL = "https://twitter.com/intent/tweet?text=";
 
     public void PostMessage(string message)
