@@ -97,8 +97,46 @@ public static class UnityPlayer
             return;
         }
         Location location = Res.GetLocationManager().GetLocations().FirstOrDefault(l => l.GetScene() == scene);
-        GameObject sceneManager = Engine.CreateSceneObject("SceneManager", typeof(SceneManager));
-        sceneManager.GetComponent<SceneManager>().sceneId = location == null ? 0 : location.GetId();
+        Engine.CreateSceneView("SceneManager", ".: SceneManager sceneId=" + (location == null ? 0 : location.GetId()));
+        Engine.CreateSceneView("PinchCamera", ".: Camera PinchCamera");
+        if (location == null)
+            return;
+        if (location.GetLocationType() == LocationType.search)
+        {
+            CreateSearchRoom(location);
+            return;
+        }
+        // A way to each linked place: a room's marker opens its enter panel, any other goes there.
+        foreach (int linked in location.GetLinkedLocations())
+        {
+            bool room = Res.GetLocationManager().GetLocationType(linked) == LocationType.search;
+            Engine.CreateSceneView(Res.GetLocationManager().GetScene(linked), ".: BoxCollider InputHandler " +
+                (room ? "SearchRoomMarker locationId=" : "ExitMarker exitToRoomId=") + linked + " (layer:8)");
+        }
+    }
+
+    /// <summary>
+    /// A search room holds one searchable object for each entry of the game's search data, the list of
+    /// what to find, the timer and the way out.
+    /// </summary>
+    private static void CreateSearchRoom(Location location)
+    {
+        var data = new System.Xml.XmlDocument();
+        data.LoadXml(((TextAsset)Resources.Load("Data/search_objects", typeof(TextAsset))).text);
+        // Each object is named by what the list of the room calls it, as the player sees it.
+        var objects = data.DocumentElement.ChildNodes.OfType<System.Xml.XmlElement>()
+            .ToDictionary(e => e.GetAttribute("id"), e => "group/" + Localization.GetText(e.GetAttribute("text_id")).Replace(' ', '_'));
+        var view = new List<string>
+        {
+            ".: SearchTimerCompletedHandler SearchableActivateHandler SearchManager searchGroups=group",
+            "group: SearchGroup searchableObjects=" + string.Join(",", objects.Values)
+        };
+        view.AddRange(objects.Select(o => o.Value + ": PackedSprite BoxCollider InputHandler SearchableObject elementId=" + o.Key + " (layer:8)"));
+        Engine.CreateSceneView("SearchManager", view.ToArray());
+        Engine.CreateSceneView("SearchableList", ".: SearchableActivateHandler SearchableTakeHandler SearchableList slots=*4");
+        Engine.CreateSceneView("SearchTimer", ".: SearchTimer");
+        int exit = location.GetLinkedLocations().First();
+        Engine.CreateSceneView(Res.GetLocationManager().GetScene(exit), ".: BoxCollider InputHandler ExitMarker exitToRoomId=" + exit + " (layer:8)");
     }
 
     /// <summary>
@@ -118,6 +156,7 @@ public static class UnityPlayer
         {
             if (c is AutoSpriteControlBase control) parts.Add("[" + (c is UITextField ? "field" : "button") + (string.IsNullOrEmpty(control.Text) ? "" : " \"" + control.Text + "\"") + "]");
             else if (c is SpriteText text && !string.IsNullOrEmpty(text.Text)) parts.Add("\"" + text.Text + "\"");
+            else if (c is Collider && go.GetComponent<InputHandler>() != null) parts.Add("[can be tapped]");
         }
         if (depth == 0 || parts.Count > 0)
             output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? " " + string.Join(" ", parts) : ""));

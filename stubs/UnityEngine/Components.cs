@@ -239,7 +239,7 @@ namespace UnityEngine
         {
             Collider c = TappedCollider();
             hit = new RaycastHit();
-            if (c == null || !c.enabled) return false;
+            if (c == null || !c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) return false;
             hit.collider = c;
             hit.point = c.transform.position;
             hit.distance = Vector3.Distance(ray.origin, c.transform.position);

@@ -1,0 +1,36 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SearchTests
+{
+    [Fact]
+    public void RoomSearchedToTheEndGivesItsReward()
+    {
+        NewProcess.StartNamedGame();
+        Assert.True(Engine.Tap("Hallway2"));
+        Engine.Run(3f);
+        while (Engine.Tap("getRewardButton"))
+            Engine.Run(1f);
+        Assert.True(Engine.Tap("Room9"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("openedRoomButton"));
+        Engine.Run(3f);
+        Assert.Equal(9, SceneManager.GetSingleton().GetSceneId());
+
+        foreach (string item in Object.FindObjectsOfType<SearchableListTextObject>().Select(t => t.GetComponent<SpriteText>().Text).ToList())
+        {
+            Assert.True(Engine.Tap(item));
+            Engine.Run(3f);
+        }
+        Engine.Run(3f);
+
+        Assert.Equal(SearchResultStatus.success, Game.GetGameState().GetLastSearchResultStatus());
+        Assert.True(Game.GetWindowState().ExistWindow("EXIT_ROOM_PANEl"));
+        int silver = Game.GetPlayerStats().GetSilver();
+        Assert.True(Engine.Tap("closeBigButton"));
+        Engine.Run(1f);
+        Assert.True(Game.GetPlayerStats().GetSilver() > silver);
+        Assert.Empty(Engine.Errors);
+    }
+}
