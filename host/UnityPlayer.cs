@@ -61,6 +61,8 @@ public static class UnityPlayer
     {
         Application.persistentDataPath = savePath;
         Engine.NetworkReachable = ServerAnswers;
+        // The project's own layer: what the pinch camera sees and taps (its rays use the mask 256).
+        LayerMask.Layers["Pinch"] = 8;
         Engine.LevelLoading -= OnLevelLoading;
         Engine.LevelLoading += OnLevelLoading;
         Application.LoadLevel(FIRST_SCENE);

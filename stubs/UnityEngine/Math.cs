@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine (not Unity): the math types, computed for real.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -329,7 +330,12 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int NameToLayer(string layerName) { return 0; }
+        /// <summary>Unity's built-in layers; a project's own layers are added by the host, as its settings hold them.</summary>
+        public static readonly Dictionary<string, int> Layers = new Dictionary<string, int>
+        {
+            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }
+        };
+        public static int NameToLayer(string layerName) { int layer; return Layers.TryGetValue(layerName, out layer) ? layer : -1; }
     }
 
     public struct Keyframe
