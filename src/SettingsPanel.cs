@@ -116,6 +116,9 @@ public class SettingsPanel : Singleton<SettingsPanel>, IPanel, IHudPanel<object>
         }
 
         closeSmallButton.SetValueChangedDelegate(OnClose);
+        aboutButton.SetValueChangedDelegate(OnAboutButton);
+        movieButton.SetValueChangedDelegate(OnMovieButton);
+        twitterButton.SetValueChangedDelegate(OnTwitterButton);
 
         // Mode switch and restart are shown only after SC0008 is collected and CHQ0008 is
         // completed, and then only on the map or in the hallway.
