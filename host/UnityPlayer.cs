@@ -119,7 +119,7 @@ public static class UnityPlayer
 
     /// <summary>
     /// A search room holds one searchable object for each entry of the game's search data, the list of
-    /// what to find, the timer and the way out.
+    /// what to find, the timer, the tool buttons and the way out.
     /// </summary>
     private static void CreateSearchRoom(Location location)
     {
@@ -137,6 +137,8 @@ public static class UnityPlayer
         Engine.CreateSceneView("SearchManager", view.ToArray());
         Engine.CreateSceneView("SearchableList", ".: SearchableActivateHandler SearchableTakeHandler SearchableList slots=*4");
         Engine.CreateSceneView("SearchTimer", ".: SearchTimer");
+        foreach (string tool in new[] { "MagnifierToolButton", "DynamiteToolButton", "ClockToolButton", "CloverToolButton" })
+            Engine.CreateSceneView(tool, ".: UIButton " + tool);
         int exit = location.GetLinkedLocations().First();
         Engine.CreateSceneView(Res.GetLocationManager().GetScene(exit), ".: BoxCollider InputHandler ExitMarker exitToRoomId=" + exit + " (layer:8)");
     }
