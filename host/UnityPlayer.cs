@@ -137,8 +137,8 @@ public static class UnityPlayer
         Engine.CreateSceneView("SearchManager", view.ToArray());
         Engine.CreateSceneView("SearchableList", ".: SearchableActivateHandler SearchableTakeHandler SearchableList slots=*4");
         Engine.CreateSceneView("SearchTimer", ".: SearchTimer");
-        foreach (string tool in new[] { "MagnifierToolButton", "DynamiteToolButton", "ClockToolButton", "CloverToolButton" })
-            Engine.CreateSceneView(tool, ".: UIButton " + tool);
+        foreach (string tool in new[] { "Magnifier", "Dynamite", "Clock", "Clover" })
+            Engine.CreateSceneView("Tool" + tool, ".: UIButton " + tool + "ToolButton");
         int exit = location.GetLinkedLocations().First();
         Engine.CreateSceneView(Res.GetLocationManager().GetScene(exit), ".: BoxCollider InputHandler ExitMarker exitToRoomId=" + exit + " (layer:8)");
     }
