@@ -8,13 +8,7 @@ namespace Veltafen.DataResources
 	/// </summary>
 	public class PatientData : BaseNpc
 	{
-		public class PatientPath
-		{
-			public int RoomId;
-			public GameMode GameMode;
-			public string PrefabPath;
-			public Vector3 Position;
-		}
+		public class PatientPath : NpcPath { }
 
 		private string id;
 		private string nameId;
@@ -41,17 +35,14 @@ namespace Veltafen.DataResources
 			return paths.Count == 0 ? null : (GameObject)Resources.Load(paths[0].PrefabPath, typeof(GameObject));
 		}
 
-		/// <summary>Null when the patient has no place in that room and mode.</summary>
 		public GameObject GetGamePrefab(int roomId, GameMode mode)
 		{
-			PatientPath path = paths.Find(p => p.RoomId == roomId && p.GameMode == mode);
-			return path == null ? null : (GameObject)Resources.Load(path.PrefabPath, typeof(GameObject));
+			return NpcPath.GetPrefab(paths, roomId, mode);
 		}
 
 		public Vector3 GetPosition(int roomId, GameMode mode)
 		{
-			PatientPath path = paths.Find(p => p.RoomId == roomId && p.GameMode == mode);
-			return path == null ? Vector3.zero : path.Position;
+			return NpcPath.GetPosition(paths, roomId, mode);
 		}
 	}
 }
