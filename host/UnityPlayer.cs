@@ -18,21 +18,21 @@ public static class UnityPlayer
     /// </summary>
     private static readonly string[][] firstScene =
     {
+        new[] { "HUDPanel", ".: UIPanel PlayerStatsChangedHandler GameStateChangedHandler RoomWillBeChangedHandler HUDPanel",
+                "playerHealth: SpriteText NumberText", "playerSilver: SpriteText NumberText", "playerGold: SpriteText NumberText", "playerExp: SpriteText NumberText" },
         new[] { "GameController", ".: PlayerCollectionElementAddedHandler PlayerStatsChangedHandler GameController" },
         new[] { "SoundManager", ".: AudioSource SoundManager" },
         new[] { "MusicManager", ".: AudioSource MusicManager" },
         new[] { "XCODE", ".: XCODE" },
         new[] { "MemoryManager", ".: MemoryManager" },
-        new[] { "HUDPanel", ".: UIPanel PlayerStatsChangedHandler GameStateChangedHandler RoomWillBeChangedHandler HUDPanel",
-                "playerHealth: SpriteText NumberText", "playerSilver: SpriteText NumberText", "playerGold: SpriteText NumberText", "playerExp: SpriteText NumberText" },
         new[] { "EnemyManager", ".: EnemyManager" },
         new[] { "PatientManager", ".: PatientManager" },
         new[] { "MSManager", ".: MSManager" },
         new[] { "GameStateAgent", ".: GameStateAgent" },
         new[] { "GameStoreManager", ".: GameStoreManager" },
-        new[] { "DiscountController", ".: DiscountController", "discountIcon/btnAction: UIButton LoopPulse" },
+        new[] { "DiscountController", ".: DiscountController", "discountIcon: UIPanel DiscountNotifierPanel", "discountIcon/btnAction: UIButton LoopPulse" },
         new[] { "HotOfferController", ".: HotOfferController" },
-        new[] { "FirstPurchaseBonusController", ".: FirstPurchaseBonusController", "notifierIcon/btnAction: UIButton LoopPulse" },
+        new[] { "FirstPurchaseBonusController", ".: FirstPurchaseBonusController", "notifierIcon: UIPanel FirstPurchaseBonusNotifier", "notifierIcon/btnAction: UIButton LoopPulse" },
         new[] { "BankBonusController", ".: BankBonusController" },
         new[] { "DailyBonusController", ".: DailyBonusController" },
         new[] { "HourBonusNotifier", ".: HourBonusNotifier" },
@@ -52,6 +52,11 @@ public static class UnityPlayer
         new[] { "PushController", ".: PushController" },
         new[] { "TwitterController", ".: TwitterController" },
         new[] { "ServerGiftManager", ".: ServerGiftManager" },
+        new[] { "FacebookSceneManager", ".: FacebookSceneManager" },
+        new[] { "HealthToolsNotifier", ".: HealthToolsNotifier",
+                "healthIcon: UIPanel HealthToolsNotifierIconPanel", "healthIcon/btnAction: UIButton LoopPulse",
+                "toolsIcon: UIPanel HealthToolsNotifierIconPanel", "toolsIcon/btnAction: UIButton LoopPulse" },
+        new[] { "Cheets", ".: Cheets" },
     };
 
     /// <summary>
@@ -60,6 +65,8 @@ public static class UnityPlayer
     public static void Boot(string savePath)
     {
         Application.persistentDataPath = savePath;
+        // The game's build is the Android one (IAManager's Google Play billing).
+        Application.platform = RuntimePlatform.Android;
         Engine.NetworkReachable = ServerAnswers;
         // The project's own layer: what the pinch camera sees and taps (its rays use the mask 256).
         LayerMask.Layers["Pinch"] = 8;
@@ -96,6 +103,8 @@ public static class UnityPlayer
             Engine.CreateSceneView("StorageManager", ".: ExistUserHandler " + (CrSettings.EnableNetworkFeature ? "NetworkManager" : "LocalDataManager"));
             foreach (string[] view in firstScene)
                 Engine.CreateSceneView(view[0], view.Skip(1).ToArray());
+            if (CrSettings.EnableCheets)
+                Engine.CreateSceneView("GameConsole1", ".: GameConsole1");
             return;
         }
         Location location = Res.GetLocationManager().GetLocations().FirstOrDefault(l => l.GetScene() == scene);
@@ -108,13 +117,24 @@ public static class UnityPlayer
             CreateSearchRoom(location);
             return;
         }
-        // A way to each linked place: a room's marker opens its enter panel, any other goes there.
+        // A way to each linked place: a room's marker opens its enter panel (on the map, the room's name
+        // pointer with its lock), any other goes there.
+        bool map = location.GetLocationType() == LocationType.root;
         foreach (int linked in location.GetLinkedLocations())
         {
             bool room = Res.GetLocationManager().GetLocationType(linked) == LocationType.search;
-            Engine.CreateSceneView(Res.GetLocationManager().GetScene(linked), ".: BoxCollider InputHandler " +
-                (room ? "SearchRoomMarker locationId=" : "ExitMarker exitToRoomId=") + linked + " (layer:8)");
+            string way = Res.GetLocationManager().GetScene(linked);
+            if (room && map)
+                Engine.CreateSceneView(way, ".: BoxCollider RoomStateChangedHandler MapRoomNamePointer locationId=" + linked +
+                    " locationNameText=name lockTex=lock (layer:8)", "name: SpriteText", "lock: PackedSprite");
+            else
+                Engine.CreateSceneView(way, ".: BoxCollider InputHandler " +
+                    (room ? "SearchRoomMarker locationId=" : "ExitMarker exitToRoomId=") + linked + " (layer:8)");
         }
+        // The main hallway holds the mini-story's items.
+        if (location.GetId() == 2)
+            foreach (string item in new[] { "MS001_Symbol", "MS001_Ampul", "MS001_Note" })
+                Engine.CreateSceneView(item, ".: BoxCollider InputHandler " + item + " (layer:8)");
     }
 
     /// <summary>
@@ -137,8 +157,23 @@ public static class UnityPlayer
         Engine.CreateSceneView("SearchManager", view.ToArray());
         Engine.CreateSceneView("SearchableList", ".: SearchableActivateHandler SearchableTakeHandler SearchableList slots=*4");
         Engine.CreateSceneView("SearchTimer", ".: SearchTimer");
-        foreach (string tool in new[] { "Magnifier", "Dynamite", "Clock", "Clover" })
-            Engine.CreateSceneView("Tool" + tool, ".: UIButton " + tool + "ToolButton");
+        string[] tools = { "Magnifier", "Dynamite", "Clock", "Clover" };
+        for (int i = 0; i < tools.Length; i++)
+            Engine.CreateSceneView("Tool" + tools[i], ".: UIButton " + tools[i] + "ToolButton", "count: ToolSearchCounter toolId=T00" + (i + 1));
+        // The rooms of the tutorial hold its group: four objects the manual shows one by one.
+        if (location.GetId() == 9 || location.GetId() == 14)
+        {
+            var first = objects.Take(4).ToList();
+            var tutorial = new List<string> { ".: TutorialSearchGroup SearchGroup searchableObjects=" + string.Join(",", first.Select(o => o.Value.Substring(6))) };
+            tutorial.AddRange(first.Select((o, i) => o.Value.Substring(6) + ": PackedSprite BoxCollider InputHandler SearchableObject elementId=" + o.Key +
+                " TutorialSearchObject objectId=" + i + " (layer:8)"));
+            Engine.CreateSceneView("TutorialSearchGroup", tutorial.ToArray());
+        }
+        Engine.CreateSceneView("ObjectMissCollider", ".: BoxCollider InputHandler ObjectMissCollider (layer:8)");
+        Engine.CreateSceneView("SearchPauseButton", ".: UIButton SearchPauseButton");
+        Engine.CreateSceneView("ExitSearchRoomButton", ".: UIButton ExitSearchRoomButton");
+        Engine.CreateSceneView("ScreenshotButton", ".: UIButton ScreenshotButton");
+        Engine.CreateSceneView("SettingsButton", ".: UIButton SettingsButton");
         int exit = location.GetLinkedLocations().First();
         Engine.CreateSceneView(Res.GetLocationManager().GetScene(exit), ".: BoxCollider InputHandler ExitMarker exitToRoomId=" + exit + " (layer:8)");
     }

@@ -63,7 +63,7 @@ public class EnemyManager : Singleton<EnemyManager>, ISaveableObject, ISaveable<
         }
 
         LocationType loct = Res.GetLocationManager().GetLocationType(SceneManager.GetSingleton(false).GetSceneId());
-        if (loct == LocationType.map)
+        if (loct == LocationType.root)
         {
             GenerateEnemyOnMap();
             if (processor != null)

@@ -290,7 +290,7 @@ public class ActiveEnemyProcessor
 		LocationType	loct		= Res.GetLocationManager().GetLocationType(SceneManager.GetSingleton(false).GetSceneId());
 		int scenenid = SceneManager.GetSingleton(false).GetSceneId();
 		
-		if (loct == LocationType.map)
+		if (loct == LocationType.root)
 		{	
 			CreateIcons();
 		}
@@ -479,7 +479,7 @@ public class ActiveEnemyProcessor
 		
 		LocationType lct			= Res.GetLocationManager().GetLocationType(SceneManager.GetSingleton(false).GetSceneId());
 		
-		if (lct == LocationType.map)
+		if (lct == LocationType.root)
 		{
 			List<GameObject> _planEnemyIcons	= new List<GameObject>();
 			

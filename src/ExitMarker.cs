@@ -38,7 +38,7 @@ public class ExitMarker : MonoBehaviour
 					if (!Game.GetWindowState().ExistWindows())
 					{
 						// From the map the scene loads directly, without a null check on its name.
-						if (Res.GetLocationManager().GetLocationType(Singleton<SceneManager>.GetSingleton(false).GetSceneId()) == LocationType.map)
+						if (Res.GetLocationManager().GetLocationType(Singleton<SceneManager>.GetSingleton(false).GetSceneId()) == LocationType.root)
 						{
 							clicked = true;
 							ObjectUtils.LoadLevel(Res.GetLocationManager().GetScene(exitToRoomId));

@@ -31,17 +31,22 @@ public static class NewProcess
     }
 
     /// <summary>
-    /// A started game whose player has a name and has skipped the tutorial, as the first-start dialogs let them.
+    /// A started game whose player went from the map to the main hallway, has a name and has skipped the
+    /// tutorial, as the first-start dialogs let them, and took the rewards of the achievement ranks it opened.
     /// </summary>
     public static void StartNamedGame()
     {
         StartGame();
+        Engine.Tap("Hallway2");
+        Engine.Run(2f);
         Engine.Tap("nameTextField");
         Engine.Step();
         ((UITextField)UIManager.instance.FocusObject).Type("Holmes");
         Engine.Tap("okButton");
         Engine.Run(1f);
         Engine.Tap("skipButton");
-        Engine.Run(1f);
+        Engine.Run(3f);
+        while (Engine.Tap("getRewardButton"))
+            Engine.Run(1f);
     }
 }

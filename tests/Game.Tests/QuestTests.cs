@@ -20,6 +20,9 @@ public class QuestTests
         quests.RunNotStartedQuests();
         quests.RunNotStartedQuests();
         Assert.True(quests.IsRunning("SQ2001"));
+        Engine.Run(1f);
+        while (Engine.Tap("acceptButton"))
+            Engine.Run(1f);
 
         quests.CompleteQuests(QuestType.side_kill_enemy);
         Assert.True(quests.IsRunning("SQ2001"));
@@ -27,6 +30,7 @@ public class QuestTests
         quests.CompleteQuests(QuestType.side_kill_enemy);
         Assert.True(quests.IsCompleted("SQ2001"));
 
+        TakeRankRewards();
         int silver = Game.GetPlayerStats().GetSilver();
         Engine.Run(1f);
         Assert.True(Engine.Tap("takeButton"));

@@ -8,7 +8,7 @@ public class ResTests
     {
         Res.LoadResources();
 
-        Assert.Equal(LocationType.Start, Res.GetLocationManager().GetLocationType(15));
+        Assert.Equal(LocationType.root, Res.GetLocationManager().GetLocationType(15));
         Assert.Equal(LocationType.search, Res.GetLocationManager().GetLocation(9).GetLocationType());
         Assert.Equal("Magnifier", Res.GetStoreResourceManager().GetToolManager().GetTool("T001").GetName());
         Assert.Equal(5, Res.GetCollectionDataManager().GetCollectionData("CC0001").GetCollectionElementDatas().Count);

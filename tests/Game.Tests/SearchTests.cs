@@ -8,10 +8,6 @@ public class SearchTests
     public void RoomSearchedToTheEndGivesItsReward()
     {
         NewProcess.StartNamedGame();
-        Assert.True(Engine.Tap("Hallway2"));
-        Engine.Run(3f);
-        while (Engine.Tap("getRewardButton"))
-            Engine.Run(1f);
         Assert.True(Engine.Tap("Room9"));
         Engine.Run(1f);
         Assert.True(Engine.Tap("openedRoomButton"));

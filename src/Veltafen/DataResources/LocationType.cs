@@ -10,7 +10,6 @@ namespace Veltafen.DataResources
 		search,
 		loader,
 		Start,
-		map,
 		home,
 		hangar,
 		cabinet,
