@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>
+/// The README's start in a process of its own: the built host with the shipped data, whose settings a
+/// player may switch (e.g. standalone="false" to "true"), fed the typed commands; its output comes back.
+/// </summary>
+public class HostProcess
+{
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+
+    public HostProcess(params string[] settingsSwitches)
+    {
+        foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(Folder, Path.GetRelativePath(AppContext.BaseDirectory, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+        string settings = Path.Combine(Folder, "Resources", "Data", "settings.xml");
+        for (int i = 0; i + 1 < settingsSwitches.Length; i += 2)
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace(settingsSwitches[i], settingsSwitches[i + 1]));
+    }
+
+    /// <summary>One start with the save folder "save" (the folder is the user's home and the working directory too), playing the commands.</summary>
+    public string Play(params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", "Host.dll save")
+        {
+            WorkingDirectory = Folder,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            UseShellExecute = false,
+        };
+        start.Environment["HOME"] = Folder;
+        using (Process host = Process.Start(start))
+        {
+            host.StandardInput.WriteLine(string.Join("\n", commands));
+            host.StandardInput.Close();
+            string output = host.StandardOutput.ReadToEnd();
+            host.WaitForExit();
+            return output;
+        }
+    }
+}

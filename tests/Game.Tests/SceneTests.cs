@@ -1,0 +1,66 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SceneTests
+{
+    private static void EnterRoom9()
+    {
+        NewProcess.StartNamedGame();
+        Assert.True(Engine.Tap("Room9"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("openedRoomButton"));
+        Engine.Run(3f);
+    }
+
+    [Fact]
+    public void ScreenshotButtonWritesAPictureAndOpensTheScreenshotPanel()
+    {
+        var server = new GameServer();
+        server.Start(CrSettings.ServerUrl);
+        try
+        {
+            EnterRoom9();
+            Assert.True(Engine.Tap("ScreenshotButton"));
+            Engine.Run(6f);
+
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "ScreenShot0.png")));
+            Assert.True(Game.GetWindowState().ExistWindow("SCREENSHOT_PANEL"));
+            Assert.Empty(Engine.Errors);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void FiveQuickMissesOpenThePenaltyPanel()
+    {
+        EnterRoom9();
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.True(Engine.Tap("ObjectMissCollider"));
+            Engine.Run(0.5f);
+        }
+        Assert.False(Game.GetWindowState().ExistWindow("PENALTY_PANEL"));
+
+        Assert.True(Engine.Tap("ObjectMissCollider"));
+        Engine.Run(0.3f);
+        Assert.True(Game.GetWindowState().ExistWindow("PENALTY_PANEL"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void StandaloneBuildSavesToFilesThatASecondStartReads()
+    {
+        var host = new HostProcess("standalone=\"false\"", "standalone=\"true\"");
+        host.Play("tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 1", "tap Map", "wait 2");
+        Assert.NotEmpty(Directory.GetDirectories(host.Folder, "profile0", SearchOption.AllDirectories));
+
+        string second = host.Play("screen");
+
+        Assert.Contains("playerName \"Holmes\"", second);
+        Assert.DoesNotContain("Exception", second);
+    }
+}
