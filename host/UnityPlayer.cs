@@ -18,7 +18,7 @@ public static class UnityPlayer
     /// </summary>
     private static readonly string[][] firstScene =
     {
-        new[] { "HUDPanel", ".: UIPanel PlayerStatsChangedHandler GameStateChangedHandler RoomWillBeChangedHandler HUDPanel",
+        new[] { "HUDPanel", ".: UIPanel reversedTransitions=true PlayerStatsChangedHandler GameStateChangedHandler RoomWillBeChangedHandler HUDPanel",
                 "playerHealth: SpriteText NumberText", "playerSilver: SpriteText NumberText", "playerGold: SpriteText NumberText", "playerExp: SpriteText NumberText" },
         new[] { "GameController", ".: PlayerCollectionElementAddedHandler PlayerStatsChangedHandler GameController" },
         new[] { "SoundManager", ".: AudioSource SoundManager" },
@@ -184,8 +184,59 @@ public static class UnityPlayer
     public static void PrintScreen(TextWriter output)
     {
         output.WriteLine("level: " + Application.loadedLevelName + "  windows: " + (Game.GetWindowState() == null ? "" : Game.GetWindowState().GetWindowsString().Trim().Replace("\n", ", ")));
-        foreach (GameObject go in Engine.LiveObjects().Where(g => g.activeInHierarchy && g.transform.parent == null))
+        foreach (GameObject go in Roots())
             Print(output, go, 0);
+        if (Engine.GuiLabels.Count > 0)
+            output.WriteLine("buttons drawn: " + string.Join(", ", Engine.GuiLabels.Select(l => "\"" + l + "\"")));
+    }
+
+    private static List<GameObject> Roots()
+    {
+        return Engine.LiveObjects().Where(g => g.activeInHierarchy && g.transform.parent == null).ToList();
+    }
+
+    private static List<GameObject> Siblings(GameObject go)
+    {
+        return go.transform.parent == null ? Roots()
+            : go.transform.parent.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList();
+    }
+
+    /// <summary>
+    /// The path that tells an object apart: its parents' names and its own, each with "[N]" (from 1) where
+    /// active siblings share the name.
+    /// </summary>
+    public static string PathOf(GameObject go)
+    {
+        List<GameObject> alike = Siblings(go).Where(g => g.name == go.name).ToList();
+        string part = alike.Count > 1 ? go.name + "[" + (alike.IndexOf(go) + 1) + "]" : go.name;
+        return go.transform.parent == null ? part : PathOf(go.transform.parent.gameObject) + "/" + part;
+    }
+
+    /// <summary>The active object that a path of PathOf names, or null.</summary>
+    public static GameObject FindByPath(string path)
+    {
+        List<GameObject> candidates = Roots();
+        GameObject found = null;
+        foreach (string part in path.Split('/'))
+        {
+            int bracket = part.IndexOf('[');
+            string name = bracket < 0 ? part : part.Substring(0, bracket);
+            int index = bracket < 0 ? 1 : int.Parse(part.Substring(bracket + 1).TrimEnd(']'));
+            found = candidates.Where(g => g.name == name).Skip(index - 1).FirstOrDefault();
+            if (found == null)
+                return null;
+            candidates = found.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList();
+        }
+        return found;
+    }
+
+    /// <summary>Taps an object by its name (or the beginning of it) or by its path; else an IMGUI button by its label.</summary>
+    public static bool Tap(string name)
+    {
+        if (!name.Contains('/') && !name.EndsWith("]"))
+            return Engine.Tap(name);
+        GameObject target = FindByPath(name);
+        return Engine.Tap(target, name) && target != null;
     }
 
     private static void Print(TextWriter output, GameObject go, int depth)
@@ -193,12 +244,15 @@ public static class UnityPlayer
         List<string> parts = new List<string>();
         foreach (Component c in go.GetComponents<Component>())
         {
-            if (c is AutoSpriteControlBase control) parts.Add("[" + (c is UITextField ? "field" : "button") + (string.IsNullOrEmpty(control.Text) ? "" : " \"" + control.Text + "\"") + "]");
+            if (c is UISlider slider) parts.Add("[slider " + slider.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "]");
+            else if (c is AutoSpriteControlBase control) parts.Add("[" + (c is UITextField ? "field" : "button") + (string.IsNullOrEmpty(control.Text) ? "" : " \"" + control.Text + "\"") + "]");
             else if (c is SpriteText text && !string.IsNullOrEmpty(text.Text)) parts.Add("\"" + text.Text + "\"");
             else if (c is Collider && go.GetComponent<InputHandler>() != null) parts.Add("[can be tapped]");
         }
+        // Where another active object has the same name, a tappable one shows the path that tells it apart.
+        string path = parts.Any(p => p.StartsWith("[")) && Engine.LiveObjects().Count(g => g.name == go.name && g.activeInHierarchy) > 1 ? "  (" + PathOf(go) + ")" : "";
         if (depth == 0 || parts.Count > 0)
-            output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? " " + string.Join(" ", parts) : ""));
+            output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? " " + string.Join(" ", parts) : "") + path);
         foreach (Transform child in go.transform)
             if (child.gameObject.activeInHierarchy)
                 Print(output, child.gameObject, depth + 1);
@@ -207,7 +261,7 @@ public static class UnityPlayer
     public static void Main(string[] args)
     {
         string savePath = args.Length > 0 ? args[0]
-            : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Veltafen");
+            : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Veltafen");
         Boot(savePath);
         Engine.Run(3f);
         string line;
@@ -218,14 +272,24 @@ public static class UnityPlayer
             switch (words[0])
             {
                 case "tap":
-                    if (!Engine.Tap(arg)) Console.WriteLine("nothing named " + arg);
+                    if (!Tap(arg)) Console.WriteLine("nothing named " + arg);
                     Engine.Run(0.5f);
                     break;
                 case "type":
+                    // The focused EZ GUI field takes the text; with none, the IMGUI text field drawn next.
                     UITextField field = UIManager.instance.FocusObject as UITextField;
-                    if (field == null) Console.WriteLine("no text field has the focus");
-                    else field.Type(arg);
+                    if (field != null && field) field.Type(arg);
+                    else GUI.Typed = arg;
                     Engine.Run(0.1f);
+                    break;
+                case "slide":
+                    // What a drag of a slider does: its value is set and the game's delegate hears of it.
+                    int space = arg.LastIndexOf(' ');
+                    GameObject sliderObject = space < 0 ? null : arg.Contains('/') ? FindByPath(arg.Substring(0, space))
+                        : Engine.LiveObjects().LastOrDefault(g => g.activeInHierarchy && g.name.StartsWith(arg.Substring(0, space)) && g.GetComponent<UISlider>() != null);
+                    if (sliderObject == null || sliderObject.GetComponent<UISlider>() == null) Console.WriteLine("no slider " + arg);
+                    else sliderObject.GetComponent<UISlider>().Value = float.Parse(arg.Substring(space + 1), System.Globalization.CultureInfo.InvariantCulture);
+                    Engine.Run(0.5f);
                     break;
                 case "wait":
                     Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
@@ -238,7 +302,7 @@ public static class UnityPlayer
                 case "":
                     break;
                 default:
-                    Console.WriteLine("commands: tap NAME, type TEXT, wait SECONDS, screen, quit");
+                    Console.WriteLine("commands: tap NAME|PATH, type TEXT, slide NAME VALUE, wait SECONDS, screen, quit");
                     break;
             }
         }

@@ -13,6 +13,11 @@ public class UIPanelBase : MonoBehaviour
     private TransitionCompleteDelegate tempDelegates;
     private TransitionCompleteDelegate completeDelegates;
     private int running;
+    /// <summary>
+    /// A panel's transitions are set up in its prefab: a Bring In shows it and a Dismiss hides it (the object is
+    /// inactive after it), unless the prefab reverses them, as the HUD's does (its Bring In slides it away).
+    /// </summary>
+    [SerializeField] protected bool reversedTransitions;
     private readonly Dictionary<UIPanelManager.SHOW_MODE, EZTransition> transitions = new Dictionary<UIPanelManager.SHOW_MODE, EZTransition>();
 
     public bool IsTransitioning { get { return running > 0; } }
@@ -31,10 +36,11 @@ public class UIPanelBase : MonoBehaviour
     public virtual void StartTransition(UIPanelManager.SHOW_MODE mode)
     {
         EZTransition t = GetTransition(mode);
-        if (mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack) gameObject.SetActive(true);
+        bool show = (mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack) != reversedTransitions;
+        if (show) gameObject.SetActive(true);
         running++;
-        if (gameObject.activeInHierarchy) StartCoroutine(Complete(t));
-        else Finish(t);
+        if (gameObject.activeInHierarchy) StartCoroutine(Complete(t, show));
+        else Finish(t, show);
     }
 
     public void StartTransition(string transName)
@@ -46,19 +52,20 @@ public class UIPanelBase : MonoBehaviour
     public void BringIn() { StartTransition(UIPanelManager.SHOW_MODE.BringInForward); }
     public void Dismiss() { StartTransition(UIPanelManager.SHOW_MODE.DismissForward); }
 
-    private IEnumerator Complete(EZTransition t)
+    private IEnumerator Complete(EZTransition t, bool show)
     {
         yield return null;
-        Finish(t);
+        Finish(t, show);
     }
 
-    private void Finish(EZTransition t)
+    private void Finish(EZTransition t, bool show)
     {
         running--;
         TransitionCompleteDelegate temp = tempDelegates;
         tempDelegates = null;
         if (temp != null) temp(this, t);
         if (completeDelegates != null) completeDelegates(this, t);
+        if (!show && this && running == 0) gameObject.SetActive(false);
     }
 }
 

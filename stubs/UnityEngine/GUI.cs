@@ -73,8 +73,10 @@ namespace UnityEngine
         public static void Box(Rect position, string text) { }
         public static void Box(Rect position, string text, GUIStyle style) { }
         public static void DrawTexture(Rect position, Texture image) { }
-        public static string TextField(Rect position, string text) { return text; }
-        public static string TextField(Rect position, string text, int maxLength) { return text; }
+        /// <summary>Stand-in only: what the player typed, taken by the next text field drawn (the host's type).</summary>
+        public static string Typed;
+        public static string TextField(Rect position, string text) { string t = Typed ?? text; Typed = null; return t; }
+        public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text); }
         public static string TextArea(Rect position, string text) { return text; }
         public static string TextArea(Rect position, string text, GUIStyle style) { return text; }
         public static bool Toggle(Rect position, bool value, string text) { return Press(text) ? !value : value; }
