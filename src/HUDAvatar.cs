@@ -13,7 +13,7 @@ public class HUDAvatar : MonoBehaviour {
 		
 		// Needs player stats and avatar resources; an avatar id of 0 or less means none and shows
 		// a transparent texture.
-		if (Game.GetPlayerStats() != null && Res.GetAvaManager() != null) {
+		if (Game.GetPlayer() != null && Game.GetPlayerStats() != null && Res.GetAvaManager() != null) {
 			if (Game.GetPlayerStats().GetAvatar() > 0) {
 				StartCoroutine(ShowAva());
 			} else {
