@@ -73,6 +73,8 @@ public class ExitRoomPanel : Singleton<ExitRoomPanel>, IPanel, IGameObject, IHud
 
 		public GameObject notFindObject;
 
+		public EnterAgainButton enterAgainButton;
+
 		public void DisableTutorialControls()
 		{
 			closeSmallButton.controlIsEnabled = false;
@@ -93,6 +95,7 @@ public class ExitRoomPanel : Singleton<ExitRoomPanel>, IPanel, IGameObject, IHud
 				LocationId = data.Location.GetId()});
 			
 			marketView.Init("exitroom_advertisement");
+			enterAgainButton.Init(data.Location);
 
 			if (data.Status == SearchResultStatus.success)
 			{			

@@ -49,4 +49,14 @@ public static class NewProcess
         while (Engine.Tap("getRewardButton"))
             Engine.Run(1f);
     }
+
+    /// <summary>A named game whose player entered the opened room 9 from the main hallway.</summary>
+    public static void EnterRoom9()
+    {
+        StartNamedGame();
+        Engine.Tap("Room9");
+        Engine.Run(1f);
+        Engine.Tap("openedRoomButton");
+        Engine.Run(3f);
+    }
 }

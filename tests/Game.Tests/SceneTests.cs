@@ -4,15 +4,6 @@ using Xunit;
 
 public class SceneTests
 {
-    private static void EnterRoom9()
-    {
-        NewProcess.StartNamedGame();
-        Assert.True(Engine.Tap("Room9"));
-        Engine.Run(1f);
-        Assert.True(Engine.Tap("openedRoomButton"));
-        Engine.Run(3f);
-    }
-
     [Fact]
     public void ScreenshotButtonWritesAPictureAndOpensTheScreenshotPanel()
     {
@@ -20,7 +11,7 @@ public class SceneTests
         server.Start(CrSettings.ServerUrl);
         try
         {
-            EnterRoom9();
+            NewProcess.EnterRoom9();
             Assert.True(Engine.Tap("ScreenshotButton"));
             Engine.Run(6f);
 
@@ -37,7 +28,7 @@ public class SceneTests
     [Fact]
     public void FiveQuickMissesOpenThePenaltyPanel()
     {
-        EnterRoom9();
+        NewProcess.EnterRoom9();
         for (int i = 0; i < 4; i++)
         {
             Assert.True(Engine.Tap("ObjectMissCollider"));

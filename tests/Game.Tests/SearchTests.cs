@@ -7,11 +7,7 @@ public class SearchTests
     [Fact]
     public void RoomSearchedToTheEndGivesItsReward()
     {
-        NewProcess.StartNamedGame();
-        Assert.True(Engine.Tap("Room9"));
-        Engine.Run(1f);
-        Assert.True(Engine.Tap("openedRoomButton"));
-        Engine.Run(3f);
+        NewProcess.EnterRoom9();
         Assert.Equal(9, SceneManager.GetSingleton().GetSceneId());
 
         foreach (string item in Object.FindObjectsOfType<SearchableListTextObject>().Select(t => t.GetComponent<SpriteText>().Text).ToList())

@@ -1,0 +1,38 @@
+using UnityEngine;
+using Xunit;
+
+public class ViewTests
+{
+    [Fact]
+    public void AvatarPickedInItsPanelIsThePlayers()
+    {
+        NewProcess.StartNamedGame();
+        Assert.True(Engine.Tap("avatar"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("avatar2"));
+        Engine.Run(0.5f);
+        Assert.True(Engine.Tap("acceptButton"));
+        Engine.Run(1f);
+
+        Assert.Equal(2, Game.GetPlayerStats().GetAvatar());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void PlayAgainTakesTheRoomsHealthAndLoadsTheRoomAgain()
+    {
+        NewProcess.EnterRoom9();
+        Assert.True(Engine.Tap("ExitSearchRoomButton"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("positiveButton"));
+        Engine.Run(3f);
+        int health = Game.GetPlayerStats().GetHealth();
+
+        Assert.True(Engine.Tap("enterAgainButton"));
+        Engine.Run(3f);
+
+        Assert.Equal(9, SceneManager.GetSingleton().GetSceneId());
+        Assert.Equal(health - 5, Game.GetPlayerStats().GetHealth());
+        Assert.Empty(Engine.Errors);
+    }
+}
