@@ -98,7 +98,7 @@ public enum RewardType
 
 /// <summary>The status of search result</summary>
 public enum SearchResultStatus {
-	success, fail, loot
+	success, fail
 }
 
 /// <summary> The mode of the shift panel </summary>

@@ -21,11 +21,16 @@ public static class ObjectUtils
 	}
 
 	/// <summary>
-	/// Remembers the level being left, so LoadPrevLevel can go back to it.
+	/// Remembers the level being left, so LoadPrevLevel can go back to it, and its place as the game
+	/// state's previous room.
 	/// </summary>
 	public static void LoadLevel(string level)
 	{
 		prevLevel = Application.loadedLevelName;
+		if (Game.GetGameState() != null && Singleton<SceneManager>.GetSingleton(false))
+		{
+			Game.GetGameState().SetPrevRoomId(Singleton<SceneManager>.GetSingleton(false).GetSceneId());
+		}
 		Application.LoadLevel(level);
 	}
 

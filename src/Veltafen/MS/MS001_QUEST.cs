@@ -75,10 +75,10 @@ namespace Veltafen.MS
         
         void CompleteStage2()
         {
-            // Needs the last search to be room 9 ending in loot, and the player to be in a hallway
+            // Needs the last search to be room 9 ending in success, and the player to be in a hallway
             // scene at that moment.
             if(Game.GetGameState ().GetLastSearchRoomId () == 9
-               && Game.GetGameState ().GetLastSearchResultStatus () == SearchResultStatus.loot
+               && Game.GetGameState ().GetLastSearchResultStatus () == SearchResultStatus.success
                && Singleton<SceneManager>.GetSingleton() &&
                Res.GetLocationManager().GetLocationType(Singleton<SceneManager>.GetSingleton().GetSceneId()) == LocationType.hallway)
             {
@@ -123,7 +123,7 @@ namespace Veltafen.MS
         {
             // The same check as stage 2, but for room 14.
             if(Game.GetGameState ().GetLastSearchRoomId () == 14
-               && Game.GetGameState ().GetLastSearchResultStatus () == SearchResultStatus.loot
+               && Game.GetGameState ().GetLastSearchResultStatus () == SearchResultStatus.success
                && Singleton<SceneManager>.GetSingleton() &&
                Res.GetLocationManager().GetLocationType(Singleton<SceneManager>.GetSingleton().GetSceneId()) == LocationType.hallway)
             {
@@ -138,13 +138,13 @@ namespace Veltafen.MS
         }
 
         /// <summary>
-        /// Final step: loot from room 14 or room 6 in a hallway grants 10 silver and 10 experience.
+        /// Final step: a successful search of room 14 or room 6 in a hallway grants 10 silver and 10 experience.
         /// </summary>
         void CompleteStage9()
         {
             int roomid = Game.GetGameState().GetLastSearchRoomId();
             SearchResultStatus status = Game.GetGameState().GetLastSearchResultStatus();
-            if((roomid == 14 || roomid == 6) && status == SearchResultStatus.loot)
+            if((roomid == 14 || roomid == 6) && status == SearchResultStatus.success)
             {
                 if(Singleton<SceneManager>.GetSingleton())
                 {

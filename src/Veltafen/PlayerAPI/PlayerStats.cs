@@ -106,17 +106,18 @@ namespace Veltafen.PlayerAPI
 		/// </summary>
 		public void AddExp(int count, bool applyBonus = false)
 		{
-			PlayerStatsParam old = GetParam(StatsType.exp);
+			PlayerStatsParam oldExp = GetParam(StatsType.exp);
 			exp += applyBonus ? GamePlay.GetExpBonusModifiedValue(count) : count;
-			Changed(StatsType.exp, old);
+			// The level is raised first, so the experience change is shown against the new level.
 			GamePlayResourceManager rules = Res.GetGamePlayResourceManager();
 			while (rules.GetExpForLevel(level + 1) >= 0 && exp >= rules.GetExpForLevel(level + 1))
 			{
-				old = GetParam(StatsType.level);
+				PlayerStatsParam old = GetParam(StatsType.level);
 				level++;
 				Changed(StatsType.level, old);
 				Game.GetGameCountersManager().IncreaseCounter("AC_PLAYER_LEVEL_N");
 			}
+			Changed(StatsType.exp, oldExp);
 		}
 
 		public void AddSilver(int count, bool applyBonus = false)
