@@ -131,9 +131,13 @@ namespace Veltafen.PlayerAPI
 			return set != null && set.GetElements().TrueForAll(e => elements.Contains(e.GetId()));
 		}
 
+		/// <summary>
+		/// A set is collected when it is full and sealed with its charge item, or when the set itself is
+		/// recorded (a completed charge quest records its set's id).
+		/// </summary>
 		public bool IsCollectedSet(string setId)
 		{
-			return IsFullCollection(setId) &&
+			return elements.Contains(setId) || IsFullCollection(setId) &&
 				Game.GetInventoryManager().GetOtherManager().HasItem(Res.GetStoryCollectionManager().GetCollection(setId).GetChargeItem().GetId());
 		}
 
