@@ -222,7 +222,9 @@ public static class UnityPlayer
             int bracket = part.IndexOf('[');
             string name = bracket < 0 ? part : part.Substring(0, bracket);
             int index = bracket < 0 ? 1 : int.Parse(part.Substring(bracket + 1).TrimEnd(']'));
-            found = candidates.Where(g => g.name == name).Skip(index - 1).FirstOrDefault();
+            // A name the game made unique (a GUID added) is found by its beginning, as with a bare name.
+            List<GameObject> named = candidates.Where(g => g.name == name).ToList();
+            found = (named.Count > 0 ? named : candidates.Where(g => g.name.StartsWith(name)).ToList()).Skip(index - 1).FirstOrDefault();
             if (found == null)
                 return null;
             candidates = found.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList();
