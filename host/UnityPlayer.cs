@@ -271,6 +271,7 @@ public static class UnityPlayer
         {
             string[] words = line.Trim().Split(new[] { ' ' }, 2);
             string arg = words.Length > 1 ? words[1].Trim() : "";
+            float number;
             switch (words[0])
             {
                 case "tap":
@@ -290,11 +291,13 @@ public static class UnityPlayer
                     GameObject sliderObject = space < 0 ? null : arg.Contains('/') ? FindByPath(arg.Substring(0, space))
                         : Engine.LiveObjects().LastOrDefault(g => g.activeInHierarchy && g.name.StartsWith(arg.Substring(0, space)) && g.GetComponent<UISlider>() != null);
                     if (sliderObject == null || sliderObject.GetComponent<UISlider>() == null) Console.WriteLine("no slider " + arg);
-                    else sliderObject.GetComponent<UISlider>().Value = float.Parse(arg.Substring(space + 1), System.Globalization.CultureInfo.InvariantCulture);
+                    else if (float.TryParse(arg.Substring(space + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number)) sliderObject.GetComponent<UISlider>().Value = number;
+                    else Console.WriteLine("slide takes a value from 0 to 1");
                     Engine.Run(0.5f);
                     break;
                 case "wait":
-                    Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                    if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number)) Engine.Run(number);
+                    else Console.WriteLine("wait takes seconds, e.g. wait 2");
                     break;
                 case "screen":
                     PrintScreen(Console.Out);
