@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 using System.Reflection;
@@ -50,13 +51,42 @@ public static class NewProcess
             Engine.Run(1f);
     }
 
-    /// <summary>A named game whose player entered the opened room 9 from the main hallway.</summary>
-    public static void EnterRoom9()
+    /// <summary>Takes the rewards of the achievement ranks that opened, as the player does.</summary>
+    public static void TakeRankRewards()
+    {
+        Engine.Run(2f);
+        while (Engine.Tap("getRewardButton"))
+            Engine.Run(1f);
+    }
+
+    /// <summary>A named game whose player went the way (places, then the room) and entered the opened room.</summary>
+    public static void EnterRoom(params string[] way)
     {
         StartNamedGame();
-        Engine.Tap("Room9");
-        Engine.Run(1f);
+        foreach (string place in way)
+        {
+            Engine.Tap(place);
+            Engine.Run(2f);
+            TakeRankRewards();
+        }
         Engine.Tap("openedRoomButton");
+        Engine.Run(3f);
+    }
+
+    public static void EnterRoom9()
+    {
+        EnterRoom("Room9");
+    }
+
+    /// <summary>Finds every object the room's list names, as the player taps them, until the search ends.</summary>
+    public static void SearchToTheEnd()
+    {
+        for (int i = 0; i < 20 && UnityEngine.Object.FindObjectsOfType<SearchableListTextObject>().Length > 0; i++)
+        {
+            foreach (string item in UnityEngine.Object.FindObjectsOfType<SearchableListTextObject>().Select(t => t.GetComponent<SpriteText>().Text).Where(t => t != "").ToList())
+                Engine.Tap(item);
+            Engine.Run(2f);
+        }
         Engine.Run(3f);
     }
 }

@@ -65,4 +65,22 @@ public class QuestTests
         Assert.Equal(tools + 1, Game.GetInventoryManager().GetToolManager().GetItemCount("T001"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ExploreQuestCompletesAfterItsRoomIsSearchedAndItsRewardIsTaken()
+    {
+        NewProcess.EnterRoom("Hallway1", "Room4");
+        Assert.True(Game.GetQuestManager().IsRunning("SQ3001"));
+        NewProcess.SearchToTheEnd();
+        Assert.True(Engine.Tap("closeBigButton"));
+        Engine.Run(3f);
+        NewProcess.TakeRankRewards();
+
+        Assert.True(Game.GetQuestManager().IsCompleted("SQ3001"));
+        int silver = Game.GetPlayerStats().GetSilver();
+        Assert.True(Engine.Tap("takeButton"));
+        Engine.Run(2f);
+        Assert.Equal(silver + 60, Game.GetPlayerStats().GetSilver());
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,12 +9,7 @@ public class SearchTests
         NewProcess.EnterRoom9();
         Assert.Equal(9, SceneManager.GetSingleton().GetSceneId());
 
-        foreach (string item in Object.FindObjectsOfType<SearchableListTextObject>().Select(t => t.GetComponent<SpriteText>().Text).ToList())
-        {
-            Assert.True(Engine.Tap(item));
-            Engine.Run(3f);
-        }
-        Engine.Run(3f);
+        NewProcess.SearchToTheEnd();
 
         Assert.Equal(SearchResultStatus.success, Game.GetGameState().GetLastSearchResultStatus());
         Assert.True(Game.GetWindowState().ExistWindow("EXIT_ROOM_PANEl"));
