@@ -2,7 +2,8 @@
 // requests the game makes (main.php and its actions, top.php, read_records.php, write_record.php,
 // server_gift.php, stock_date.php, stock_date_start.php) in the formats the game's parsers read. Users,
 // friends, wall messages, requests, gifts, wishlists and records are kept in memory while it runs, so each
-// answer follows from the requests before it. It has no news, server gifts or discount of its own to offer.
+// answer follows from the requests before it. The news, the server gifts and the discount's dates come from
+// server_content.xml beside the program, which its operator edits; it is read again for each such request.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -87,9 +88,9 @@ public class GameServer
                 if (record == null) records.Add(record = new Record { User = Id(f["user_id"]), Location = Int(f["location_id"]) });
                 record.Count = Math.Max(record.Count, Int(f["count"]));
                 return "1";
-            case "server_gift.php": return "<server_gifts></server_gifts>";
-            case "stock_date.php":
-            case "stock_date_start.php": return DateTime.MinValue.ToString("s");
+            case "server_gift.php": return Content("server_gifts");
+            case "stock_date.php": return Content("discount", "end");
+            case "stock_date_start.php": return Content("discount", "start");
             default: return "";
         }
     }
@@ -168,11 +169,20 @@ public class GameServer
                 written.Level = Int(f["level"]);
                 written.Avatar = Int(f["avatar"]);
                 return "1";
-            case "get_news": return "<game_news></game_news>";
+            case "get_news": return Content("game_news");
             case "exist_user": return Get(Id(f["id"])) != null ? "1" : "0";
             case "game_info": return GameInfo();
             default: return "";
         }
+    }
+
+    /// <summary>An element of server_content.xml as it stands now, or one of its attributes.</summary>
+    private static string Content(string element, string attribute = null)
+    {
+        var content = new System.Xml.XmlDocument();
+        content.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "server_content.xml"));
+        var node = (System.Xml.XmlElement)content.DocumentElement.SelectSingleNode(element);
+        return attribute == null ? node.OuterXml : node.GetAttribute(attribute);
     }
 
     private string Tops(long playerId)
