@@ -134,7 +134,7 @@ public static class UnityPlayer
         // The main hallway holds the mini-story's items.
         if (location.GetId() == 2)
             foreach (string item in new[] { "MS001_Symbol", "MS001_Ampul", "MS001_Note" })
-                Engine.CreateSceneView(item, ".: BoxCollider InputHandler " + item + " (layer:8)");
+                Engine.CreateSceneView(item, ".: PackedSprite BoxCollider InputHandler " + item + " (layer:8)");
     }
 
     /// <summary>

@@ -13,6 +13,8 @@ public static class NewProcess
     public static void Begin()
     {
         Engine.Reset();
+        // The engine's chances (an enemy, a patient, a drop) repeat from run to run.
+        UnityEngine.Random.seed = 1;
         foreach (Type t in typeof(Game).Assembly.GetTypes())
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (f.FieldType == typeof(bool) && (f.Name == "started" || f.Name == "created" || f.Name == "initialized") && !f.IsInitOnly && !f.IsLiteral)
@@ -78,15 +80,48 @@ public static class NewProcess
         EnterRoom("Room9");
     }
 
-    /// <summary>Finds every object the room's list names, as the player taps them, until the search ends.</summary>
+    /// <summary>Taps every object of the room that is to be found (as `screen` lists them) until the search ends.</summary>
     public static void SearchToTheEnd()
     {
-        for (int i = 0; i < 20 && UnityEngine.Object.FindObjectsOfType<SearchableListTextObject>().Length > 0; i++)
+        for (int i = 0; i < 20 && SceneUtils.ExistObjectOfType<SearchManager>(); i++)
         {
-            foreach (string item in UnityEngine.Object.FindObjectsOfType<SearchableListTextObject>().Select(t => t.GetComponent<SpriteText>().Text).Where(t => t != "").ToList())
+            foreach (string item in UnityEngine.Object.FindObjectsOfType<SearchableObject>().Where(o => o.IsActive()).Select(o => o.name).ToList())
                 Engine.Tap(item);
             Engine.Run(2f);
         }
         Engine.Run(3f);
+    }
+
+    /// <summary>
+    /// Closes what opens by itself as the player would (rank rewards, level-up, discount, started quests,
+    /// story dialogs, the mini-story's thoughts, notes and items) until no window is left.
+    /// </summary>
+    public static void CloseWindows()
+    {
+        string[] closers = { "getRewardButton", "acceptButton", "takeButton", "LevelUpPanel/closeButton", "DiscountPanel/closeButton", "QuestDialogPanel/skipButton",
+            "DailyBonusPanel/closeButton", "MSPlayerMindPanel/closeButton", "NotePanel/closeButton", "MSItemPanel/closeButton" };
+        for (int i = 0; i < 30; i++)
+        {
+            bool tapped = false;
+            foreach (string closer in closers)
+                if (UnityPlayer.Tap(closer))
+                {
+                    tapped = true;
+                    Engine.Run(1f);
+                }
+            Engine.Run(1f);
+            if (!tapped && !Game.GetWindowState().ExistWindows())
+                return;
+        }
+    }
+
+    /// <summary>Goes to the place by the map, as the HUD's map button and a way there do.</summary>
+    public static void GoByTheMap(string place)
+    {
+        UnityPlayer.Tap("Map");
+        Engine.Run(2f);
+        UnityPlayer.Tap(place);
+        Engine.Run(3f);
+        CloseWindows();
     }
 }

@@ -1,0 +1,100 @@
+using System.Linq;
+using UnityEngine;
+using Veltafen.DataResources;
+using Xunit;
+
+/// <summary>What the hallways bring: enemies, patients, the mini-story, the discount.</summary>
+public class WorldTests
+{
+    [Fact]
+    public void EnemyInAHallwayIsKilledWithABoughtWeaponAndItsRewardTaken()
+    {
+        NewProcess.StartNamedGame();
+        for (int i = 0; i < 30 && !UnityPlayer.Tap("Enemy(Clone)"); i++)
+            NewProcess.GoByTheMap(i % 2 == 0 ? "Hallway1" : "Hallway2");
+        Engine.Run(1f);
+        Assert.True(Game.GetWindowState().ExistWindow("KILL_ENEMY_PANEL"));
+        Assert.True(Singleton<EnemyManager>.GetSingleton().ExistEnemy(SceneManager.GetSingleton().GetSceneId()));
+
+        int exp = Game.GetPlayerStats().GetExp();
+        Assert.False(Game.GetInventoryManager().GetOtherManager().HasItem("W001"));
+        Assert.True(KillTappedEnemy());
+
+        Assert.True(Game.GetPlayerStats().GetExp() > exp);
+        Assert.False(Singleton<EnemyManager>.GetSingleton().ExistEnemy(SceneManager.GetSingleton().GetSceneId()));
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>
+    /// Uses the weapon against the tapped enemy (buying it first, if the player has none) and takes the reward;
+    /// false where no enemy panel opened.
+    /// </summary>
+    private static bool KillTappedEnemy()
+    {
+        Engine.Run(2f);
+        if (!Engine.Tap("buyAndUseButton"))
+            return false;
+        Engine.Run(2f);
+        if (UnityPlayer.Tap("ConfirmDialog/buyButton"))
+            Engine.Run(4f);
+        bool taken = Engine.Tap("takeButton");
+        Engine.Run(2f);
+        NewProcess.CloseWindows();
+        return taken;
+    }
+
+    [Fact]
+    public void PatientAfterASearchIsHelpedAndItsRewardTaken()
+    {
+        NewProcess.StartNamedGame();
+        for (int i = 0; i < 20 && !UnityPlayer.Tap("Patient(Clone)"); i++)
+        {
+            UnityPlayer.Tap("Room9");
+            Engine.Run(1f);
+            UnityPlayer.Tap("openedRoomButton");
+            Engine.Run(3f);
+            NewProcess.SearchToTheEnd();
+            UnityPlayer.Tap("closeBigButton");
+            Engine.Run(3f);
+            NewProcess.CloseWindows();
+            if (UnityPlayer.Tap("Enemy(Clone)"))
+                KillTappedEnemy();
+            Game.GetPlayerStats().AddHealth(50);
+        }
+        Engine.Run(2f);
+        Assert.True(Game.GetWindowState().ExistWindow("PATIENT_REWARD_PANEL"));
+
+        int silver = Game.GetPlayerStats().GetSilver();
+        Assert.True(Engine.Tap("takeButton"));
+        Engine.Run(2f);
+        Assert.True(Game.GetPlayerStats().GetSilver() > silver);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniStoryStartsAtLevelSevenAndPassesItsSearchStage()
+    {
+        NewProcess.StartNamedGame();
+        Game.GetPlayerStats().AddExp(Res.GetGamePlayResourceManager().GetExpForLevel(7));
+        NewProcess.CloseWindows();
+        NewProcess.GoByTheMap("Hallway2");
+        Assert.Equal(1, MSManager.GetSingleton().GetStage("MS001"));
+
+        NewProcess.GoByTheMap("Hallway2");
+        Assert.True(Engine.Tap("MS001_Symbol"));
+        Engine.Run(2f);
+        NewProcess.CloseWindows();
+        Assert.Equal(2, MSManager.GetSingleton().GetStage("MS001"));
+
+        UnityPlayer.Tap("Room9");
+        Engine.Run(1f);
+        UnityPlayer.Tap("openedRoomButton");
+        Engine.Run(3f);
+        NewProcess.SearchToTheEnd();
+        UnityPlayer.Tap("closeBigButton");
+        Engine.Run(3f);
+        NewProcess.CloseWindows();
+        Assert.Equal(4, MSManager.GetSingleton().GetStage("MS001"));
+        Assert.Empty(Engine.Errors);
+    }
+}
