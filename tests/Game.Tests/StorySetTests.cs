@@ -25,4 +25,22 @@ public class StorySetTests
         Assert.Equal("?", PageText("page3"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void AtTheStorysEndTheSettingsSwitchToNightmare()
+    {
+        NewProcess.StartNamedGame();
+        Game.GetQuestManager().ForceCompleteOfAllStoryQuests();
+        Game.GetGameState().SetChapter(8);
+        Assert.True(Engine.Tap("settingsButton"));
+        Engine.Run(1f);
+        Assert.NotNull(UnityPlayer.FindByPath("SettingsPanel/restartButton"));
+
+        Assert.True(Engine.Tap("switchModeButton"));
+        Engine.Run(1f);
+        NewProcess.GoByTheMap("Hallway2");
+
+        Assert.Equal("Hallway2Nightmare", Application.loadedLevelName);
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -97,4 +97,34 @@ public class WorldTests
         Assert.Equal(4, MSManager.GetSingleton().GetStage("MS001"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void DiscountOfTheServerOpensAtLevelSixAndLeadsToTheBank()
+    {
+        var server = new GameServer();
+        server.Start(CrSettings.ServerUrl);
+        try
+        {
+            NewProcess.StartNamedGame();
+            Game.GetPlayerStats().AddExp(Res.GetGamePlayResourceManager().GetExpForLevel(6));
+            NewProcess.CloseWindows();
+            UnityPlayer.Tap("Map");
+            Engine.Run(2f);
+            UnityPlayer.Tap("Hallway2");
+            Engine.Run(3f);
+            while (Engine.Tap("getRewardButton") || UnityPlayer.Tap("LevelUpPanel/closeButton"))
+                Engine.Run(1f);
+            Engine.Run(2f);
+            Assert.True(Game.GetWindowState().ExistWindow("DISCOUNT_PANEL"));
+
+            Assert.True(Engine.Tap("getNowButton"));
+            Engine.Run(2f);
+            Assert.True(Game.GetWindowState().ExistWindow("BANK_PANEL"));
+            Assert.Empty(Engine.Errors);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
 }
