@@ -35,4 +35,22 @@ public class ViewTests
         Assert.Equal(health - 5, Game.GetPlayerStats().GetHealth());
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void PlayAgainWithTooLittleHealthOpensTheShopsFoods()
+    {
+        NewProcess.EnterRoom9();
+        Assert.True(Engine.Tap("ExitSearchRoomButton"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("positiveButton"));
+        Engine.Run(3f);
+        Game.GetPlayerStats().AddHealth(-Game.GetPlayerStats().GetHealth());
+
+        Assert.True(Engine.Tap("enterAgainButton"));
+        Engine.Run(2f);
+
+        Assert.Equal("Hallway2", Application.loadedLevelName);
+        Assert.True(Game.GetWindowState().ExistWindow("SHOP_PANEL"));
+        Assert.Empty(Engine.Errors);
+    }
 }
