@@ -124,4 +124,17 @@ public static class NewProcess
         Engine.Run(3f);
         CloseWindows();
     }
+
+    /// <summary>From the main hallway: enters room 9, searches it to the end and comes back through the exit panel.</summary>
+    public static void SearchRoom9()
+    {
+        UnityPlayer.Tap("Room9");
+        Engine.Run(1f);
+        UnityPlayer.Tap("openedRoomButton");
+        Engine.Run(3f);
+        SearchToTheEnd();
+        UnityPlayer.Tap("closeBigButton");
+        Engine.Run(3f);
+        CloseWindows();
+    }
 }

@@ -49,14 +49,7 @@ public class WorldTests
         NewProcess.StartNamedGame();
         for (int i = 0; i < 20 && !UnityPlayer.Tap("Patient(Clone)"); i++)
         {
-            UnityPlayer.Tap("Room9");
-            Engine.Run(1f);
-            UnityPlayer.Tap("openedRoomButton");
-            Engine.Run(3f);
-            NewProcess.SearchToTheEnd();
-            UnityPlayer.Tap("closeBigButton");
-            Engine.Run(3f);
-            NewProcess.CloseWindows();
+            NewProcess.SearchRoom9();
             if (UnityPlayer.Tap("Enemy(Clone)"))
                 KillTappedEnemy();
             Game.GetPlayerStats().AddHealth(50);
@@ -86,14 +79,7 @@ public class WorldTests
         NewProcess.CloseWindows();
         Assert.Equal(2, MSManager.GetSingleton().GetStage("MS001"));
 
-        UnityPlayer.Tap("Room9");
-        Engine.Run(1f);
-        UnityPlayer.Tap("openedRoomButton");
-        Engine.Run(3f);
-        NewProcess.SearchToTheEnd();
-        UnityPlayer.Tap("closeBigButton");
-        Engine.Run(3f);
-        NewProcess.CloseWindows();
+        NewProcess.SearchRoom9();
         Assert.Equal(4, MSManager.GetSingleton().GetStage("MS001"));
         Assert.Empty(Engine.Errors);
     }

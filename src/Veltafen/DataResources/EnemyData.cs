@@ -7,7 +7,7 @@ namespace Veltafen.DataResources
 	/// An enemy of Data/npc: where it stands in each room and mode (its paths), what kills it, its chance and
 	/// the level it needs, its reward and its pictures.
 	/// </summary>
-	public class EnemyData : BaseNpc
+	public class EnemyData : PlacedNpc<EnemyData.EnemyPath>
 	{
 		public class EnemyPath : NpcPath { }
 
@@ -18,14 +18,11 @@ namespace Veltafen.DataResources
 		private string weaponId;
 		private int minPlayerLevel;
 		private List<Reward> rewards;
-		private string mapIconPath;
-		private List<EnemyPath> paths;
 		private string descriptionId;
 		private string panelTexture;
 		private string planIconPath;
 		private int tag;
 		private string roomNameTexture;
-		private string killTextId;
 		private string dbTextId;
 		private string infoTexture;
 		private string listIconPath;
@@ -41,14 +38,12 @@ namespace Veltafen.DataResources
 			this.weaponId = weaponId;
 			this.minPlayerLevel = minPlayerLevel;
 			this.rewards = rewards;
-			this.mapIconPath = mapIconPath;
 			this.paths = paths;
 			this.descriptionId = descriptionId;
 			this.panelTexture = panelTexture;
 			this.planIconPath = planIconPath;
 			this.tag = tag;
 			this.roomNameTexture = roomNameTexture;
-			this.killTextId = killTextId;
 			this.dbTextId = dbTextId;
 			this.infoTexture = infoTexture;
 			this.listIconPath = listIconPath;
@@ -57,7 +52,6 @@ namespace Veltafen.DataResources
 		public override string GetId() { return id; }
 		public override string GetName() { return Localization.GetText(nameId); }
 		public string GetDescription() { return Localization.GetText(descriptionId); }
-		public string GetKillText() { return Localization.GetText(killTextId); }
 		public string GetDbText() { return Localization.GetText(dbTextId); }
 		/// <summary>The chance, in percent, that the enemy appears.</summary>
 		public int GetProb() { return prob; }
@@ -69,7 +63,6 @@ namespace Veltafen.DataResources
 		public Texture2D GetPanelTexture() { return (Texture2D)Resources.Load(panelTexture, typeof(Texture2D)); }
 		public Texture2D GetRoomNameTexture() { return (Texture2D)Resources.Load(roomNameTexture, typeof(Texture2D)); }
 		public Texture2D GetInfoTexture() { return (Texture2D)Resources.Load(infoTexture, typeof(Texture2D)); }
-		public GameObject GetMapIconPrefab() { return (GameObject)Resources.Load(mapIconPath, typeof(GameObject)); }
 		public GameObject GetPlanIconPrefab() { return (GameObject)Resources.Load(planIconPath, typeof(GameObject)); }
 		public GameObject GetListIconPrefab() { return (GameObject)Resources.Load(listIconPath, typeof(GameObject)); }
 
@@ -77,22 +70,6 @@ namespace Veltafen.DataResources
 		public List<int> GetEnemyLocations()
 		{
 			return paths.ConvertAll(p => p.RoomId);
-		}
-
-		/// <summary>The prefab of its first place.</summary>
-		public override GameObject GetGamePrefab()
-		{
-			return paths.Count == 0 ? null : (GameObject)Resources.Load(paths[0].PrefabPath, typeof(GameObject));
-		}
-
-		public GameObject GetGamePrefab(int roomId, GameMode mode)
-		{
-			return NpcPath.GetPrefab(paths, roomId, mode);
-		}
-
-		public Vector3 GetPosition(int roomId, GameMode mode)
-		{
-			return NpcPath.GetPosition(paths, roomId, mode);
 		}
 	}
 }

@@ -14,7 +14,6 @@ namespace Veltafen.DataResources
 		private RoomRecordParams roomRecordParams;
 		private int patientCreationProb;
 		private bool patientsOnlyAfterSearchCreation;
-		private int gameModeCounter;
 		private int baseSearchTime;
 
 		public GamePlayResourceManager(Dictionary<int, int> levelExperience, Dictionary<LocationRank, int> soGroupCount)
@@ -49,8 +48,7 @@ namespace Veltafen.DataResources
 		public int GetPatientCreationProb() { return patientCreationProb; }
 		public void SetPatientsOnlyAfterSearchCreation(bool value) { patientsOnlyAfterSearchCreation = value; }
 		public bool GetPatientsOnlyAfterSearchCreation() { return patientsOnlyAfterSearchCreation; }
-		public void SetGameModeCounter(int counter) { gameModeCounter = counter; }
-		public int GetGameModeCounter() { return gameModeCounter; }
+		public void SetGameModeCounter(int counter) { }
 		public void SetBaseSearchTime(int seconds) { baseSearchTime = seconds; }
 		public int GetBaseSearchTime() { return baseSearchTime; }
 	}

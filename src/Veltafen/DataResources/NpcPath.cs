@@ -12,29 +12,36 @@ namespace Veltafen.DataResources
 		public GameMode GameMode;
 		public string PrefabPath;
 		public Vector3 Position;
+	}
 
-		private static NpcPath Find(IEnumerable<NpcPath> paths, int roomId, GameMode mode)
+	/// <summary>
+	/// An NPC with a place (prefab and position) in each room and game mode it appears in.
+	/// </summary>
+	public abstract class PlacedNpc<TPath> : BaseNpc where TPath : NpcPath
+	{
+		protected List<TPath> paths;
+
+		private TPath Find(int roomId, GameMode mode)
 		{
-			foreach (NpcPath path in paths)
-			{
-				if (path.RoomId == roomId && path.GameMode == mode)
-				{
-					return path;
-				}
-			}
-			return null;
+			return paths.Find(path => path.RoomId == roomId && path.GameMode == mode);
+		}
+
+		/// <summary>The prefab of its first place.</summary>
+		public override GameObject GetGamePrefab()
+		{
+			return paths.Count == 0 ? null : (GameObject)Resources.Load(paths[0].PrefabPath, typeof(GameObject));
 		}
 
 		/// <summary>Null when the NPC has no place in that room and mode.</summary>
-		public static GameObject GetPrefab(IEnumerable<NpcPath> paths, int roomId, GameMode mode)
+		public GameObject GetGamePrefab(int roomId, GameMode mode)
 		{
-			NpcPath path = Find(paths, roomId, mode);
+			TPath path = Find(roomId, mode);
 			return path == null ? null : (GameObject)Resources.Load(path.PrefabPath, typeof(GameObject));
 		}
 
-		public static Vector3 GetPosition(IEnumerable<NpcPath> paths, int roomId, GameMode mode)
+		public Vector3 GetPosition(int roomId, GameMode mode)
 		{
-			NpcPath path = Find(paths, roomId, mode);
+			TPath path = Find(roomId, mode);
 			return path == null ? Vector3.zero : path.Position;
 		}
 	}

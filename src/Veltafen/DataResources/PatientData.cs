@@ -6,13 +6,12 @@ namespace Veltafen.DataResources
 	/// <summary>
 	/// A patient of Data/npc: where it stands in each room and mode, its plan icon and its reward text.
 	/// </summary>
-	public class PatientData : BaseNpc
+	public class PatientData : PlacedNpc<PatientData.PatientPath>
 	{
 		public class PatientPath : NpcPath { }
 
 		private string id;
 		private string nameId;
-		private List<PatientPath> paths;
 		private string planIconPath;
 		private string rewardTextId;
 
@@ -29,20 +28,5 @@ namespace Veltafen.DataResources
 		public override string GetName() { return Localization.GetText(nameId); }
 		public string GetRewardText() { return Localization.GetText(rewardTextId); }
 		public GameObject GetPlanIconPrefab() { return (GameObject)Resources.Load(planIconPath, typeof(GameObject)); }
-
-		public override GameObject GetGamePrefab()
-		{
-			return paths.Count == 0 ? null : (GameObject)Resources.Load(paths[0].PrefabPath, typeof(GameObject));
-		}
-
-		public GameObject GetGamePrefab(int roomId, GameMode mode)
-		{
-			return NpcPath.GetPrefab(paths, roomId, mode);
-		}
-
-		public Vector3 GetPosition(int roomId, GameMode mode)
-		{
-			return NpcPath.GetPosition(paths, roomId, mode);
-		}
 	}
 }

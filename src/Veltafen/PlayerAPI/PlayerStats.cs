@@ -115,7 +115,7 @@ namespace Veltafen.PlayerAPI
 				PlayerStatsParam old = GetParam(StatsType.level);
 				level++;
 				Changed(StatsType.level, old);
-				Game.GetGameCountersManager().IncreaseCounter("AC_PLAYER_LEVEL_N");
+				Game.GetGameCountersManager().IncreaseCounter(Veltafen.Achievments.GameCountersManager.AC_PLAYER_LEVEL_N);
 			}
 			Changed(StatsType.exp, oldExp);
 		}
@@ -128,7 +128,7 @@ namespace Veltafen.PlayerAPI
 			Changed(StatsType.silver, old);
 			if (added > 0)
 			{
-				Game.GetGameCountersManager().IncreaseCounter("AC_ADD_N_SILVER", added);
+				Game.GetGameCountersManager().IncreaseCounter(Veltafen.Achievments.GameCountersManager.AC_ADD_N_SILVER, added);
 			}
 		}
 
@@ -156,7 +156,7 @@ namespace Veltafen.PlayerAPI
 			Changed(StatsType.health, old);
 			if (health > old.Health)
 			{
-				Game.GetGameCountersManager().IncreaseCounter("AC_RESTORE_N_HEALTH", health - old.Health);
+				Game.GetGameCountersManager().IncreaseCounter(Veltafen.Achievments.GameCountersManager.AC_RESTORE_N_HEALTH, health - old.Health);
 			}
 		}
 
