@@ -92,7 +92,6 @@ public class SpriteBase : SpriteRoot
     public bool IsAnimating() { return false; }
     public void PlayAnim(int index) { }
     public void PlayAnim(string animName) { }
-    public void StopAnim() { }
 }
 
 public class AutoSpriteBase : SpriteBase { }
@@ -109,7 +108,6 @@ public class SpriteText : MonoBehaviour
 
     public string Text { get { return text; } set { text = value ?? ""; } }
     public Color Color { get { return textColor; } set { textColor = value; } }
-    public float CharacterSize { get { return characterSize; } }
     public void SetColor(Color c) { textColor = c; }
     public void SetCharacterSize(float size) { characterSize = size; }
     /// <summary>The width of a line of text: half the character size a character.</summary>
@@ -147,10 +145,7 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject, ITapReceiver
 
     public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
     public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
-    public void RemoveValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate -= del; }
     public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
-    public void AddInputDelegate(EZInputDelegate del) { inputDelegate += del; }
-    public void RemoveInputDelegate(EZInputDelegate del) { inputDelegate -= del; }
 
     public virtual void OnInput(ref POINTER_INFO ptr)
     {
@@ -226,7 +221,6 @@ public class UIRadioBtn : AutoSpriteControlBase
 /// <summary>A tab: on shows its panel (brought in), off hides it.</summary>
 public class UIPanelTab : UIRadioBtn
 {
-    public UIPanelManager panelManager;
     public UIPanel panel;
 
     protected override void OnValueSet()

@@ -23,8 +23,6 @@ public class UIPanelBase : MonoBehaviour
     public bool IsTransitioning { get { return running > 0; } }
 
     public void AddTempTransitionDelegate(TransitionCompleteDelegate del) { tempDelegates += del; }
-    public void AddTransitionCompleteDelegate(TransitionCompleteDelegate del) { completeDelegates += del; }
-    public void RemoveTransitionCompleteDelegate(TransitionCompleteDelegate del) { completeDelegates -= del; }
 
     public EZTransition GetTransition(UIPanelManager.SHOW_MODE mode)
     {
@@ -111,7 +109,6 @@ public class UIListItemContainer : MonoBehaviour, IUIListObject
         set { SpriteText t = GetComponentInChildren<SpriteText>(); if (t != null) t.Text = value; }
     }
 
-    public void MakeChild(GameObject obj) { obj.transform.parent = transform; }
     public void RemoveChild(GameObject obj) { if (obj != null && obj.transform.parent == transform) obj.transform.parent = null; }
 }
 
@@ -137,7 +134,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
     public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
     public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
     public void AddItemSnappedDelegate(ItemSnappedDelegate del) { snappedDelegate += del; }
-    public void RemoveItemSnappedDelegate(ItemSnappedDelegate del) { snappedDelegate -= del; }
 
     /// <summary>Instantiates the item's prefab at the end of the list and returns its list object.</summary>
     public IUIListObject CreateItem(GameObject prefab) { return CreateItem(prefab, items.Count); }

@@ -12,20 +12,16 @@ namespace UnityEngine
         private Material ownMaterial;
         public bool enabled { get; set; } = true;
         public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } set { ownMaterial = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer { }
-    public class MeshFilter : Component { public Mesh mesh { get; set; } public Mesh sharedMesh { get; set; } }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
 
@@ -39,14 +35,12 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic { get; set; }
         public Vector3 velocity { get; set; }
     }
 
     public class Light : Behaviour
     {
         public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
     }
 
     public class AudioSource : Behaviour
@@ -55,8 +49,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public float time { get; set; }
         public void Play() { isPlaying = clip != null; }
@@ -82,7 +74,6 @@ namespace UnityEngine
             curves[relativePath + "/" + type.Name + "." + propertyName] = curve;
             if (curve != null && curve.length > 0) length = Math.Max(length, curve[curve.length - 1].time);
         }
-        public void ClearCurves() { curves.Clear(); length = 0f; }
         public WrapMode wrapMode { get; set; }
     }
 
@@ -96,7 +87,6 @@ namespace UnityEngine
         public float length { get { return clip == null ? 0f : clip.length; } }
         public WrapMode wrapMode { get; set; }
         public bool enabled { get; set; }
-        public float normalizedTime { get; set; }
     }
 
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
@@ -112,14 +102,12 @@ namespace UnityEngine
         private double playingUntil;
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool isPlaying { get { return playing != null && Engine.Now < playingUntil; } }
         public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
         public void AddClip(AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, wrapMode = c == null ? WrapMode.Default : c.wrapMode }; }
         public void RemoveClip(string name) { states.Remove(name); }
         public void RemoveClip(AnimationClip c) { foreach (var k in states.Where(s => s.Value.clip == c).Select(s => s.Key).ToList()) states.Remove(k); }
         public AnimationClip GetClip(string name) { AnimationState s; return states.TryGetValue(name, out s) ? s.clip : null; }
-        public int GetClipCount() { return states.Count; }
         public bool Play() { return clip != null ? Start("", clip, wrapMode) : states.Count > 0 && Play(states.Keys.First()); }
         public bool Play(string name)
         {
@@ -135,22 +123,17 @@ namespace UnityEngine
         }
         public bool Play(PlayMode mode) { return Play(); }
         public bool Play(string name, PlayMode mode) { return Play(name); }
-        public void CrossFade(string name) { Play(name); }
         public void Stop() { playing = null; }
         public void Stop(string name) { if (playing == name) playing = null; }
-        public bool IsPlaying(string name) { return playing == name && isPlaying; }
-        public void Sample() { }
         public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
     }
 
     public class ParticleEmitter : Component
     {
         public bool emit { get; set; }
-        public int particleCount { get { return 0; } }
         public void Emit() { }
         public void Emit(int count) { }
         public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) { }
-        public void ClearParticles() { }
     }
 
     public class ParticleSystem : Component
@@ -171,7 +154,6 @@ namespace UnityEngine
     {
         public Texture texture { get; set; }
         public Color color { get; set; } = Color.gray;
-        public Rect pixelInset { get; set; }
     }
 
     public class GUIText : GUIElement
@@ -186,17 +168,11 @@ namespace UnityEngine
     {
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled) ?? Object.FindObjectOfType<Camera>(); } }
         public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
         public Color backgroundColor { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         /// <summary>Orthographic mapping of the screen onto the camera's view, as Unity's for an orthographic camera.</summary>
@@ -216,9 +192,7 @@ namespace UnityEngine
         public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
         public Matrix4x4 projectionMatrix { get; set; } = Matrix4x4.identity;
         public Matrix4x4 worldToCameraMatrix { get; set; } = Matrix4x4.identity;
-        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), transform.forward); }
-        public Ray ViewportPointToRay(Vector3 p) { return new Ray(ViewportToWorldPoint(p), transform.forward); }
     }
 
     /// <summary>A ray hits what the host tapped in this frame: the tapped object's collider, else nothing.</summary>
@@ -255,9 +229,6 @@ namespace UnityEngine
     {
         public static Color color { get; set; }
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 }

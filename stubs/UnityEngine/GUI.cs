@@ -15,7 +15,6 @@ namespace UnityEngine
         public TextAnchor alignment { get; set; }
         public FontStyle fontStyle { get; set; }
         public bool wordWrap { get; set; }
-        public Font font { get; set; }
         public GUIStyleState normal { get; } = new GUIStyleState();
     }
 
@@ -31,7 +30,6 @@ namespace UnityEngine
         public GUIStyle button { get; set; } = new GUIStyle();
         public GUIStyle label { get; set; } = new GUIStyle();
         public GUIStyle textField { get; set; } = new GUIStyle();
-        public GUIStyle textArea { get; set; } = new GUIStyle();
         public GUIStyle window { get; set; } = new GUIStyle();
     }
 
@@ -72,14 +70,12 @@ namespace UnityEngine
         public static void Label(Rect position, Texture image) { }
         public static void Box(Rect position, string text) { }
         public static void Box(Rect position, string text, GUIStyle style) { }
-        public static void DrawTexture(Rect position, Texture image) { }
         /// <summary>Stand-in only: what the player typed, taken by the next text field drawn (the host's type).</summary>
         public static string Typed;
         public static string TextField(Rect position, string text) { string t = Typed ?? text; Typed = null; return t; }
         public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text); }
         public static string TextArea(Rect position, string text) { return text; }
         public static string TextArea(Rect position, string text, GUIStyle style) { return text; }
-        public static bool Toggle(Rect position, bool value, string text) { return Press(text) ? !value : value; }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { func(id); return clientRect; }
         public static void DragWindow() { }
         public static void DragWindow(Rect position) { }

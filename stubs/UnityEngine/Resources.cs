@@ -44,7 +44,6 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfTypeAll(Type type) { return Engine.FindAll(type).ToArray(); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-        public static void UnloadAsset(Object asset) { }
 
         /// <summary>A prefab from its view file (Engine.BuildView), built once.</summary>
         private static GameObject LoadPrefab(string path)
@@ -73,13 +72,11 @@ namespace UnityEngine
 
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBA = 4 }
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
 
     public class Texture : Object
     {
         public virtual int width { get; set; } = 1;
         public virtual int height { get; set; } = 1;
-        public FilterMode filterMode { get; set; }
     }
 
     /// <summary>A blank texture: nothing is drawn here.</summary>
@@ -88,11 +85,8 @@ namespace UnityEngine
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-        public void SetPixel(int x, int y, Color c) { }
-        public Color GetPixel(int x, int y) { return Color.clear; }
         public void Apply() { }
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-        public void ReadPixels(Rect source, int destX, int destY) { }
 
         /// <summary>A valid PNG of the texture's size, all transparent.</summary>
         public byte[] EncodeToPNG()
@@ -143,8 +137,6 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
         public Color color { get; set; } = Color.white;
         public Shader shader { get; set; }
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public void SetColor(string propertyName, Color c) { if (propertyName == "_Color") color = c; }
         public Color GetColor(string propertyName) { return color; }
         public void SetTexture(string propertyName, Texture t) { if (propertyName == "_MainTex") mainTexture = t; }

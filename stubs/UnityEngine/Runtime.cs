@@ -18,10 +18,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; } = Engine.FrameTime;
         public static float time { get { return (float)Engine.Now; } }
-        public static float timeSinceLevelLoad { get { return (float)Engine.Now; } }
-        public static float realtimeSinceStartup { get { return (float)Engine.Now; } }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get { return Engine.FrameCount; } }
     }
 
     public struct Resolution
@@ -42,11 +39,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     /// <summary>Input as the host's taps give it: a tap is a left-button release at the screen's middle in its frame.</summary>
@@ -56,21 +51,16 @@ namespace UnityEngine
         internal static void BeginFrame(bool tap) { tapped = tap; }
         public static Vector3 mousePosition { get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0); } }
         public static bool GetMouseButtonUp(int button) { return button == 0 && tapped; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && tapped; }
         public static bool GetMouseButton(int button) { return button == 0 && tapped; }
         public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index), "Index out of bounds."); }
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
-        public static bool multiTouchEnabled { get; set; }
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Console.Out.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
@@ -80,8 +70,6 @@ namespace UnityEngine
         public static void LogException(Exception e) { Console.Out.WriteLine("Exception: " + e); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public static class Application
@@ -89,14 +77,9 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-standin");
         public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; }
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
-        public static bool isLoadingLevel { get { return false; } }
         public static string version { get { return "1.0"; } }
         public static NetworkReachability internetReachability
         {
@@ -196,7 +179,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
         public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
         private readonly Task task;
@@ -70,7 +70,5 @@ namespace UnityEngine
         }
 
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public void Dispose() { }
     }
 }
