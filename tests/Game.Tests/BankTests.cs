@@ -20,7 +20,7 @@ public class BankTests
     }
 
     [Fact]
-    public void PaidPurchasesGrantThePackGoldAndTheOfferItemsAndSaveThem()
+    public void PaidPurchasesGrantThePackGoldAndTheOfferItems()
     {
         NewProcess.StartGame();
         IBankProductData pack = Res.GetBankProductDataManager().GetProducts().First(p => p.GetMoneyType() == MoneyType.gold && p.GetPackType() == MoneyPackType.small);
@@ -36,8 +36,5 @@ public class BankTests
         Assert.Equal(gold + pack.GetTotalCount(), Game.GetPlayerStats().GetGold());
         Assert.Equal(tools + 5, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
         Assert.Empty(Object.FindObjectsOfType<BankWaitPlank>());
-        Game.InitGame();
-        Assert.Equal(gold + pack.GetTotalCount(), Game.GetPlayerStats().GetGold());
-        Assert.Equal(tools + 5, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
     }
 }

@@ -24,4 +24,17 @@ public class DataReaderTests
         Assert.Equal(MoneyPackType.large, p.GetPackType());
         Assert.Equal(15, p.GetTotalCount());
     }
+
+    [Fact]
+    public void StoreItemCostsGoldWhenItHasAGoldPriceElseSilver()
+    {
+        var tools = new XmlToolReader().Read(Root("<tools>" +
+            "<tool id='T001' name='T001_name' effect='T001_effect' description='d' silver='100' gold='0' icon_path='i' texture='t'/>" +
+            "<tool id='T002' name='T002_name' effect='T002_effect' description='d' silver='100' gold='3' icon_path='i' texture='t'/></tools>"));
+
+        Assert.Equal(MoneyType.silver, tools[0].GetMoneyType());
+        Assert.Equal(100, tools[0].GetPrice());
+        Assert.Equal(MoneyType.gold, tools[1].GetMoneyType());
+        Assert.Equal(3, tools[1].GetPrice());
+    }
 }

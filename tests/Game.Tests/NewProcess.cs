@@ -28,9 +28,15 @@ public static class NewProcess
     /// </summary>
     public static void StartGame(float seconds = 3f)
     {
+        Restart(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+    }
+
+    /// <summary>A new start of the program on the given save folder.</summary>
+    public static void Restart(string savePath)
+    {
         NewProcess.Begin();
-        UnityPlayer.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
-        Engine.Run(seconds);
+        UnityPlayer.Boot(savePath);
+        Engine.Run(3f);
     }
 
     /// <summary>

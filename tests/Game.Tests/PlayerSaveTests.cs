@@ -1,40 +1,27 @@
-using System.IO;
 using UnityEngine;
-using Veltafen.DataResources;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class PlayerSaveTests
 {
-    /// <summary>
-    /// The first scene's objects that InitGame and Load reach, on a fresh engine with its own saves.
-    /// </summary>
-    private static void StartScene()
-    {
-        NewProcess.Begin();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-        Res.LoadResources();
-        Engine.CreateSceneObject("SoundManager", typeof(AudioSource), typeof(SoundManager));
-        Engine.CreateSceneObject("MusicManager", typeof(AudioSource), typeof(MusicManager));
-        Engine.CreateSceneObject("LocalDataManager", typeof(Brimeno.LocalDataManager));
-    }
-
     [Fact]
-    public void PlayerStateSurvivesSaveAndRestart()
+    public void PlayerStateSavedOnALevelLoadIsThereAfterARestart()
     {
-        StartScene();
-        Game.InitGame();
+        NewProcess.StartNamedGame();
         int silver = Game.GetPlayerStats().GetSilver();
         Game.GetPlayerStats().AddSilver(250);
         Game.GetInventoryManager().GetToolManager().AddItem("T002", 3);
+        int dynamites = Game.GetInventoryManager().GetToolManager().GetItemCount("T002");
         Game.GetPlayerCollectionManager().AddCollectionElement("CE0003", 1);
-        Game.Save();
+        NewProcess.GoByTheMap("Hallway2");
 
-        Game.InitGame();
+        NewProcess.Restart(Application.persistentDataPath);
 
+        Assert.Equal("Holmes", Game.GetPlayerStats().GetName());
         Assert.Equal(silver + 250, Game.GetPlayerStats().GetSilver());
-        Assert.Equal(3, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
+        Assert.Equal(dynamites, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
         Assert.True(Game.GetPlayerCollectionManager().HasCollectionElement("CE0003"));
+        Assert.Empty(Engine.Errors);
     }
 }

@@ -17,11 +17,16 @@ public class WorldTests
         Assert.True(Singleton<EnemyManager>.GetSingleton().ExistEnemy(SceneManager.GetSingleton().GetSceneId()));
 
         int exp = Game.GetPlayerStats().GetExp();
+        int magnifiers = Game.GetInventoryManager().GetToolManager().GetItemCount("T001");
         Assert.False(Game.GetInventoryManager().GetOtherManager().HasItem("W001"));
         Assert.True(KillTappedEnemy());
 
         Assert.True(Game.GetPlayerStats().GetExp() > exp);
         Assert.False(Singleton<EnemyManager>.GetSingleton().ExistEnemy(SceneManager.GetSingleton().GetSceneId()));
+
+        // The kill opens the first rank of "Kill enemies", whose reward (a magnifier) was taken.
+        Assert.True(Game.GetAchievmentManager().IsRankOpened("A0002", 1));
+        Assert.True(Game.GetInventoryManager().GetToolManager().GetItemCount("T001") > magnifiers);
         Assert.Empty(Engine.Errors);
     }
 
