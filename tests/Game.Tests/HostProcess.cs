@@ -26,7 +26,13 @@ public class HostProcess
     /// <summary>One start with the save folder "save" (the folder is the user's home and the working directory too), playing the commands.</summary>
     public string Play(params string[] commands)
     {
-        var start = new ProcessStartInfo("dotnet", "Host.dll save")
+        return PlayIn("save", commands);
+    }
+
+    /// <summary>One start of another player, with a save folder of its own.</summary>
+    public string PlayIn(string saveFolder, params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", "Host.dll " + saveFolder)
         {
             WorkingDirectory = Folder,
             RedirectStandardInput = true,
