@@ -63,7 +63,8 @@ public class UIPanelBase : MonoBehaviour
         tempDelegates = null;
         if (temp != null) temp(this, t);
         if (completeDelegates != null) completeDelegates(this, t);
-        if (!show && this && running == 0) gameObject.SetActive(false);
+        // A panel its delegates destroy goes as it is, as the game's Hide does after the dismissal.
+        if (!show && this && running == 0 && !Engine.DestroyRequested(gameObject)) gameObject.SetActive(false);
     }
 }
 

@@ -2,8 +2,9 @@
 // requests the game makes (main.php and its actions, top.php, read_records.php, write_record.php,
 // server_gift.php, stock_date.php, stock_date_start.php) in the formats the game's parsers read. Users,
 // friends, wall messages, requests, gifts, wishlists and records are kept in memory while it runs, so each
-// answer follows from the requests before it. The news, the server gifts and the discount's dates come from
-// server_content.xml beside the program, which its operator edits; it is read again for each such request.
+// answer follows from the requests before it. The news, the server gifts, the discount's dates and the rooms'
+// starting records come from server_content.xml beside the program, which its operator edits; it is read
+// again for each such request.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,7 +82,7 @@ public class GameServer
             case "main.php": return Main(f["action"], f);
             case "top.php": return Tops(Id(f["id"]));
             case "read_records.php":
-                return "<records>" + string.Concat(records.Where(r => r.Location == Int(f["location_id"])).Select(r =>
+                return "<records>" + string.Concat(RecordsWithStarting().Where(r => r.Location == Int(f["location_id"])).Select(r =>
                     "<record user_id=\"" + r.User + "\" user_name=\"" + X(UserName(r.User)) + "\" location_id=\"" + r.Location + "\" avatar=\"" + Avatar(r.User) + "\" count=\"" + r.Count + "\"/>")) + "</records>";
             case "write_record.php":
                 Record record = records.FirstOrDefault(r => r.User == Id(f["user_id"]) && r.Location == Int(f["location_id"]));
@@ -179,10 +180,15 @@ public class GameServer
     /// <summary>An element of server_content.xml as it stands now, or one of its attributes.</summary>
     private static string Content(string element, string attribute = null)
     {
+        var node = (System.Xml.XmlElement)ContentNode(element);
+        return attribute == null ? node.OuterXml : node.GetAttribute(attribute);
+    }
+
+    private static System.Xml.XmlNode ContentNode(string element)
+    {
         var content = new System.Xml.XmlDocument();
         content.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "server_content.xml"));
-        var node = (System.Xml.XmlElement)content.DocumentElement.SelectSingleNode(element);
-        return attribute == null ? node.OuterXml : node.GetAttribute(attribute);
+        return content.DocumentElement.SelectSingleNode(element);
     }
 
     private string Tops(long playerId)
@@ -190,8 +196,17 @@ public class GameServer
         Func<Record, string> xml = r => "<record user_id=\"" + r.User + "\" location_id=\"" + r.Location + "\" user_name=\"" + X(UserName(r.User)) +
             "\" user_level=\"" + Level(r.User) + "\" user_avatar=\"" + Avatar(r.User) + "\" user_count=\"" + r.Count + "\" top_position=\"" +
             (1 + records.Count(o => o.Location == r.Location && o.Count > r.Count)) + "\"/>";
-        return "<records><all_records>" + string.Concat(records.Select(xml)) + "</all_records><player_records>" +
+        return "<records><all_records>" + string.Concat(RecordsWithStarting().Select(xml)) + "</all_records><player_records>" +
             string.Concat(records.Where(r => r.User == playerId).Select(xml)) + "</player_records></records>";
+    }
+
+    /// <summary>The records, and for a room nobody has a record in yet the starting record of server_content.xml.</summary>
+    private IEnumerable<Record> RecordsWithStarting()
+    {
+        var starting = ContentNode("tops").ChildNodes.OfType<System.Xml.XmlElement>()
+            .Where(t => !records.Any(r => r.Location == Int(t.GetAttribute("location_id"))))
+            .Select(t => new Record { User = 0, Location = Int(t.GetAttribute("location_id")), Count = Int(t.GetAttribute("count")) });
+        return records.Concat(starting).ToList();
     }
 
     private User NewUser()
