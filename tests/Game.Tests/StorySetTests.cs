@@ -43,4 +43,39 @@ public class StorySetTests
         Assert.Equal("Hallway2Nightmare", Application.loadedLevelName);
         Assert.Empty(Engine.Errors);
     }
+
+    /// <summary>A search from the map, as a player does it: by the hallway, the room's enter panel, every object.</summary>
+    private static void Search(string hallway, string room)
+    {
+        NewProcess.GoByTheMap(hallway);
+        UnityPlayer.Tap(room);
+        Engine.Run(1f);
+        UnityPlayer.Tap("closedRoomButton");
+        Engine.Run(1f);
+        UnityPlayer.Tap("openedRoomButton");
+        Engine.Run(3f);
+        NewProcess.SearchToTheEnd();
+        UnityPlayer.Tap("closeBigButton");
+        Engine.Run(3f);
+        NewProcess.CloseWindows();
+        Game.GetPlayerStats().AddHealth(50);
+    }
+
+    [Fact]
+    public void StoryQuestsFillTheFirstSetAndStartItsSeal()
+    {
+        NewProcess.StartNamedGame();
+        Game.GetPlayerStats().AddExp(Veltafen.DataResources.Res.GetGamePlayResourceManager().GetExpForLevel(3));
+        NewProcess.CloseWindows();
+
+        Search("Hallway1", "Room4");
+        Search("Hallway2", "Room9");
+        Search("Hallway1", "Room4");
+        Search("Hallway1", "Room6");
+
+        Assert.True(Game.GetQuestManager().IsCompleted("Q0004"));
+        Assert.True(Game.GetPlayerStoryCollectionManager().IsFullCollection("SC0001"));
+        Assert.True(Game.GetQuestManager().IsRunning("CHQ0001"));
+        Assert.Empty(Engine.Errors);
+    }
 }
