@@ -23,9 +23,7 @@ public class NetworkTests
     [Fact]
     public void GiftSentThroughTheNetworkManagerReachesTheOtherPlayer()
     {
-        var server = new GameServer();
-        server.Start(CrSettings.ServerUrl);
-        try
+        NewProcess.WithServer(() =>
         {
             NewProcess.StartGame();
             NetworkManager network = Engine.CreateSceneView("NetworkManager", ".: ExistUserHandler NetworkManager").GetComponent<NetworkManager>();
@@ -46,11 +44,7 @@ public class NetworkTests
             Assert.Equal(sender, gift.GetSenderId());
             Assert.Equal(2, gift.GetCount());
             Assert.Equal("CE0003", gift.GetItem().GetId());
-        }
-        finally
-        {
-            server.Stop();
-        }
+        });
     }
 
     private static readonly string[] firstStart = { "tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 3",
@@ -59,9 +53,7 @@ public class NetworkTests
     [Fact]
     public void WallMessagesAndFriendsReachTheOtherPlayer()
     {
-        var server = new GameServer();
-        server.Start(CrSettings.ServerUrl);
-        try
+        NewProcess.WithServer(() =>
         {
             var host = new HostProcess("network=\"false\"", "network=\"true\"");
             string a = host.PlayIn("a", firstStart.Concat(new[] { "tap HudWall", "wait 3", "type Holmes2", "tap okButton", "wait 1",
@@ -80,10 +72,6 @@ public class NetworkTests
             Assert.Contains("you added user: 1 to friends", b);
             Assert.Contains("message \"Second note\"", b.Substring(b.LastIndexOf("FriendWallPanel(Clone)")));
             Assert.DoesNotContain("Exception", a + b);
-        }
-        finally
-        {
-            server.Stop();
-        }
+        });
     }
 }

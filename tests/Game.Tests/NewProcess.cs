@@ -143,4 +143,19 @@ public static class NewProcess
         Engine.Run(3f);
         CloseWindows();
     }
+
+    /// <summary>Plays with the game server stand-in on the settings' address, which stops afterwards.</summary>
+    public static void WithServer(System.Action play)
+    {
+        var server = new GameServer();
+        server.Start(CrSettings.ServerUrl);
+        try
+        {
+            play();
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
 }

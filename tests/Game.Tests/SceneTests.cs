@@ -7,9 +7,7 @@ public class SceneTests
     [Fact]
     public void ScreenshotButtonWritesAPictureAndOpensTheScreenshotPanel()
     {
-        var server = new GameServer();
-        server.Start(CrSettings.ServerUrl);
-        try
+        NewProcess.WithServer(() =>
         {
             NewProcess.EnterRoom9();
             Assert.True(Engine.Tap("ScreenshotButton"));
@@ -18,11 +16,7 @@ public class SceneTests
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "ScreenShot0.png")));
             Assert.True(Game.GetWindowState().ExistWindow("SCREENSHOT_PANEL"));
             Assert.Empty(Engine.Errors);
-        }
-        finally
-        {
-            server.Stop();
-        }
+        });
     }
 
     [Fact]

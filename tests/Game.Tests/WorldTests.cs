@@ -92,9 +92,7 @@ public class WorldTests
     [Fact]
     public void DiscountOfTheServerOpensAtLevelSixAndLeadsToTheBank()
     {
-        var server = new GameServer();
-        server.Start(CrSettings.ServerUrl);
-        try
+        NewProcess.WithServer(() =>
         {
             NewProcess.StartNamedGame();
             Game.GetPlayerStats().AddExp(Res.GetGamePlayResourceManager().GetExpForLevel(6));
@@ -112,10 +110,6 @@ public class WorldTests
             Engine.Run(2f);
             Assert.True(Game.GetWindowState().ExistWindow("BANK_PANEL"));
             Assert.Empty(Engine.Errors);
-        }
-        finally
-        {
-            server.Stop();
-        }
+        });
     }
 }
