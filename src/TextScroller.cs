@@ -13,11 +13,12 @@ public class TextScroller : MonoBehaviour
     private float currentScrollPosition = 0;
     private UIScrollList sList;
     /// <summary>
-    /// The text argument is unused. Each call starts another coroutine, and these run alongside any
+    /// Shows the text and scrolls it. Each call starts another coroutine, and these run alongside any
     /// already running.
     /// </summary>
     public void StartScroll(string text)
     {
+        container.Text = text;
         currentScrollPosition = 0;
         sList = GetComponent<UIScrollList>();
         StartCoroutine(CorScroll());

@@ -53,4 +53,20 @@ public class ViewTests
         Assert.True(Game.GetWindowState().ExistWindow("SHOP_PANEL"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void CreditsListTheDevelopersAndClose()
+    {
+        NewProcess.StartNamedGame();
+        Assert.True(Engine.Tap("settingsButton"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("aboutButton"));
+        Engine.Run(5f);
+        Assert.Equal(Veltafen.DataResources.Res.GetDevelopersString(), UnityPlayer.FindByPath("CreditsPanel(Clone)/list/item/text").GetComponent<SpriteText>().Text);
+
+        Assert.True(Engine.Tap("back"));
+        Engine.Run(6f);
+        Assert.False(Game.GetWindowState().ExistWindow("CREDITS_PANEL"));
+        Assert.Empty(Engine.Errors);
+    }
 }
