@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +68,21 @@ public class ViewTests
         Assert.True(Engine.Tap("back"));
         Engine.Run(6f);
         Assert.False(Game.GetWindowState().ExistWindow("CREDITS_PANEL"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void HelpWindowShowsItsPagesTheDiaryAndMoreGames()
+    {
+        NewProcess.StartNamedGame();
+        Assert.True(Engine.Tap("helpButton"));
+        Engine.Run(2f);
+
+        Assert.True(Game.GetWindowState().ExistWindow("INFORMATION_PANEL"));
+        var texts = Object.FindObjectsOfType<SpriteText>().Select(t => t.Text).ToList();
+        Assert.Contains(Veltafen.DataResources.Localization.GetText("Loc_HelpP_findObjText"), texts);
+        Assert.Contains("The house", texts);
+        Assert.Contains("Hidden rooms", texts);
         Assert.Empty(Engine.Errors);
     }
 }
