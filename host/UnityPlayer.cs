@@ -147,13 +147,14 @@ public static class UnityPlayer
         data.LoadXml(((TextAsset)Resources.Load("Data/search_objects", typeof(TextAsset))).text);
         // Each object is named by what the list of the room calls it, as the player sees it.
         var objects = data.DocumentElement.ChildNodes.OfType<System.Xml.XmlElement>()
-            .ToDictionary(e => e.GetAttribute("id"), e => "group/" + Localization.GetText(e.GetAttribute("text_id")).Replace(' ', '_'));
+            .ToDictionary(e => e.GetAttribute("id"), e => Localization.GetText(e.GetAttribute("text_id")).Replace(' ', '_'));
+        Func<string, string, string> searchable = (path, id) => path + ": PackedSprite BoxCollider InputHandler SearchableObject elementId=" + id + " (layer:8)";
         var view = new List<string>
         {
             ".: SearchTimerCompletedHandler SearchableActivateHandler SearchManager searchGroups=group",
-            "group: SearchGroup searchableObjects=" + string.Join(",", objects.Values)
+            "group: SearchGroup searchableObjects=" + string.Join(",", objects.Values.Select(name => "group/" + name))
         };
-        view.AddRange(objects.Select(o => o.Value + ": PackedSprite BoxCollider InputHandler SearchableObject elementId=" + o.Key + " (layer:8)"));
+        view.AddRange(objects.Select(o => searchable("group/" + o.Value, o.Key)));
         Engine.CreateSceneView("SearchManager", view.ToArray());
         Engine.CreateSceneView("SearchableList", ".: SearchableActivateHandler SearchableTakeHandler SearchableList slots=*4");
         Engine.CreateSceneView("SearchTimer", ".: SearchTimer");
@@ -164,9 +165,8 @@ public static class UnityPlayer
         if (location.GetId() == 9 || location.GetId() == 14)
         {
             var first = objects.Take(4).ToList();
-            var tutorial = new List<string> { ".: TutorialSearchGroup SearchGroup searchableObjects=" + string.Join(",", first.Select(o => o.Value.Substring(6))) };
-            tutorial.AddRange(first.Select((o, i) => o.Value.Substring(6) + ": PackedSprite BoxCollider InputHandler SearchableObject elementId=" + o.Key +
-                " TutorialSearchObject objectId=" + i + " (layer:8)"));
+            var tutorial = new List<string> { ".: TutorialSearchGroup SearchGroup searchableObjects=" + string.Join(",", first.Select(o => o.Value)) };
+            tutorial.AddRange(first.Select((o, i) => searchable(o.Value, o.Key) + " TutorialSearchObject objectId=" + i));
             Engine.CreateSceneView("TutorialSearchGroup", tutorial.ToArray());
         }
         Engine.CreateSceneView("ObjectMissCollider", ".: BoxCollider InputHandler ObjectMissCollider (layer:8)");
@@ -281,7 +281,7 @@ public static class UnityPlayer
                 case "type":
                     // The focused EZ GUI field takes the text; with none, the IMGUI text field drawn next.
                     UITextField field = UIManager.instance.FocusObject as UITextField;
-                    if (field != null && field) field.Type(arg);
+                    if (field) field.Type(arg);
                     else GUI.Typed = arg;
                     Engine.Run(0.1f);
                     break;

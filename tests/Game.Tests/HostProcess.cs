@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 /// <summary>
 /// The README's start in a process of its own: the built host with the shipped data, whose settings a
@@ -27,6 +28,16 @@ public class HostProcess
     public string Play(params string[] commands)
     {
         return PlayIn("save", commands);
+    }
+
+    /// <summary>
+    /// A first start in the save folder as the README plays it (the main hallway, the name Holmes, the tutorial's
+    /// skip, the first achievement rank's reward), then the commands.
+    /// </summary>
+    public string PlayFirstStart(string saveFolder, params string[] commands)
+    {
+        string[] firstStart = { "tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 3", "tap getRewardButton", "wait 1" };
+        return PlayIn(saveFolder, firstStart.Concat(commands).ToArray());
     }
 
     /// <summary>One start of another player, with a save folder of its own.</summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Net.Http;
 using System.Xml;
 using UnityEngine;
@@ -47,26 +46,23 @@ public class NetworkTests
         });
     }
 
-    private static readonly string[] firstStart = { "tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 3",
-        "tap getRewardButton", "wait 1", "tap getRewardButton", "wait 1" };
-
     [Fact]
     public void WallMessagesAndFriendsReachTheOtherPlayer()
     {
         NewProcess.WithServer(() =>
         {
             var host = new HostProcess("network=\"false\"", "network=\"true\"");
-            string a = host.PlayIn("a", firstStart.Concat(new[] { "tap HudWall", "wait 3", "type Holmes2", "tap okButton", "wait 1",
+            string a = host.PlayFirstStart("a", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "type Holmes2", "tap okButton", "wait 1",
                 "tap writeMessageButton", "wait 1", "tap inputField", "type First note", "tap sendButton", "wait 2",
                 "tap writeMessageButton", "wait 1", "tap inputField", "type Second note", "tap sendButton", "wait 2",
-                "tap NetworkPanel(Clone)/wall/messages/WallEntry(Clone)[1]/deleteButton", "wait 2", "screen" }).ToArray());
+                "tap NetworkPanel(Clone)/wall/messages/WallEntry(Clone)[1]/deleteButton", "wait 2", "screen");
             Assert.Contains("message \"Second note\"", a);
             Assert.DoesNotContain("message \"First note\"", a);
 
-            string b = host.PlayIn("b", firstStart.Concat(new[] { "tap HudWall", "wait 3", "type Watson", "tap okButton", "wait 1",
+            string b = host.PlayFirstStart("b", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "type Watson", "tap okButton", "wait 1",
                 "tap playersTab", "wait 2", "tap inputCodeButton", "wait 1", "tap textField", "type 99", "tap positiveButton", "wait 3",
                 "tap inputCodeButton", "wait 1", "tap textField", "type 1", "tap positiveButton", "wait 3",
-                "tap friendsTab", "wait 2", "tap viewWallButton", "wait 3", "screen" }).ToArray());
+                "tap friendsTab", "wait 2", "tap viewWallButton", "wait 3", "screen");
 
             Assert.Contains("error code: 1", b);
             Assert.Contains("you added user: 1 to friends", b);

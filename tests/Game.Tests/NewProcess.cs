@@ -134,7 +134,18 @@ public static class NewProcess
     /// <summary>From the main hallway: enters room 9, searches it to the end and comes back through the exit panel.</summary>
     public static void SearchRoom9()
     {
-        UnityPlayer.Tap("Room9");
+        SearchRoom("Room9");
+    }
+
+    /// <summary>
+    /// From a place with a way to the room: enters it (opening it first where it is closed), searches it to the
+    /// end and comes back through the exit panel.
+    /// </summary>
+    public static void SearchRoom(string room)
+    {
+        UnityPlayer.Tap(room);
+        Engine.Run(1f);
+        UnityPlayer.Tap("closedRoomButton");
         Engine.Run(1f);
         UnityPlayer.Tap("openedRoomButton");
         Engine.Run(3f);

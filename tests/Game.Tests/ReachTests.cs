@@ -33,8 +33,7 @@ public class ReachTests
     public void VolumesSetOnTheSlidersAreReadBackAfterARestart()
     {
         var host = new HostProcess();
-        host.Play("tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 3", "tap getRewardButton",
-            "wait 1", "tap settingsButton", "wait 1", "slide soundsSlider 0.2", "slide musicSlider 0.7", "tap closeButton", "wait 1", "tap Map", "wait 2");
+        host.PlayFirstStart("save", "tap settingsButton", "wait 1", "slide soundsSlider 0.2", "slide musicSlider 0.7", "tap closeButton", "wait 1", "tap Map", "wait 2");
 
         string second = host.Play("tap settingsButton", "wait 1", "screen");
 
@@ -46,8 +45,7 @@ public class ReachTests
     public void TypedConsoleCommandsAddGoldAndSilver()
     {
         var host = new HostProcess("cheats=\"false\"", "cheats=\"true\"");
-        string output = host.Play("tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 3",
-            "tap getRewardButton", "wait 1", "screen", "tap Open", "type gold 50", "tap Run", "type silver 300", "tap Run", "wait 2", "screen");
+        string output = host.PlayFirstStart("save", "screen", "tap Open", "type gold 50", "tap Run", "type silver 300", "tap Run", "wait 2", "screen");
 
         Assert.Contains("\"Level Up\"", output);
         Assert.Contains("playerGold \"150\"", output);

@@ -40,7 +40,7 @@ public class SceneTests
     public void StandaloneBuildSavesToFilesThatASecondStartReads()
     {
         var host = new HostProcess("standalone=\"false\"", "standalone=\"true\"");
-        host.Play("tap Hallway2", "wait 2", "type Holmes", "tap okButton", "wait 1", "tap skipButton", "wait 1", "tap Map", "wait 2");
+        host.PlayFirstStart("save", "tap Map", "wait 2");
         Assert.NotEmpty(Directory.GetDirectories(host.Folder, "profile0", SearchOption.AllDirectories));
 
         string second = host.Play("screen");

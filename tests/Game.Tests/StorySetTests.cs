@@ -48,16 +48,7 @@ public class StorySetTests
     private static void Search(string hallway, string room)
     {
         NewProcess.GoByTheMap(hallway);
-        UnityPlayer.Tap(room);
-        Engine.Run(1f);
-        UnityPlayer.Tap("closedRoomButton");
-        Engine.Run(1f);
-        UnityPlayer.Tap("openedRoomButton");
-        Engine.Run(3f);
-        NewProcess.SearchToTheEnd();
-        UnityPlayer.Tap("closeBigButton");
-        Engine.Run(3f);
-        NewProcess.CloseWindows();
+        NewProcess.SearchRoom(room);
         Game.GetPlayerStats().AddHealth(50);
     }
 
