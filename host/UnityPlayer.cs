@@ -249,6 +249,7 @@ public static class UnityPlayer
             if (c is UISlider slider) parts.Add("[slider " + slider.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "]");
             else if (c is AutoSpriteControlBase control) parts.Add("[" + (c is UITextField ? "field" : "button") + (string.IsNullOrEmpty(control.Text) ? "" : " \"" + control.Text + "\"") + "]");
             else if (c is SpriteText text && !string.IsNullOrEmpty(text.Text)) parts.Add("\"" + text.Text + "\"");
+            else if (c is SpriteRoot sprite && sprite.Texture != null) parts.Add("picture " + sprite.Texture.name);
             else if (c is Collider && go.GetComponent<InputHandler>() != null) parts.Add("[can be tapped]");
         }
         // Where another active object has the same name, a tappable one shows the path that tells it apart.

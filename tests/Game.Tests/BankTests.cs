@@ -6,20 +6,6 @@ using Xunit;
 public class BankTests
 {
     [Fact]
-    public void UnpaidPurchaseGrantsNothingAndRemovesTheWaitPlank()
-    {
-        NewProcess.StartGame();
-        IBankProductData pack = Res.GetBankProductDataManager().GetProducts().First(p => p.GetMoneyType() == MoneyType.gold);
-        int gold = Game.GetPlayerStats().GetGold();
-
-        IAManager.GetSingleton().PurchaseProduct(pack);
-        Engine.Run(0.5f);
-
-        Assert.Equal(gold, Game.GetPlayerStats().GetGold());
-        Assert.Empty(Object.FindObjectsOfType<BankWaitPlank>());
-    }
-
-    [Fact]
     public void PaidPurchasesGrantThePackGoldAndTheOfferItems()
     {
         NewProcess.StartGame();

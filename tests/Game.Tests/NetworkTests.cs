@@ -1,73 +1,63 @@
-using System.Collections.Generic;
-using System.Net.Http;
-using System.Xml;
-using UnityEngine;
-using Veltafen.Network;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class NetworkTests
 {
-    /// <summary>A player the server knows, made as the game makes one: a read of user -1.</summary>
-    private static long NewServerUser()
-    {
-        using (var http = new HttpClient())
-        {
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "action", "read_user" }, { "id", "-1" } });
-            var doc = new XmlDocument();
-            doc.LoadXml(http.PostAsync(CrSettings.ServerUrl + "main.php", form).Result.Content.ReadAsStringAsync().Result);
-            return long.Parse(doc.SelectSingleNode("base_info/user").Attributes["id"].Value);
-        }
-    }
-
     [Fact]
-    public void GiftSentThroughTheNetworkManagerReachesTheOtherPlayer()
+    public void WallFriendsWishesAndGiftsReachTheOtherPlayer()
     {
         NewProcess.WithServer(() =>
         {
-            NewProcess.StartGame();
-            NetworkManager network = Engine.CreateSceneView("NetworkManager", ".: ExistUserHandler NetworkManager").GetComponent<NetworkManager>();
-            network.Load();
-            Engine.Run(1f);
-            Assert.True(network.PlayerInitialized());
-            long sender = network.GetUserManager().GetPlayerId();
-            long receiver = NewServerUser();
-
-            network.SendGift(sender, receiver, "CE0003", 2);
-            Engine.Run(1f);
-            List<GiftData> received = null;
-            Engine.CreateSceneView("Gifts", ".: GiftsReceivedHandler").GetComponent<GiftsReceivedHandler>().RegisterAction(g => received = g, e => { });
-            network.GetGifts(receiver);
-            Engine.Run(1f);
-
-            GiftData gift = Assert.Single(received);
-            Assert.Equal(sender, gift.GetSenderId());
-            Assert.Equal(2, gift.GetCount());
-            Assert.Equal("CE0003", gift.GetItem().GetId());
-        });
-    }
-
-    [Fact]
-    public void WallMessagesAndFriendsReachTheOtherPlayer()
-    {
-        NewProcess.WithServer(() =>
-        {
-            var host = new HostProcess("network=\"false\"", "network=\"true\"");
+            var host = new HostProcess("network=\"false\"", "network=\"true\"", "cheats=\"false\"", "cheats=\"true\"");
             string a = host.PlayFirstStart("a", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "type Holmes2", "tap okButton", "wait 1",
                 "tap writeMessageButton", "wait 1", "tap inputField", "type First note", "tap sendButton", "wait 2",
                 "tap writeMessageButton", "wait 1", "tap inputField", "type Second note", "tap sendButton", "wait 2",
-                "tap NetworkPanel(Clone)/wall/messages/WallEntry(Clone)[1]/deleteButton", "wait 2", "screen");
+                "tap NetworkPanel(Clone)/wall/messages/WallEntry(Clone)[1]/deleteButton", "wait 2", "screen", "tap closeButton", "wait 1",
+                "tap HudCollections", "wait 2", "tap CollectionPanel(Clone)/collectionList/CollectionAreaContainer(Clone)[1]/area0/element1/addButton", "wait 2");
             Assert.Contains("message \"Second note\"", a);
             Assert.DoesNotContain("message \"First note\"", a);
 
             string b = host.PlayFirstStart("b", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "type Watson", "tap okButton", "wait 1",
                 "tap playersTab", "wait 2", "tap inputCodeButton", "wait 1", "tap textField", "type 99", "tap positiveButton", "wait 3",
                 "tap inputCodeButton", "wait 1", "tap textField", "type 1", "tap positiveButton", "wait 3",
-                "tap friendsTab", "wait 2", "tap viewWallButton", "wait 3", "screen");
-
+                "tap friendsTab", "wait 2", "tap viewWallButton", "wait 3", "screen", "tap FriendWallPanel(Clone)/closeButton", "wait 1", "tap closePanelButton", "wait 1",
+                "tap Room9", "wait 1", "tap openedRoomButton", "wait 3", "tap Quick victory", "wait 3", "tap closeSmallButton", "wait 3");
             Assert.Contains("error code: 1", b);
             Assert.Contains("you added user: 1 to friends", b);
-            Assert.Contains("message \"Second note\"", b.Substring(b.LastIndexOf("FriendWallPanel(Clone)")));
-            Assert.DoesNotContain("Exception", a + b);
+            string friendWall = b.Substring(b.IndexOf("FriendWallPanel(Clone)\n"));
+            Assert.Contains("message \"Second note\"", friendWall);
+            Assert.Contains("icon picture CE0002", friendWall);
+
+            // The search gave B elements (its rank rewards keep taps waiting, so B looks in a new start); B gifts the first it has to A.
+            Match owned = Regex.Match(host.PlayIn("b", "tap HudCollections", "wait 2", "screen"), "nameText \"(?<name>[^\"]+)\"\\s+countText \"[1-9]\\d*\"\\s+addButton.*\\s+giftButton \\[button\\]  \\((?<path>.*)\\)$", RegexOptions.Multiline);
+            Assert.True(owned.Success);
+            string gifted = host.PlayIn("b", "tap HudCollections", "wait 2", "tap " + owned.Groups["path"].Value, "wait 2",
+                "tap GiftFriendsPanel(Clone)/list/GiftFriendsRow(Clone)/friend1", "wait 1", "tap useButton", "wait 3");
+            Assert.Contains("gift sended successfull", gifted);
+            string taken = host.PlayIn("a", "tap HudGifts", "wait 3", "tap GiftsPanel(Clone)/list/GiftRow(Clone)/gift1/takeButton", "wait 1", "tap useButton", "wait 3",
+                "tap closeButton", "wait 2", "tap HudCollections", "wait 2", "screen");
+            Assert.Matches("nameText \"" + owned.Groups["name"].Value + "\"\\s+countText \"1\"", taken);
+            Assert.DoesNotContain("Exception", a + b + gifted + taken);
+        });
+    }
+
+    [Fact]
+    public void NetworkModeShowsTheServersNewsAndItsBankAnswersUnpaid()
+    {
+        NewProcess.WithServer(() =>
+        {
+            string played = new HostProcess("network=\"false\"", "network=\"true\"").PlayFirstStart("a", "tap getRewardButton", "wait 1",
+                "tap helpButton", "wait 2", "screen", "tap closeButton", "wait 1", "tap addGold", "wait 2", "tap Bank(Clone)/gold1/buyButton", "wait 2", "screen");
+
+            Assert.Contains("content \"The professor found a new page of the story.\"", played);
+            string bank = played.Substring(played.LastIndexOf("level:"));
+            Assert.Contains("(Bank(Clone)/silver5/buyButton)", bank);
+            Assert.Contains("offerNameText \"Offer BPACK03\"", bank);
+            Assert.Matches("CreateWaitPlank\n.*purchase not paid: bp001.*\n.*DestroyWaitPlank", played);
+            Assert.Single(Regex.Matches(played, "playerGold \"(\\d+)\"").Select(m => m.Value).Distinct());
+            Assert.DoesNotContain("BankWaitPlank", bank);
+            Assert.DoesNotContain("Exception", played);
         });
     }
 }
