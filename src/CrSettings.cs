@@ -62,6 +62,13 @@ public static class CrSettings
 		return Path.Combine(Application.dataPath, preloadPath);
 	}
 
-	public static string getHudPanelPath() { return hudPanelPath; }
-	public static string getProfilePanelPath() { return profilePanelPath; }
+	public static string getHudPanelPath()
+	{
+		return hudPanelPath;
+	}
+
+	public static string getProfilePanelPath()
+	{
+		return profilePanelPath;
+	}
 }

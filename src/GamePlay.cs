@@ -23,8 +23,15 @@ public static class GamePlay
 		public int BonusExpAddition { get; set; }
 		public int BonusSilverAddition { get; set; }
 
-		public int GetExpDiff() { return AffectedExp - BaseExp; }
-		public int GetSilverDiff() { return AffectedSilver - BaseSilver; }
+		public int GetExpDiff()
+		{
+			return AffectedExp - BaseExp;
+		}
+
+		public int GetSilverDiff()
+		{
+			return AffectedSilver - BaseSilver;
+		}
 	}
 
 	private static RoomRewardData roomRewardData;

@@ -59,14 +59,40 @@ public static class SaveManager
 
 	public static RecordsServer RecordsServer { get { return recordsServer; } }
 
-	public static void Save<T>(ISaveable<T> saveable) { CurrentProfile.SaveData<T>(saveable); }
-	public static T Load<T>(ISaveable<T> saveable) { return CurrentProfile.LoadData<T>(saveable); }
-	public static void SaveAll() { CurrentProfile.SaveOneFile(); }
+	public static void Save<T>(ISaveable<T> saveable)
+	{
+		CurrentProfile.SaveData<T>(saveable);
+	}
 
-	public static int GetInt(string key, int defValue = 0) { return CurrentProfile.GetValue(key, defValue); }
-	public static void SetInt(string key, int value) { CurrentProfile.SetValue(key, value); }
-	public static string GetString(string key, string defValue) { return CurrentProfile.GetValue(key, defValue); }
-	public static bool HasKey(string key) { return CurrentProfile.HasValue(key); }
+	public static T Load<T>(ISaveable<T> saveable)
+	{
+		return CurrentProfile.LoadData<T>(saveable);
+	}
+
+	public static void SaveAll()
+	{
+		CurrentProfile.SaveOneFile();
+	}
+
+	public static int GetInt(string key, int defValue = 0)
+	{
+		return CurrentProfile.GetValue(key, defValue);
+	}
+
+	public static void SetInt(string key, int value)
+	{
+		CurrentProfile.SetValue(key, value);
+	}
+
+	public static string GetString(string key, string defValue)
+	{
+		return CurrentProfile.GetValue(key, defValue);
+	}
+
+	public static bool HasKey(string key)
+	{
+		return CurrentProfile.HasValue(key);
+	}
 
 	/// <summary>
 	/// With saveNow the profile is written at once, not only at the next SaveAll.

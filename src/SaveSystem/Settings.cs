@@ -52,8 +52,15 @@ namespace SaveSystem
 
         public SaveData data = new SaveData();
 
-        public SaveData GetSaveable() { return data; }
-        public string GetSaveKey() { return "SETTINGS"; }
+        public SaveData GetSaveable()
+        {
+            return data;
+        }
+
+        public string GetSaveKey()
+        {
+            return "SETTINGS";
+        }
 
         // The backend that owns this data writes and reads it (Settings.SaveSettings).
         public void Save() { }

@@ -144,7 +144,6 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject, ITapReceiver
     }
 
     public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
-    public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
     public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
 
     public virtual void OnInput(ref POINTER_INFO ptr)

@@ -11,7 +11,6 @@ public class UIPanelBase : MonoBehaviour
     public delegate void TransitionCompleteDelegate(UIPanelBase panel, EZTransition transition);
 
     private TransitionCompleteDelegate tempDelegates;
-    private TransitionCompleteDelegate completeDelegates;
     private int running;
     /// <summary>
     /// A panel's transitions are set up in its prefab: a Bring In shows it and a Dismiss hides it (the object is
@@ -62,7 +61,6 @@ public class UIPanelBase : MonoBehaviour
         TransitionCompleteDelegate temp = tempDelegates;
         tempDelegates = null;
         if (temp != null) temp(this, t);
-        if (completeDelegates != null) completeDelegates(this, t);
         // A panel its delegates destroy goes as it is, as the game's Hide does after the dismissal.
         if (!show && this && running == 0 && !Engine.DestroyRequested(gameObject)) gameObject.SetActive(false);
     }
@@ -132,7 +130,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
     public float ScrollPosition { get { return scrollPosition; } set { scrollPosition = Mathf.Clamp01(value); } }
 
     public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
-    public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
     public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
     public void AddItemSnappedDelegate(ItemSnappedDelegate del) { snappedDelegate += del; }
 

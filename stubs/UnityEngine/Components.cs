@@ -95,7 +95,7 @@ namespace UnityEngine
     /// Keeps its clips; nothing is animated, but a played clip counts as playing for its length on the
     /// simulated clock (a looping one until stopped), so code that waits for it goes on in time.
     /// </summary>
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         private string playing;
@@ -125,7 +125,6 @@ namespace UnityEngine
         public bool Play(string name, PlayMode mode) { return Play(name); }
         public void Stop() { playing = null; }
         public void Stop(string name) { if (playing == name) playing = null; }
-        public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
     }
 
     public class ParticleEmitter : Component

@@ -103,7 +103,6 @@ namespace UnityEngine
         public void SetActive(bool value) { Engine.SetActive(this, value, false); }
         public void SetActiveRecursively(bool state) { Engine.SetActive(this, state, true); }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -136,14 +135,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Engine.SendMessage(this, methodName, value, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Engine.Walk(this, go => go.activeInHierarchy, go => Engine.SendMessage(go, methodName, value, SendMessageOptions.DontRequireReceiver));
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = transform; t != null; t = t.parent) Engine.SendMessage(t.gameObject, methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -194,12 +185,9 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return owner.tag == t; }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessageUpwards(methodName, value, options); }
 
         public Renderer renderer { get { return owner.renderer; } }
         public Collider collider { get { return owner.collider; } }
@@ -247,8 +235,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -273,8 +259,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform p) { parent = p; }
-        public void SetParent(Transform p, bool worldPositionStays) { if (worldPositionStays) parent = p; else SetParentKeep(p); }
 
         internal void SetParentKeep(Transform p)
         {
@@ -329,8 +313,6 @@ namespace UnityEngine
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-        public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
-        public void LookAt(Transform target) { LookAt(target.position); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

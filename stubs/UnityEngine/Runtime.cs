@@ -63,8 +63,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.Out.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Out.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception e) { Console.Out.WriteLine("Exception: " + e); }

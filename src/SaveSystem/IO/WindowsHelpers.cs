@@ -21,12 +21,35 @@ namespace SaveSystem.IO
     /// </summary>
     public static class FileWindowsHelper
     {
-        public static string getSettingsPath() { return Path.Combine(ConstHelper.winLocation, "settings.xml"); }
-        public static string getProfileDirPath(int id) { return Path.Combine(ConstHelper.winLocation, "profile" + id); }
-        public static string getFilePath(string dir, string name) { return Path.Combine(dir, name + ".dat"); }
-        public static void createProfilePath(int id) { Directory.CreateDirectory(getProfileDirPath(id)); }
-        public static bool hasFile(string dir, string name) { return File.Exists(getFilePath(dir, name)); }
-        public static bool checkData() { return File.Exists(getSettingsPath()); }
+        public static string getSettingsPath()
+        {
+            return Path.Combine(ConstHelper.winLocation, "settings.xml");
+        }
+
+        public static string getProfileDirPath(int id)
+        {
+            return Path.Combine(ConstHelper.winLocation, "profile" + id);
+        }
+
+        public static string getFilePath(string dir, string name)
+        {
+            return Path.Combine(dir, name + ".dat");
+        }
+
+        public static void createProfilePath(int id)
+        {
+            Directory.CreateDirectory(getProfileDirPath(id));
+        }
+
+        public static bool hasFile(string dir, string name)
+        {
+            return File.Exists(getFilePath(dir, name));
+        }
+
+        public static bool checkData()
+        {
+            return File.Exists(getSettingsPath());
+        }
 
         public static void clearDirectory()
         {
@@ -65,7 +88,10 @@ namespace SaveSystem.IO
             return doc;
         }
 
-        public static XmlNode getNode(XmlDocument doc, string key) { return doc.GetElementsByTagName(key)[0]; }
+        public static XmlNode getNode(XmlDocument doc, string key)
+        {
+            return doc.GetElementsByTagName(key)[0];
+        }
 
         public static List<int> getProfileList(XmlNode profilesNode)
         {
@@ -80,7 +106,10 @@ namespace SaveSystem.IO
             return ids;
         }
 
-        public static void setCurrent(XmlNode profilesNode, int id) { profilesNode.Attributes["current"].Value = id.ToString(); }
+        public static void setCurrent(XmlNode profilesNode, int id)
+        {
+            profilesNode.Attributes["current"].Value = id.ToString();
+        }
 
         public static int addProfile(XmlNode profilesNode)
         {

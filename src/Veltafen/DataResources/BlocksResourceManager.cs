@@ -77,8 +77,19 @@ namespace Veltafen.DataResources
 			this.indices = indices;
 		}
 
-		public Block.BlockOrientation GetOrientation() { return orientation; }
-		public bool IsRed() { return isRed; }
-		public List<BlockIndexData> GetIndices() { return indices; }
+		public Block.BlockOrientation GetOrientation()
+		{
+			return orientation;
+		}
+
+		public bool IsRed()
+		{
+			return isRed;
+		}
+
+		public List<BlockIndexData> GetIndices()
+		{
+			return indices;
+		}
 	}
 }

@@ -17,10 +17,29 @@ namespace Veltafen.DataResources
 			this.formula = formula;
 		}
 
-		public BonusEffect GetEffect() { return effect; }
-		public float GetTime() { return time; }
-		public BonusFormula GetFormula() { return formula; }
-		public InventoryItemType GetInventoryItemType() { return InventoryItemType.bonus; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.bonus; }
+		public BonusEffect GetEffect()
+		{
+			return effect;
+		}
+
+		public float GetTime()
+		{
+			return time;
+		}
+
+		public BonusFormula GetFormula()
+		{
+			return formula;
+		}
+
+		public InventoryItemType GetInventoryItemType()
+		{
+			return InventoryItemType.bonus;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.bonus;
+		}
 	}
 }

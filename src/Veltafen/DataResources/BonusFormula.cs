@@ -11,7 +11,11 @@ namespace Veltafen.DataResources
 			this.entries = entries;
 		}
 
-		public List<BonusFormulaEntry> GetEntries() { return entries; }
+		public List<BonusFormulaEntry> GetEntries()
+		{
+			return entries;
+		}
+
 		/// <summary>
 		/// How many of this ingredient the formula needs; 0 when it needs none.
 		/// </summary>

@@ -14,7 +14,14 @@ namespace Veltafen.DataResources
 			this.count = count;
 		}
 
-		public string GetIngredientId() { return ingredientId; }
-		public int GetIngredientCount() { return count; }
+		public string GetIngredientId()
+		{
+			return ingredientId;
+		}
+
+		public int GetIngredientCount()
+		{
+			return count;
+		}
 	}
 }

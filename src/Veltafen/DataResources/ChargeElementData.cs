@@ -15,9 +15,24 @@ namespace Veltafen.DataResources
 			this.prob = prob;
 		}
 
-		public string GetEffect() { return effect; }
-		public float GetProb() { return prob; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.charge_element; }
-		public CollectionInfoType GetInfoType() { return CollectionInfoType.ChargeElement; }
+		public string GetEffect()
+		{
+			return effect;
+		}
+
+		public float GetProb()
+		{
+			return prob;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.charge_element;
+		}
+
+		public CollectionInfoType GetInfoType()
+		{
+			return CollectionInfoType.ChargeElement;
+		}
 	}
 }

@@ -10,7 +10,14 @@ namespace Veltafen.DataResources
 		{
 		}
 
-		public override StoreDataType GetStoreDataType() { return StoreDataType.charge_story_collection_element; }
-		public CollectionInfoType GetInfoType() { return CollectionInfoType.ChargeStoryCollectionElement; }
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.charge_story_collection_element;
+		}
+
+		public CollectionInfoType GetInfoType()
+		{
+			return CollectionInfoType.ChargeStoryCollectionElement;
+		}
 	}
 }

@@ -11,7 +11,14 @@ namespace Veltafen.DataResources
 		{
 		}
 
-		public InventoryItemType GetInventoryItemType() { return InventoryItemType.other; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.different; }
+		public InventoryItemType GetInventoryItemType()
+		{
+			return InventoryItemType.other;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.different;
+		}
 	}
 }

@@ -49,22 +49,81 @@ namespace Veltafen.DataResources
 			this.listIconPath = listIconPath;
 		}
 
-		public override string GetId() { return id; }
-		public override string GetName() { return Localization.GetText(nameId); }
-		public string GetDescription() { return Localization.GetText(descriptionId); }
-		public string GetDbText() { return Localization.GetText(dbTextId); }
+		public override string GetId()
+		{
+			return id;
+		}
+
+		public override string GetName()
+		{
+			return Localization.GetText(nameId);
+		}
+
+		public string GetDescription()
+		{
+			return Localization.GetText(descriptionId);
+		}
+
+		public string GetDbText()
+		{
+			return Localization.GetText(dbTextId);
+		}
+
 		/// <summary>The chance, in percent, that the enemy appears.</summary>
-		public int GetProb() { return prob; }
-		public EnemyEffect GetEffect() { return effect; }
-		public string GetWeaponId() { return weaponId; }
-		public int GetMinPlayerLevel() { return minPlayerLevel; }
-		public List<Reward> GetRewards() { return rewards; }
-		public int GetTag() { return tag; }
-		public Texture2D GetPanelTexture() { return (Texture2D)Resources.Load(panelTexture, typeof(Texture2D)); }
-		public Texture2D GetRoomNameTexture() { return (Texture2D)Resources.Load(roomNameTexture, typeof(Texture2D)); }
-		public Texture2D GetInfoTexture() { return (Texture2D)Resources.Load(infoTexture, typeof(Texture2D)); }
-		public GameObject GetPlanIconPrefab() { return (GameObject)Resources.Load(planIconPath, typeof(GameObject)); }
-		public GameObject GetListIconPrefab() { return (GameObject)Resources.Load(listIconPath, typeof(GameObject)); }
+		public int GetProb()
+		{
+			return prob;
+		}
+
+		public EnemyEffect GetEffect()
+		{
+			return effect;
+		}
+
+		public string GetWeaponId()
+		{
+			return weaponId;
+		}
+
+		public int GetMinPlayerLevel()
+		{
+			return minPlayerLevel;
+		}
+
+		public List<Reward> GetRewards()
+		{
+			return rewards;
+		}
+
+		public int GetTag()
+		{
+			return tag;
+		}
+
+		public Texture2D GetPanelTexture()
+		{
+			return (Texture2D)Resources.Load(panelTexture, typeof(Texture2D));
+		}
+
+		public Texture2D GetRoomNameTexture()
+		{
+			return (Texture2D)Resources.Load(roomNameTexture, typeof(Texture2D));
+		}
+
+		public Texture2D GetInfoTexture()
+		{
+			return (Texture2D)Resources.Load(infoTexture, typeof(Texture2D));
+		}
+
+		public GameObject GetPlanIconPrefab()
+		{
+			return (GameObject)Resources.Load(planIconPath, typeof(GameObject));
+		}
+
+		public GameObject GetListIconPrefab()
+		{
+			return (GameObject)Resources.Load(listIconPath, typeof(GameObject));
+		}
 
 		/// <summary>The rooms the enemy has a place in.</summary>
 		public List<int> GetEnemyLocations()

@@ -10,8 +10,19 @@ namespace Veltafen.DataResources
 			this.effect = effect;
 		}
 
-		public FoodEffect GetEffect() { return effect; }
-		public InventoryItemType GetInventoryItemType() { return InventoryItemType.food; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.food; }
+		public FoodEffect GetEffect()
+		{
+			return effect;
+		}
+
+		public InventoryItemType GetInventoryItemType()
+		{
+			return InventoryItemType.food;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.food;
+		}
 	}
 }

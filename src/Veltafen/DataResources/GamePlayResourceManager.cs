@@ -43,13 +43,41 @@ namespace Veltafen.DataResources
 			return Mathf.RoundToInt(p.CMIN + (p.CMAX - p.CMIN) * part) * (int)rank;
 		}
 
-		public void SetRoomRecordParams(RoomRecordParams roomRecordParams) { this.roomRecordParams = roomRecordParams; }
-		public void SetPatientCreationProb(int prob) { patientCreationProb = prob; }
-		public int GetPatientCreationProb() { return patientCreationProb; }
-		public void SetPatientsOnlyAfterSearchCreation(bool value) { patientsOnlyAfterSearchCreation = value; }
-		public bool GetPatientsOnlyAfterSearchCreation() { return patientsOnlyAfterSearchCreation; }
+		public void SetRoomRecordParams(RoomRecordParams roomRecordParams)
+		{
+			this.roomRecordParams = roomRecordParams;
+		}
+
+		public void SetPatientCreationProb(int prob)
+		{
+			patientCreationProb = prob;
+		}
+
+		public int GetPatientCreationProb()
+		{
+			return patientCreationProb;
+		}
+
+		public void SetPatientsOnlyAfterSearchCreation(bool value)
+		{
+			patientsOnlyAfterSearchCreation = value;
+		}
+
+		public bool GetPatientsOnlyAfterSearchCreation()
+		{
+			return patientsOnlyAfterSearchCreation;
+		}
+
 		public void SetGameModeCounter(int counter) { }
-		public void SetBaseSearchTime(int seconds) { baseSearchTime = seconds; }
-		public int GetBaseSearchTime() { return baseSearchTime; }
+
+		public void SetBaseSearchTime(int seconds)
+		{
+			baseSearchTime = seconds;
+		}
+
+		public int GetBaseSearchTime()
+		{
+			return baseSearchTime;
+		}
 	}
 }

@@ -17,10 +17,29 @@ namespace Veltafen.DataResources
 			this.dropRooms = dropRooms;
 		}
 
-		public int GetDropProb() { return dropProb; }
-		public List<int> GetDropRooms() { return dropRooms; }
-		public InventoryItemType GetInventoryItemType() { return InventoryItemType.ingredient; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.ingredient; }
-		public CollectionInfoType GetInfoType() { return CollectionInfoType.ingredient; }
+		public int GetDropProb()
+		{
+			return dropProb;
+		}
+
+		public List<int> GetDropRooms()
+		{
+			return dropRooms;
+		}
+
+		public InventoryItemType GetInventoryItemType()
+		{
+			return InventoryItemType.ingredient;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.ingredient;
+		}
+
+		public CollectionInfoType GetInfoType()
+		{
+			return CollectionInfoType.ingredient;
+		}
 	}
 }

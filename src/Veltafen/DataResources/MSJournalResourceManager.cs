@@ -35,9 +35,20 @@ namespace Veltafen.DataResources
 			this.records = records;
 		}
 
-		public string GetId() { return id; }
-		public string GetName() { return Localization.GetText(name); }
-		public MSRecordData GetRecord(string recId) { return records.Find(r => r.GetId() == recId); }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetName()
+		{
+			return Localization.GetText(name);
+		}
+
+		public MSRecordData GetRecord(string recId)
+		{
+			return records.Find(r => r.GetId() == recId);
+		}
 	}
 
 	public class MSRecordData
@@ -54,8 +65,15 @@ namespace Veltafen.DataResources
 			this.texturePath = texturePath;
 		}
 
-		public string GetId() { return id; }
-		public string GetText() { return Localization.GetText(text); }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetText()
+		{
+			return Localization.GetText(text);
+		}
 
 		public Texture2D GetTexture()
 		{

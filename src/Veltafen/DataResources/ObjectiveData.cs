@@ -25,11 +25,34 @@ namespace Veltafen.DataResources
 			this.rewardTextId = rewardTextId;
 		}
 
-		public string GetId() { return id; }
-		public string GetName() { return Localization.GetText(nameId); }
-		public ObjectiveType GetObjectiveType() { return type; }
-		public string GetElementId() { return elementId; }
-		public string GetRewardText() { return Localization.GetText(rewardTextId); }
-		public Texture2D GetTexture() { return (Texture2D)Resources.Load(texturePath, typeof(Texture2D)); }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetName()
+		{
+			return Localization.GetText(nameId);
+		}
+
+		public ObjectiveType GetObjectiveType()
+		{
+			return type;
+		}
+
+		public string GetElementId()
+		{
+			return elementId;
+		}
+
+		public string GetRewardText()
+		{
+			return Localization.GetText(rewardTextId);
+		}
+
+		public Texture2D GetTexture()
+		{
+			return (Texture2D)Resources.Load(texturePath, typeof(Texture2D));
+		}
 	}
 }

@@ -26,11 +26,30 @@ namespace Veltafen.DataResources
 			this.texturePath = texturePath;
 		}
 
-		public string GetId() { return id; }
-		public string GetName() { return Localization.GetText(name); }
-		public float GetRealPrice() { return realPrice; }
-		public string GetAppStoreId() { return appStoreId; }
-		public List<OfferElement> GetOfferElements() { return offerElements; }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetName()
+		{
+			return Localization.GetText(name);
+		}
+
+		public float GetRealPrice()
+		{
+			return realPrice;
+		}
+
+		public string GetAppStoreId()
+		{
+			return appStoreId;
+		}
+
+		public List<OfferElement> GetOfferElements()
+		{
+			return offerElements;
+		}
 	}
 
 	/// <summary>

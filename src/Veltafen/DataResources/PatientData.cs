@@ -24,9 +24,24 @@ namespace Veltafen.DataResources
 			this.rewardTextId = rewardTextId;
 		}
 
-		public override string GetId() { return id; }
-		public override string GetName() { return Localization.GetText(nameId); }
-		public string GetRewardText() { return Localization.GetText(rewardTextId); }
-		public GameObject GetPlanIconPrefab() { return (GameObject)Resources.Load(planIconPath, typeof(GameObject)); }
+		public override string GetId()
+		{
+			return id;
+		}
+
+		public override string GetName()
+		{
+			return Localization.GetText(nameId);
+		}
+
+		public string GetRewardText()
+		{
+			return Localization.GetText(rewardTextId);
+		}
+
+		public GameObject GetPlanIconPrefab()
+		{
+			return (GameObject)Resources.Load(planIconPath, typeof(GameObject));
+		}
 	}
 }

@@ -19,8 +19,19 @@ namespace Veltafen.DataResources
 			this.objectives = objectives ?? new List<ObjectiveData>();
 		}
 
-		public OwnerData GetOwner(string id) { return owners.Find(o => o.GetId() == id); }
-		public JournalEntryData GetJournalEntry(string id) { return journal.Find(j => j.GetId() == id); }
-		public ObjectiveData GetObjective(string id) { return objectives.Find(o => o.GetId() == id); }
+		public OwnerData GetOwner(string id)
+		{
+			return owners.Find(o => o.GetId() == id);
+		}
+
+		public JournalEntryData GetJournalEntry(string id)
+		{
+			return journal.Find(j => j.GetId() == id);
+		}
+
+		public ObjectiveData GetObjective(string id)
+		{
+			return objectives.Find(o => o.GetId() == id);
+		}
 	}
 }

@@ -19,7 +19,10 @@ namespace Veltafen.DataResources
 		public static string ReviewLink;
 		public static string UpdateGameLink;
 
-		public static bool IsLoaded() { return loaded; }
+		public static bool IsLoaded()
+		{
+			return loaded;
+		}
 
 		public static void Load()
 		{
@@ -35,10 +38,25 @@ namespace Veltafen.DataResources
 			loaded = true;
 		}
 
-		public static int GetGameVersion() { return gameVersion; }
-		public static int GetMaxNumberFriends() { return maxNumberFriends; }
+		public static int GetGameVersion()
+		{
+			return gameVersion;
+		}
+
+		public static int GetMaxNumberFriends()
+		{
+			return maxNumberFriends;
+		}
+
 		/// <summary>Seconds between two reloads of the random players.</summary>
-		public static int GetUpdatePlayersInterval() { return updatePlayersInterval; }
-		public static bool IsForceTutorial() { return forceTutorial; }
+		public static int GetUpdatePlayersInterval()
+		{
+			return updatePlayersInterval;
+		}
+
+		public static bool IsForceTutorial()
+		{
+			return forceTutorial;
+		}
 	}
 }

@@ -28,12 +28,36 @@ namespace Veltafen.DataResources
 			this.texturePath = texturePath;
 		}
 
-		public string GetId() { return id; }
-		public string GetName() { return Localization.GetText(nameId); }
-		public string GetDescription() { return Localization.GetText(descriptionId); }
-		public MoneyType GetMoneyType() { return gold > 0 ? MoneyType.gold : MoneyType.silver; }
-		public int GetPrice() { return gold > 0 ? gold : silver; }
-		public GameObject GetIconPrefab() { return (GameObject)Resources.Load(iconPath, typeof(GameObject)); }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetName()
+		{
+			return Localization.GetText(nameId);
+		}
+
+		public string GetDescription()
+		{
+			return Localization.GetText(descriptionId);
+		}
+
+		public MoneyType GetMoneyType()
+		{
+			return gold > 0 ? MoneyType.gold : MoneyType.silver;
+		}
+
+		public int GetPrice()
+		{
+			return gold > 0 ? gold : silver;
+		}
+
+		public GameObject GetIconPrefab()
+		{
+			return (GameObject)Resources.Load(iconPath, typeof(GameObject));
+		}
+
 		public abstract StoreDataType GetStoreDataType();
 
 		public Texture2D GetTexture()

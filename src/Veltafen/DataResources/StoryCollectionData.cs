@@ -21,8 +21,15 @@ namespace Veltafen.DataResources
 				this.notCollectedPath = notCollectedPath;
 			}
 
-			public Texture2D GetCollectedTexture() { return (Texture2D)Resources.Load(collectedPath, typeof(Texture2D)); }
-			public Texture2D GetNotCollectedTexture() { return (Texture2D)Resources.Load(notCollectedPath, typeof(Texture2D)); }
+			public Texture2D GetCollectedTexture()
+			{
+				return (Texture2D)Resources.Load(collectedPath, typeof(Texture2D));
+			}
+
+			public Texture2D GetNotCollectedTexture()
+			{
+				return (Texture2D)Resources.Load(notCollectedPath, typeof(Texture2D));
+			}
 		}
 
 		private string id;
@@ -45,13 +52,40 @@ namespace Veltafen.DataResources
 			this.storyPanelTextures = storyPanelTextures;
 		}
 
-		public string GetId() { return id; }
-		public string GetName() { return Localization.GetText(nameId); }
-		public int GetChapter() { return chapter; }
-		public List<StoryCollectionElementData> GetElements() { return elements; }
-		public StoryCollectionElementData GetElement(string elementId) { return elements.Find(e => e.GetId() == elementId); }
-		public TexturesData GetFamehallTexturesData() { return famehallTextures; }
-		public TexturesData GetStoryPanelCollectionTextures() { return storyPanelTextures; }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetName()
+		{
+			return Localization.GetText(nameId);
+		}
+
+		public int GetChapter()
+		{
+			return chapter;
+		}
+
+		public List<StoryCollectionElementData> GetElements()
+		{
+			return elements;
+		}
+
+		public StoryCollectionElementData GetElement(string elementId)
+		{
+			return elements.Find(e => e.GetId() == elementId);
+		}
+
+		public TexturesData GetFamehallTexturesData()
+		{
+			return famehallTextures;
+		}
+
+		public TexturesData GetStoryPanelCollectionTextures()
+		{
+			return storyPanelTextures;
+		}
 
 		/// <summary>The story charge item of the store that charges this set.</summary>
 		public DifferentData GetChargeItem()

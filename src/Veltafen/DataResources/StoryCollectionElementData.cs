@@ -17,9 +17,24 @@ namespace Veltafen.DataResources
 			this.texturePath = texturePath;
 		}
 
-		public string GetId() { return id; }
-		public string GetSetId() { return setId; }
-		public string GetName() { return Localization.GetText(nameId); }
-		public Texture2D GetTexture() { return (Texture2D)Resources.Load(texturePath, typeof(Texture2D)); }
+		public string GetId()
+		{
+			return id;
+		}
+
+		public string GetSetId()
+		{
+			return setId;
+		}
+
+		public string GetName()
+		{
+			return Localization.GetText(nameId);
+		}
+
+		public Texture2D GetTexture()
+		{
+			return (Texture2D)Resources.Load(texturePath, typeof(Texture2D));
+		}
 	}
 }

@@ -11,9 +11,20 @@ namespace Veltafen.DataResources
 			this.collections = collections;
 		}
 
-		public List<StoryCollectionData> GetAllCollections() { return collections; }
-		public StoryCollectionData GetCollection(string id) { return collections.Find(c => c.GetId() == id); }
-		public StoryCollectionData GetCollectionForChapter(int chapter) { return collections.Find(c => c.GetChapter() == chapter); }
+		public List<StoryCollectionData> GetAllCollections()
+		{
+			return collections;
+		}
+
+		public StoryCollectionData GetCollection(string id)
+		{
+			return collections.Find(c => c.GetId() == id);
+		}
+
+		public StoryCollectionData GetCollectionForChapter(int chapter)
+		{
+			return collections.Find(c => c.GetChapter() == chapter);
+		}
 
 		/// <summary>The element with this id in any set, or null.</summary>
 		public StoryCollectionElementData GetElement(string elementId)

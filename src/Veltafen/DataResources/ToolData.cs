@@ -10,8 +10,19 @@ namespace Veltafen.DataResources
 			this.effect = effect;
 		}
 
-		public ToolEffect GetEffect() { return effect; }
-		public InventoryItemType GetInventoryItemType() { return InventoryItemType.tool; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.tool; }
+		public ToolEffect GetEffect()
+		{
+			return effect;
+		}
+
+		public InventoryItemType GetInventoryItemType()
+		{
+			return InventoryItemType.tool;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.tool;
+		}
 	}
 }

@@ -12,8 +12,19 @@ namespace Veltafen.DataResources
 			this.prob = prob;
 		}
 
-		public WeaponEffect GetEffect() { return effect; }
-		public float GetProb() { return prob; }
-		public override StoreDataType GetStoreDataType() { return StoreDataType.weapon; }
+		public WeaponEffect GetEffect()
+		{
+			return effect;
+		}
+
+		public float GetProb()
+		{
+			return prob;
+		}
+
+		public override StoreDataType GetStoreDataType()
+		{
+			return StoreDataType.weapon;
+		}
 	}
 }

@@ -33,17 +33,30 @@ namespace Veltafen.PlayerAPI
 			return bonuses.Exists(b => b.id == bonusId && b.endTime > DateTime.UtcNow);
 		}
 
-		public void Clear() { bonuses.Clear(); }
+		public void Clear()
+		{
+			bonuses.Clear();
+		}
 
-		public List<ActiveBonus> GetSaveable() { return bonuses; }
-		public void Save() { SaveManager.Save<List<ActiveBonus>>(this); }
+		public List<ActiveBonus> GetSaveable()
+		{
+			return bonuses;
+		}
+
+		public void Save()
+		{
+			SaveManager.Save<List<ActiveBonus>>(this);
+		}
 
 		public void Load()
 		{
 			bonuses = SaveManager.Load<List<ActiveBonus>>(this) ?? new List<ActiveBonus>();
 		}
 
-		public string GetSaveKey() { return "ACTIVE_BONUSES"; }
+		public string GetSaveKey()
+		{
+			return "ACTIVE_BONUSES";
+		}
 	}
 
 	/// <summary>

@@ -38,10 +38,25 @@ namespace Veltafen.PlayerAPI
 				counts.Remove(id);
 		}
 
-		public int GetCollectionElementsCount(string elementId) { return Count(elements, elementId); }
-		public int GetCollectionsCount(string collectionId) { return Count(collections, collectionId); }
-		public bool HasCollectionElement(string elementId) { return Count(elements, elementId) > 0; }
-		public bool HasCollection(string collectionId) { return Count(collections, collectionId) > 0; }
+		public int GetCollectionElementsCount(string elementId)
+		{
+			return Count(elements, elementId);
+		}
+
+		public int GetCollectionsCount(string collectionId)
+		{
+			return Count(collections, collectionId);
+		}
+
+		public bool HasCollectionElement(string elementId)
+		{
+			return Count(elements, elementId) > 0;
+		}
+
+		public bool HasCollection(string collectionId)
+		{
+			return Count(collections, collectionId) > 0;
+		}
 
 		public void AddCollectionElement(string elementId, int count)
 		{
@@ -90,19 +105,23 @@ namespace Veltafen.PlayerAPI
 			return data;
 		}
 
-		public void Save() { SaveManager.Save<SaveData>(this); }
+		public void Save()
+		{
+			SaveManager.Save<SaveData>(this);
+		}
 
 		public void Load()
 		{
 			Clear();
-			SaveData data = SaveManager.Load<SaveData>(this);
-			if (data == null)
-				return;
+			SaveData data = SaveManager.Load<SaveData>(this) ?? new SaveData();
 			data.elements.ForEach(e => Set(elements, e.id, e.count));
 			data.collections.ForEach(c => Set(collections, c.id, c.count));
 		}
 
-		public string GetSaveKey() { return "PLAYER_COLLECTIONS"; }
+		public string GetSaveKey()
+		{
+			return "PLAYER_COLLECTIONS";
+		}
 	}
 
 	/// <summary>
@@ -123,7 +142,10 @@ namespace Veltafen.PlayerAPI
 				MessageSender.SendStorySetWasChargedMessage(data.GetSetId());
 		}
 
-		public bool HasElement(string elementId) { return elements.Contains(elementId); }
+		public bool HasElement(string elementId)
+		{
+			return elements.Contains(elementId);
+		}
 
 		public bool IsFullCollection(string setId)
 		{
@@ -141,16 +163,29 @@ namespace Veltafen.PlayerAPI
 				Game.GetInventoryManager().GetOtherManager().HasItem(Res.GetStoryCollectionManager().GetCollection(setId).GetChargeItem().GetId());
 		}
 
-		public void RemoveAll() { elements.Clear(); }
+		public void RemoveAll()
+		{
+			elements.Clear();
+		}
 
-		public List<string> GetSaveable() { return elements; }
-		public void Save() { SaveManager.Save<List<string>>(this); }
+		public List<string> GetSaveable()
+		{
+			return elements;
+		}
+
+		public void Save()
+		{
+			SaveManager.Save<List<string>>(this);
+		}
 
 		public void Load()
 		{
 			elements = SaveManager.Load<List<string>>(this) ?? new List<string>();
 		}
 
-		public string GetSaveKey() { return "PLAYER_STORY_COLLECTIONS"; }
+		public string GetSaveKey()
+		{
+			return "PLAYER_STORY_COLLECTIONS";
+		}
 	}
 }

@@ -20,11 +20,30 @@ namespace Veltafen.PlayerAPI
 		private InventoryManager otherManager = new InventoryManager(InventoryItemType.other);
 		private InventoryManager ingredientManager = new InventoryManager(InventoryItemType.ingredient);
 
-		public InventoryManager GetToolManager() { return toolManager; }
-		public InventoryManager GetBonusManager() { return bonusManager; }
-		public InventoryManager GetFoodManager() { return foodManager; }
-		public InventoryManager GetOtherManager() { return otherManager; }
-		public InventoryManager GetIngredientManager() { return ingredientManager; }
+		public InventoryManager GetToolManager()
+		{
+			return toolManager;
+		}
+
+		public InventoryManager GetBonusManager()
+		{
+			return bonusManager;
+		}
+
+		public InventoryManager GetFoodManager()
+		{
+			return foodManager;
+		}
+
+		public InventoryManager GetOtherManager()
+		{
+			return otherManager;
+		}
+
+		public InventoryManager GetIngredientManager()
+		{
+			return ingredientManager;
+		}
 
 		private IEnumerable<InventoryManager> All()
 		{
@@ -62,16 +81,15 @@ namespace Veltafen.PlayerAPI
 			return data;
 		}
 
-		public void Save() { SaveManager.Save<SaveData>(this); }
+		public void Save()
+		{
+			SaveManager.Save<SaveData>(this);
+		}
 
 		public void Load()
 		{
 			Clear();
-			SaveData data = SaveManager.Load<SaveData>(this);
-			if (data == null)
-			{
-				return;
-			}
+			SaveData data = SaveManager.Load<SaveData>(this) ?? new SaveData();
 			foreach (InventoryManager.SaveItem item in data.items)
 			{
 				foreach (InventoryManager manager in All())
@@ -84,7 +102,10 @@ namespace Veltafen.PlayerAPI
 			}
 		}
 
-		public string GetSaveKey() { return "PLAYER_INVENTORY"; }
+		public string GetSaveKey()
+		{
+			return "PLAYER_INVENTORY";
+		}
 	}
 
 	/// <summary>
@@ -110,9 +131,20 @@ namespace Veltafen.PlayerAPI
 				this.id = id;
 			}
 
-			public InventoryItemType GetItemType() { return owner.type; }
-			public int GetCount() { return owner.GetItemCount(id); }
-			public string GetId() { return id; }
+			public InventoryItemType GetItemType()
+			{
+				return owner.type;
+			}
+
+			public int GetCount()
+			{
+				return owner.GetItemCount(id);
+			}
+
+			public string GetId()
+			{
+				return id;
+			}
 
 			public string GetDescription()
 			{
@@ -120,8 +152,15 @@ namespace Veltafen.PlayerAPI
 				return data == null ? string.Empty : data.GetDescription();
 			}
 
-			public void Add(int count) { owner.AddItem(id, count); }
-			public void Remove(int count) { owner.RemoveItem(id, count); }
+			public void Add(int count)
+			{
+				owner.AddItem(id, count);
+			}
+
+			public void Remove(int count)
+			{
+				owner.RemoveItem(id, count);
+			}
 		}
 
 		private InventoryItemType type;
@@ -132,7 +171,10 @@ namespace Veltafen.PlayerAPI
 			this.type = type;
 		}
 
-		public InventoryItemType GetItemType() { return type; }
+		public InventoryItemType GetItemType()
+		{
+			return type;
+		}
 
 		public int GetItemCount(string id)
 		{
@@ -140,13 +182,23 @@ namespace Veltafen.PlayerAPI
 			return counts.TryGetValue(id, out count) ? count : 0;
 		}
 
-		public bool HasItem(string id) { return GetItemCount(id) > 0; }
-		public bool HasAnyItems() { return counts.Count > 0; }
+		public bool HasItem(string id)
+		{
+			return GetItemCount(id) > 0;
+		}
+
+		public bool HasAnyItems()
+		{
+			return counts.Count > 0;
+		}
 
 		/// <summary>
 		/// Null when the player has none of this item.
 		/// </summary>
-		public IItem GetItem(string id) { return HasItem(id) ? new InventoryItem(this, id) : null; }
+		public IItem GetItem(string id)
+		{
+			return HasItem(id) ? new InventoryItem(this, id) : null;
+		}
 
 		public List<IItem> GetItems()
 		{
@@ -185,6 +237,9 @@ namespace Veltafen.PlayerAPI
 			}
 		}
 
-		public void Clear() { counts.Clear(); }
+		public void Clear()
+		{
+			counts.Clear();
+		}
 	}
 }

@@ -34,12 +34,35 @@ namespace Veltafen.PlayerAPI
 			return state;
 		}
 
-		public bool IsOpened(int locationId) { return Get(locationId).opened; }
-		public LocationRank GetLocationRank(int locationId) { return Get(locationId).rank; }
-		public float GetProgress(int locationId) { return Get(locationId).progress; }
-		public int GetRecord(int locationId) { return Get(locationId).record; }
-		public void SetRecord(int locationId, int record) { Get(locationId).record = record; }
-		public int GetLocationMode(int locationId) { return Get(locationId).mode; }
+		public bool IsOpened(int locationId)
+		{
+			return Get(locationId).opened;
+		}
+
+		public LocationRank GetLocationRank(int locationId)
+		{
+			return Get(locationId).rank;
+		}
+
+		public float GetProgress(int locationId)
+		{
+			return Get(locationId).progress;
+		}
+
+		public int GetRecord(int locationId)
+		{
+			return Get(locationId).record;
+		}
+
+		public void SetRecord(int locationId, int record)
+		{
+			Get(locationId).record = record;
+		}
+
+		public int GetLocationMode(int locationId)
+		{
+			return Get(locationId).mode;
+		}
 
 		public void Open(int locationId)
 		{
@@ -94,16 +117,29 @@ namespace Veltafen.PlayerAPI
 			states.RemoveAll(s => s.id == locationId);
 		}
 
-		public void ResetLocations() { states.Clear(); }
+		public void ResetLocations()
+		{
+			states.Clear();
+		}
 
-		public List<LocationState> GetSaveable() { return states; }
-		public void Save() { SaveManager.Save<List<LocationState>>(this); }
+		public List<LocationState> GetSaveable()
+		{
+			return states;
+		}
+
+		public void Save()
+		{
+			SaveManager.Save<List<LocationState>>(this);
+		}
 
 		public void Load()
 		{
 			states = SaveManager.Load<List<LocationState>>(this) ?? new List<LocationState>();
 		}
 
-		public string GetSaveKey() { return "PLAYER_LOCATIONS"; }
+		public string GetSaveKey()
+		{
+			return "PLAYER_LOCATIONS";
+		}
 	}
 }

@@ -54,21 +54,80 @@ namespace Veltafen.PlayerAPI
 			initial = GetParam(StatsType.all);
 		}
 
-		public string GetName() { return name; }
-		public int GetLevel() { return level; }
-		public int GetExp() { return exp; }
-		public int GetSilver() { return silver; }
-		public int GetGold() { return gold; }
-		public int GetHealth() { return health; }
-		public int GetMaxHealth() { return maxHealth + maxHealthAddition; }
-		public int GetMaxHealthAddition() { return maxHealthAddition; }
-		public int GetAvatar() { return avatar; }
-		public bool IsFullHealth() { return health >= GetMaxHealth(); }
-		public int GetRoomEnterCount() { return roomEnterCount; }
-		public void SetRoomEnterCount() { roomEnterCount++; }
-		public void SetRoomEnterCount(int count) { roomEnterCount = count; }
-		public int GetRoomEnterCountForBanner() { return roomEnterCountForBanner; }
-		public void SetRoomEnterCountForBanner() { roomEnterCountForBanner++; }
+		public string GetName()
+		{
+			return name;
+		}
+
+		public int GetLevel()
+		{
+			return level;
+		}
+
+		public int GetExp()
+		{
+			return exp;
+		}
+
+		public int GetSilver()
+		{
+			return silver;
+		}
+
+		public int GetGold()
+		{
+			return gold;
+		}
+
+		public int GetHealth()
+		{
+			return health;
+		}
+
+		public int GetMaxHealth()
+		{
+			return maxHealth + maxHealthAddition;
+		}
+
+		public int GetMaxHealthAddition()
+		{
+			return maxHealthAddition;
+		}
+
+		public int GetAvatar()
+		{
+			return avatar;
+		}
+
+		public bool IsFullHealth()
+		{
+			return health >= GetMaxHealth();
+		}
+
+		public int GetRoomEnterCount()
+		{
+			return roomEnterCount;
+		}
+
+		public void SetRoomEnterCount()
+		{
+			roomEnterCount++;
+		}
+
+		public void SetRoomEnterCount(int count)
+		{
+			roomEnterCount = count;
+		}
+
+		public int GetRoomEnterCountForBanner()
+		{
+			return roomEnterCountForBanner;
+		}
+
+		public void SetRoomEnterCountForBanner()
+		{
+			roomEnterCountForBanner++;
+		}
 
 		public PlayerStatsParam GetParam(StatsType type)
 		{
@@ -206,7 +265,10 @@ namespace Veltafen.PlayerAPI
 			this.stats = stats;
 		}
 
-		public PlayerStats GetStats() { return stats; }
+		public PlayerStats GetStats()
+		{
+			return stats;
+		}
 
 		public SaveData GetSaveable()
 		{
@@ -217,7 +279,10 @@ namespace Veltafen.PlayerAPI
 			};
 		}
 
-		public void Save() { SaveManager.Save<SaveData>(this); }
+		public void Save()
+		{
+			SaveManager.Save<SaveData>(this);
+		}
 
 		public void Load()
 		{
@@ -228,6 +293,9 @@ namespace Veltafen.PlayerAPI
 			}
 		}
 
-		public string GetSaveKey() { return "PLAYER_STATS"; }
+		public string GetSaveKey()
+		{
+			return "PLAYER_STATS";
+		}
 	}
 }
