@@ -17,8 +17,6 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { }
-
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
@@ -31,13 +29,6 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
     }
 
-    public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; }
-
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-    }
-
     public class Light : Behaviour
     {
         public Color color { get; set; } = Color.white;
@@ -47,7 +38,6 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         public float time { get; set; }
@@ -57,12 +47,6 @@ namespace UnityEngine
         public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
-    }
-
-    public static class AudioListener
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AnimationClip : Object
@@ -135,14 +119,6 @@ namespace UnityEngine
         public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) { }
     }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Emit(int count) { }
-    }
-
     public class GUIElement : Behaviour
     {
         public bool HitTest(Vector3 screenPosition) { return Engine.TapTarget == gameObject; }
@@ -170,7 +146,6 @@ namespace UnityEngine
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
-        public Color backgroundColor { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 

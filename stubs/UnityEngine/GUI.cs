@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
         public static int depth { get; set; }
         public static GUISkin skin { get; set; } = new GUISkin();

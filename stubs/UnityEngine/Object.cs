@@ -138,14 +138,11 @@ namespace UnityEngine
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-        public GUIText guiText { get { return GetComponent<GUIText>(); } }
         public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
         public Light light { get { return GetComponent<Light>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public static GameObject Find(string name)
         {
@@ -191,14 +188,11 @@ namespace UnityEngine
 
         public Renderer renderer { get { return owner.renderer; } }
         public Collider collider { get { return owner.collider; } }
-        public AudioSource audio { get { return owner.audio; } }
         public Animation animation { get { return owner.animation; } }
         public Camera camera { get { return owner.camera; } }
         public GUITexture guiTexture { get { return owner.guiTexture; } }
-        public GUIText guiText { get { return owner.guiText; } }
         public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
         public Light light { get { return owner.light; } }
-        public Rigidbody rigidbody { get { return owner.rigidbody; } }
     }
 
     public class Behaviour : Component

@@ -145,7 +145,6 @@ namespace UnityEngine
         public void SetMatrix(string propertyName, Matrix4x4 m) { }
     }
 
-    public class Font : Object { }
     public class Mesh : Object { }
 
     /// <summary>A blank sound: nothing is played here.</summary>

@@ -164,8 +164,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public sealed class Coroutine : YieldInstruction
     {
         private readonly Func<bool> done;
