@@ -45,6 +45,16 @@ public static class NewProcess
     /// </summary>
     public static void StartNamedGame()
     {
+        StartGameAndTypeTheName();
+        Engine.Tap("skipButton");
+        Engine.Run(3f);
+        while (Engine.Tap("getRewardButton"))
+            Engine.Run(1f);
+    }
+
+    /// <summary>A started game whose player went from the map to the main hallway and gave the name Holmes.</summary>
+    public static void StartGameAndTypeTheName()
+    {
         StartGame();
         Engine.Tap("Hallway2");
         Engine.Run(2f);
@@ -53,10 +63,6 @@ public static class NewProcess
         ((UITextField)UIManager.instance.FocusObject).Type("Holmes");
         Engine.Tap("okButton");
         Engine.Run(1f);
-        Engine.Tap("skipButton");
-        Engine.Run(3f);
-        while (Engine.Tap("getRewardButton"))
-            Engine.Run(1f);
     }
 
     /// <summary>Takes the rewards of the achievement ranks that opened, as the player does.</summary>
