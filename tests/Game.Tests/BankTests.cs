@@ -1,10 +1,34 @@
 using System.Linq;
 using UnityEngine;
 using Veltafen.DataResources;
+using Veltafen.PlayerAPI;
 using Xunit;
 
 public class BankTests
 {
+    [Fact]
+    public void LocalBankSellsGoldForSilverAndRefusesWhatTheSilverDoesNotCover()
+    {
+        NewProcess.StartNamedGame();
+        PlayerStats stats = Game.GetPlayerStats();
+        int gold = stats.GetGold();
+        int silver = stats.GetSilver();
+        Assert.True(Engine.Tap("addSilver"));
+        Engine.Run(2f);
+        Assert.True(UnityPlayer.Tap("BankNoNetwork(Clone)/gold1/buyButton"));
+        Engine.Run(1f);
+        Assert.True(stats.GetGold() > gold);
+        Assert.True(stats.GetSilver() < silver);
+
+        // The last element costs more silver than is left: "not enough money", and nothing changes.
+        silver = stats.GetSilver();
+        Assert.True(UnityPlayer.Tap("BankNoNetwork(Clone)/item3/buyButton"));
+        Engine.Run(1f);
+        Assert.True(Game.GetWindowState().ExistWindow("INFO_ICON_DIALOG"));
+        Assert.Equal(silver, stats.GetSilver());
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void PaidPurchasesGrantThePackGoldAndTheOfferItems()
     {
