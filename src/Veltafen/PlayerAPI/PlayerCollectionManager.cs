@@ -7,7 +7,7 @@ namespace Veltafen.PlayerAPI
 	/// The collection elements the player found and the charged collections, each with its count,
 	/// saved under PLAYER_COLLECTIONS.
 	/// </summary>
-	public class PlayerCollectionManager : ISaveable<PlayerCollectionManager.SaveData>
+	public class PlayerCollectionManager : PlayerSaveable<PlayerCollectionManager.SaveData>
 	{
 		public class Entry
 		{
@@ -89,13 +89,13 @@ namespace Veltafen.PlayerAPI
 			return data != null && data.GetCollectionElementDatas().TrueForAll(e => HasCollectionElement(e.GetId()));
 		}
 
-		public void Clear()
+		public override void Clear()
 		{
 			elements.Clear();
 			collections.Clear();
 		}
 
-		public SaveData GetSaveable()
+		public override SaveData GetSaveable()
 		{
 			SaveData data = new SaveData();
 			foreach (KeyValuePair<string, int> e in elements)
@@ -105,20 +105,13 @@ namespace Veltafen.PlayerAPI
 			return data;
 		}
 
-		public void Save()
+		protected override void Restore(SaveData data)
 		{
-			SaveManager.Save<SaveData>(this);
-		}
-
-		public void Load()
-		{
-			Clear();
-			SaveData data = SaveManager.Load<SaveData>(this) ?? new SaveData();
 			data.elements.ForEach(e => Set(elements, e.id, e.count));
 			data.collections.ForEach(c => Set(collections, c.id, c.count));
 		}
 
-		public string GetSaveKey()
+		public override string GetSaveKey()
 		{
 			return "PLAYER_COLLECTIONS";
 		}

@@ -7,7 +7,7 @@ namespace Veltafen.PlayerAPI
 	/// The player's inventory: tools, bonuses, foods, ingredients and the other items (weapons and
 	/// charge items), each with its count, saved under PLAYER_INVENTORY.
 	/// </summary>
-	public class PlayerInventoryManager : ISaveable<PlayerInventoryManager.SaveData>
+	public class PlayerInventoryManager : PlayerSaveable<PlayerInventoryManager.SaveData>
 	{
 		public class SaveData
 		{
@@ -60,7 +60,7 @@ namespace Veltafen.PlayerAPI
 			return count;
 		}
 
-		public void Clear()
+		public override void Clear()
 		{
 			foreach (InventoryManager manager in All())
 			{
@@ -68,7 +68,7 @@ namespace Veltafen.PlayerAPI
 			}
 		}
 
-		public SaveData GetSaveable()
+		public override SaveData GetSaveable()
 		{
 			SaveData data = new SaveData();
 			foreach (InventoryManager manager in All())
@@ -81,15 +81,8 @@ namespace Veltafen.PlayerAPI
 			return data;
 		}
 
-		public void Save()
+		protected override void Restore(SaveData data)
 		{
-			SaveManager.Save<SaveData>(this);
-		}
-
-		public void Load()
-		{
-			Clear();
-			SaveData data = SaveManager.Load<SaveData>(this) ?? new SaveData();
 			foreach (InventoryManager.SaveItem item in data.items)
 			{
 				foreach (InventoryManager manager in All())
@@ -102,7 +95,7 @@ namespace Veltafen.PlayerAPI
 			}
 		}
 
-		public string GetSaveKey()
+		public override string GetSaveKey()
 		{
 			return "PLAYER_INVENTORY";
 		}
