@@ -47,9 +47,8 @@ public static class NewProcess
     {
         StartGameAndTypeTheName();
         Engine.Tap("skipButton");
-        Engine.Run(3f);
-        while (Engine.Tap("getRewardButton"))
-            Engine.Run(1f);
+        Engine.Run(1f);
+        TakeRankRewards();
     }
 
     /// <summary>A started game whose player went from the map to the main hallway and gave the name Holmes.</summary>
