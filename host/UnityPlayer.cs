@@ -30,9 +30,9 @@ public static class UnityPlayer
         new[] { "MSManager", ".: MSManager" },
         new[] { "GameStateAgent", ".: GameStateAgent" },
         new[] { "GameStoreManager", ".: GameStoreManager" },
-        new[] { "DiscountController", ".: DiscountController", "discountIcon: UIPanel DiscountNotifierPanel", "discountIcon/btnAction: UIButton LoopPulse" },
+        new[] { "DiscountController", ".: DiscountController", "discountIcon: UIPanel hidden=true DiscountNotifierPanel", "discountIcon/btnAction: UIButton LoopPulse" },
         new[] { "HotOfferController", ".: HotOfferController" },
-        new[] { "FirstPurchaseBonusController", ".: FirstPurchaseBonusController", "notifierIcon: UIPanel FirstPurchaseBonusNotifier", "notifierIcon/btnAction: UIButton LoopPulse" },
+        new[] { "FirstPurchaseBonusController", ".: FirstPurchaseBonusController", "notifierIcon: UIPanel hidden=true FirstPurchaseBonusNotifier", "notifierIcon/btnAction: UIButton LoopPulse" },
         new[] { "BankBonusController", ".: BankBonusController" },
         new[] { "DailyBonusController", ".: DailyBonusController" },
         new[] { "HourBonusNotifier", ".: HourBonusNotifier" },
@@ -54,8 +54,8 @@ public static class UnityPlayer
         new[] { "ServerGiftManager", ".: ServerGiftManager" },
         new[] { "FacebookSceneManager", ".: FacebookSceneManager" },
         new[] { "HealthToolsNotifier", ".: HealthToolsNotifier",
-                "healthIcon: UIPanel HealthToolsNotifierIconPanel", "healthIcon/btnAction: UIButton LoopPulse",
-                "toolsIcon: UIPanel HealthToolsNotifierIconPanel", "toolsIcon/btnAction: UIButton LoopPulse" },
+                "healthIcon: UIPanel hidden=true HealthToolsNotifierIconPanel", "healthIcon/btnAction: UIButton LoopPulse",
+                "toolsIcon: UIPanel hidden=true HealthToolsNotifierIconPanel", "toolsIcon/btnAction: UIButton LoopPulse" },
         new[] { "Cheets", ".: Cheets" },
     };
 
@@ -179,7 +179,7 @@ public static class UnityPlayer
     }
 
     /// <summary>
-    /// What the screen shows: the active objects with their texts and the buttons that can be tapped.
+    /// What the screen shows: the objects on it with their texts and the buttons that can be tapped.
     /// </summary>
     public static void PrintScreen(TextWriter output)
     {
@@ -188,17 +188,19 @@ public static class UnityPlayer
             Print(output, go, 0);
         if (Engine.GuiLabels.Count > 0)
             output.WriteLine("buttons drawn: " + string.Join(", ", Engine.GuiLabels.Select(l => "\"" + l + "\"")));
+        if (Engine.GuiTexts.Count > 0)
+            output.WriteLine("texts drawn: " + string.Join(", ", Engine.GuiTexts.Select(l => "\"" + l + "\"")));
     }
 
     private static List<GameObject> Roots()
     {
-        return Engine.LiveObjects().Where(g => g.activeInHierarchy && g.transform.parent == null).ToList();
+        return Engine.LiveObjects().Where(g => Engine.Shown(g) && g.transform.parent == null).ToList();
     }
 
     private static List<GameObject> Siblings(GameObject go)
     {
         return go.transform.parent == null ? Roots()
-            : go.transform.parent.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList();
+            : go.transform.parent.Cast<Transform>().Select(t => t.gameObject).Where(Engine.Shown).ToList();
     }
 
     /// <summary>
@@ -227,7 +229,7 @@ public static class UnityPlayer
             found = (named.Count > 0 ? named : candidates.Where(g => g.name.StartsWith(name)).ToList()).Skip(index - 1).FirstOrDefault();
             if (found == null)
                 return null;
-            candidates = found.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList();
+            candidates = found.transform.Cast<Transform>().Select(t => t.gameObject).Where(Engine.Shown).ToList();
         }
         return found;
     }
@@ -253,11 +255,11 @@ public static class UnityPlayer
             else if (c is Collider && go.GetComponent<InputHandler>() != null) parts.Add("[can be tapped]");
         }
         // Where another active object has the same name, a tappable one shows the path that tells it apart.
-        string path = parts.Any(p => p.StartsWith("[")) && Engine.LiveObjects().Count(g => g.name == go.name && g.activeInHierarchy) > 1 ? "  (" + PathOf(go) + ")" : "";
+        string path = parts.Any(p => p.StartsWith("[")) && Engine.LiveObjects().Count(g => g.name == go.name && Engine.Shown(g)) > 1 ? "  (" + PathOf(go) + ")" : "";
         if (depth == 0 || parts.Count > 0)
             output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? " " + string.Join(" ", parts) : "") + path);
         foreach (Transform child in go.transform)
-            if (child.gameObject.activeInHierarchy)
+            if (Engine.Shown(child.gameObject))
                 Print(output, child.gameObject, depth + 1);
     }
 
@@ -290,7 +292,7 @@ public static class UnityPlayer
                     // What a drag of a slider does: its value is set and the game's delegate hears of it.
                     int space = arg.LastIndexOf(' ');
                     GameObject sliderObject = space < 0 ? null : arg.Contains('/') ? FindByPath(arg.Substring(0, space))
-                        : Engine.LiveObjects().LastOrDefault(g => g.activeInHierarchy && g.name.StartsWith(arg.Substring(0, space)) && g.GetComponent<UISlider>() != null);
+                        : Engine.LiveObjects().LastOrDefault(g => Engine.Shown(g) && g.name.StartsWith(arg.Substring(0, space)) && g.GetComponent<UISlider>() != null);
                     if (sliderObject == null || sliderObject.GetComponent<UISlider>() == null) Console.WriteLine("no slider " + arg);
                     else if (float.TryParse(arg.Substring(space + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number)) sliderObject.GetComponent<UISlider>().Value = number;
                     else Console.WriteLine("slide takes a value from 0 to 1");

@@ -6,20 +6,24 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class UIPanelBase : MonoBehaviour
+public class UIPanelBase : MonoBehaviour, IHideable
 {
     public delegate void TransitionCompleteDelegate(UIPanelBase panel, EZTransition transition);
 
     private TransitionCompleteDelegate tempDelegates;
     private int running;
     /// <summary>
-    /// A panel's transitions are set up in its prefab: a Bring In shows it and a Dismiss hides it (the object is
-    /// inactive after it), unless the prefab reverses them, as the HUD's does (its Bring In slides it away).
+    /// A panel's transitions are set up in its prefab: a Bring In shows it and a Dismiss slides it away (it stays
+    /// active and hears the game's messages, out of sight), unless the prefab reverses them, as the HUD's does
+    /// (its Bring In slides it away).
     /// </summary>
     [SerializeField] protected bool reversedTransitions;
+    /// <summary>Out of sight: dismissed, or placed off the screen in its prefab until it is brought in.</summary>
+    [SerializeField] protected bool hidden;
     private readonly Dictionary<UIPanelManager.SHOW_MODE, EZTransition> transitions = new Dictionary<UIPanelManager.SHOW_MODE, EZTransition>();
 
     public bool IsTransitioning { get { return running > 0; } }
+    public bool Hidden { get { return hidden; } }
 
     public void AddTempTransitionDelegate(TransitionCompleteDelegate del) { tempDelegates += del; }
 
@@ -34,7 +38,7 @@ public class UIPanelBase : MonoBehaviour
     {
         EZTransition t = GetTransition(mode);
         bool show = (mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack) != reversedTransitions;
-        if (show) gameObject.SetActive(true);
+        if (show) { gameObject.SetActive(true); hidden = false; }
         running++;
         if (gameObject.activeInHierarchy) StartCoroutine(Complete(t, show));
         else Finish(t, show);
@@ -61,8 +65,7 @@ public class UIPanelBase : MonoBehaviour
         TransitionCompleteDelegate temp = tempDelegates;
         tempDelegates = null;
         if (temp != null) temp(this, t);
-        // A panel its delegates destroy goes as it is, as the game's Hide does after the dismissal.
-        if (!show && this && running == 0 && !Engine.DestroyRequested(gameObject)) gameObject.SetActive(false);
+        if (!show && running == 0) hidden = true;
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not Unity): the immediate-mode GUI. Nothing is drawn; a button is pressed in the
-// frame after the host taps its label, and the labels drawn are listed for the host's screen.
+// frame after the host taps its label, and the buttons and texts drawn are listed for the host's screen.
 using System;
 
 namespace UnityEngine
@@ -64,7 +64,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) { return Press(text); }
         public static bool Button(Rect position, string text, GUIStyle style) { return Press(text); }
         public static bool Button(Rect position, Texture image) { return false; }
-        public static void Label(Rect position, string text) { }
+        public static void Label(Rect position, string text) { Engine.GuiTexts.Add(text); }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Label(Rect position, Texture image) { }
         public static void Box(Rect position, string text) { }

@@ -41,4 +41,21 @@ public class InventoryTests
         Assert.True(Game.GetPlayerStats().GetHealth() > health);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void HealthIconShowsAtLowHealthOnlyAndOpensTheFoods()
+    {
+        NewProcess.StartNamedGame();
+        string icon = "HealthToolsNotifier/healthIcon/btnAction";
+        Assert.False(UnityPlayer.Tap(icon));
+
+        Game.GetPlayerStats().AddHealth(-(int)(0.6f * Game.GetPlayerStats().GetMaxHealth()));
+        Engine.Run(2f);
+        Assert.True(UnityPlayer.Tap(icon));
+        Engine.Run(2f);
+
+        Assert.True(Game.GetWindowState().ExistWindow("INVENTORY_PANEL"));
+        Assert.NotNull(UnityPlayer.FindByPath("Inventory(Clone)/foodsPanel/list/FoodPage(Clone)/view0/useButton"));
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -45,11 +45,12 @@ public class ReachTests
     public void TypedConsoleCommandsAddGoldAndSilver()
     {
         var host = new HostProcess("cheats=\"false\"", "cheats=\"true\"");
-        string output = host.PlayFirstStart("save", "screen", "tap Open", "type gold 50", "tap Run", "type silver 300", "tap Run", "wait 2", "screen");
+        string output = host.PlayFirstStart("save", "screen", "tap Open", "type gold 50", "tap Run", "type silver 300", "tap Run", "type help", "tap Run", "wait 2", "screen");
 
         Assert.Contains("\"Level Up\"", output);
         Assert.Contains("playerGold \"150\"", output);
         Assert.Contains("playerSilver \"2300\"", output);
+        Assert.Contains("\"gold [count]: add to player [count] gold\"", output);
         Assert.DoesNotContain("Exception", output);
     }
 }

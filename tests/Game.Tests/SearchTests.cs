@@ -8,6 +8,7 @@ public class SearchTests
     {
         NewProcess.EnterRoom9();
         Assert.Equal(9, SceneManager.GetSingleton().GetSceneId());
+        Assert.False(Engine.Tap("HudStore"));
 
         NewProcess.SearchToTheEnd();
 
@@ -26,6 +27,12 @@ public class SearchTests
         NewProcess.TakeRankRewards();
         Engine.Run(2f);
         Assert.True(Game.GetWindowState().ExistWindow("LEVEL_UP_PANEL"));
+
+        // Back in the hallway the HUD is there again.
+        NewProcess.CloseWindows();
+        Assert.True(Engine.Tap("HudStore"));
+        Engine.Run(1f);
+        Assert.True(Game.GetWindowState().ExistWindow("SHOP_PANEL"));
         Assert.Empty(Engine.Errors);
     }
 

@@ -5,18 +5,16 @@ using Xunit;
 public class ViewTests
 {
     [Fact]
-    public void AvatarPickedInItsPanelIsThePlayers()
+    public void AvatarPickedInItsPanelIsOnTheHudAlsoAfterARestart()
     {
-        NewProcess.StartNamedGame();
-        Assert.True(Engine.Tap("avatar"));
-        Engine.Run(1f);
-        Assert.True(Engine.Tap("avatar2"));
-        Engine.Run(0.5f);
-        Assert.True(Engine.Tap("acceptButton"));
-        Engine.Run(1f);
+        var host = new HostProcess();
+        string first = host.PlayFirstStart("save", "tap avatar", "wait 1", "type Watson", "tap okButton", "wait 1",
+            "tap avatar5", "tap acceptButton", "wait 1", "screen", "tap Map", "wait 2");
+        string second = host.Play("screen");
 
-        Assert.Equal(2, Game.GetPlayerStats().GetAvatar());
-        Assert.Empty(Engine.Errors);
+        Assert.Contains("avatar picture a5", first);
+        Assert.Contains("avatar picture a5", second);
+        Assert.DoesNotContain("Exception", first + second);
     }
 
     [Fact]

@@ -232,7 +232,6 @@ namespace Veltafen.PlayerAPI
 		public void ResetPlayer()
 		{
 			Set(initial, 0, 0, 0);
-			Changed(StatsType.all, null);
 		}
 
 		public void Set(PlayerStatsParam p, int maxHealthAddition, int roomEnterCount, int roomEnterCountForBanner)
@@ -242,6 +241,7 @@ namespace Veltafen.PlayerAPI
 			this.maxHealthAddition = maxHealthAddition;
 			this.roomEnterCount = roomEnterCount;
 			this.roomEnterCountForBanner = roomEnterCountForBanner;
+			Changed(StatsType.all, null);
 		}
 	}
 
