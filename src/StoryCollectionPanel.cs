@@ -24,10 +24,12 @@ public class StoryCollectionPanel : BasePanel<StoryCollectionData>
     }
 
     /// <summary>
-    /// Shows the set again from the player's current state, as after buying its charge item.
+    /// After its charge item is bought: the seal quests it completes end, and the set shows again from the
+    /// player's current state.
     /// </summary>
     public void Init(string setId)
     {
+        Game.GetQuestManager().CompleteQuests(Veltafen.Quests.QuestType.charge_story_collection);
         Init(Res.GetStoryCollectionManager().GetCollection(setId));
     }
 
@@ -59,7 +61,7 @@ public class StoryCollectionPanel : BasePanel<StoryCollectionData>
     public static void Create(string setId)
     {
         GameObject obj = ObjectUtils.CreateGameObject(PrefabsHolder.GetStoryCollectionPanelPrefab(), 0f, 120f, -40f);
-        obj.GetComponent<StoryCollectionPanel>().Init(setId);
+        obj.GetComponent<StoryCollectionPanel>().Init(Res.GetStoryCollectionManager().GetCollection(setId));
         obj.GetComponent<StoryCollectionPanel>().Show(null);
     }
 }

@@ -32,6 +32,7 @@ public class StorySetTests
         NewProcess.StartNamedGame();
         Game.GetQuestManager().ForceCompleteOfAllStoryQuests();
         Game.GetGameState().SetChapter(8);
+        Game.GetInventoryManager().GetOtherManager().AddItem("CHSC0008", 1);
         Assert.True(Engine.Tap("settingsButton"));
         Engine.Run(1f);
         Assert.NotNull(UnityPlayer.FindByPath("SettingsPanel/restartButton"));
@@ -53,7 +54,7 @@ public class StorySetTests
     }
 
     [Fact]
-    public void StoryQuestsFillTheFirstSetAndStartItsSeal()
+    public void StoryQuestsFillTheFirstSetWhoseSealOpensChapterTwo()
     {
         NewProcess.StartNamedGame();
         Game.GetPlayerStats().AddExp(Veltafen.DataResources.Res.GetGamePlayResourceManager().GetExpForLevel(3));
@@ -67,6 +68,36 @@ public class StorySetTests
         Assert.True(Game.GetQuestManager().IsCompleted("Q0004"));
         Assert.True(Game.GetPlayerStoryCollectionManager().IsFullCollection("SC0001"));
         Assert.True(Game.GetQuestManager().IsRunning("CHQ0001"));
+
+        // The seal bought in the set's panel completes the seal quest; its objective's take opens chapter 2.
+        UnityPlayer.Tap("CollectionFullDialog(Clone)/closeButton");
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("HudFamehall"));
+        Engine.Run(1f);
+        Assert.True(Engine.Tap("SC0001"));
+        Engine.Run(1f);
+        Assert.True(UnityPlayer.Tap("StoryCollectionPanel(Clone)/chargeElementView/buyChargeFrame/buyButton"));
+        Engine.Run(1f);
+        Assert.True(UnityPlayer.Tap("StoreBuyUseDialog(Clone)/buyButton"));
+        Engine.Run(2f);
+        Assert.True(Game.GetQuestManager().IsCompleted("CHQ0001"));
+        foreach (string panel in new[] { "StoreBuyUseDialog(Clone)", "StoryCollectionPanel(Clone)", "Famehall(Clone)" })
+        {
+            Assert.True(UnityPlayer.Tap(panel + "/closeButton"));
+            Engine.Run(1f);
+        }
+        Engine.Run(2f);
+        Assert.True(UnityPlayer.Tap("SideQuestRewardPanel(Clone)/takeButton"));
+        Engine.Run(2f);
+        Assert.True(UnityPlayer.Tap("QuestDialogPanel(Clone)/skipButton"));
+        Engine.Run(2f);
+        Assert.True(UnityPlayer.Tap("ObjectivePanel(Clone)/takeButton"));
+        Engine.Run(2f);
+        Assert.False(Game.GetWindowState().ExistWindow("OBJECTIVE_PANEL"));
+        NewProcess.GoByTheMap("Hallway2");
+        NewProcess.Restart(Application.persistentDataPath);
+        Assert.Equal(2, Game.GetGameState().GetChapter());
+        Assert.True(Game.GetQuestManager().IsRunning("Q0005"));
         Assert.Empty(Engine.Errors);
     }
 }

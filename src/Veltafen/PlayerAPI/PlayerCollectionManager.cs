@@ -147,12 +147,11 @@ namespace Veltafen.PlayerAPI
 		}
 
 		/// <summary>
-		/// A set is collected when it is full and sealed with its charge item, or when the set itself is
-		/// recorded (a completed charge quest records its set's id).
+		/// A set is collected when it is full and sealed with its charge item.
 		/// </summary>
 		public bool IsCollectedSet(string setId)
 		{
-			return elements.Contains(setId) || IsFullCollection(setId) &&
+			return IsFullCollection(setId) &&
 				Game.GetInventoryManager().GetOtherManager().HasItem(Res.GetStoryCollectionManager().GetCollection(setId).GetChargeItem().GetId());
 		}
 
