@@ -81,18 +81,13 @@ public class StorySetTests
         Assert.True(UnityPlayer.Tap("StoreBuyUseDialog(Clone)/buyButton"));
         Engine.Run(2f);
         Assert.True(Game.GetQuestManager().IsCompleted("CHQ0001"));
-        foreach (string panel in new[] { "StoreBuyUseDialog(Clone)", "StoryCollectionPanel(Clone)", "Famehall(Clone)" })
+        string[] closing = { "StoreBuyUseDialog(Clone)/closeButton", "StoryCollectionPanel(Clone)/closeButton", "Famehall(Clone)/closeButton",
+            "SideQuestRewardPanel(Clone)/takeButton", "QuestDialogPanel(Clone)/skipButton", "ObjectivePanel(Clone)/takeButton" };
+        foreach (string tap in closing)
         {
-            Assert.True(UnityPlayer.Tap(panel + "/closeButton"));
-            Engine.Run(1f);
+            Assert.True(UnityPlayer.Tap(tap));
+            Engine.Run(2f);
         }
-        Engine.Run(2f);
-        Assert.True(UnityPlayer.Tap("SideQuestRewardPanel(Clone)/takeButton"));
-        Engine.Run(2f);
-        Assert.True(UnityPlayer.Tap("QuestDialogPanel(Clone)/skipButton"));
-        Engine.Run(2f);
-        Assert.True(UnityPlayer.Tap("ObjectivePanel(Clone)/takeButton"));
-        Engine.Run(2f);
         Assert.False(Game.GetWindowState().ExistWindow("OBJECTIVE_PANEL"));
         NewProcess.GoByTheMap("Hallway2");
         NewProcess.Restart(Application.persistentDataPath);
