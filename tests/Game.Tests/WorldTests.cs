@@ -70,12 +70,17 @@ public class WorldTests
     }
 
     [Fact]
-    public void MiniStoryStartsAtLevelSevenAndPassesItsSearchStage()
+    public void MiniStoryStartsAtLevelSevenWithItsThoughtsAndItsJournalRecords()
     {
         NewProcess.StartNamedGame();
         Game.GetPlayerStats().AddExp(Res.GetGamePlayResourceManager().GetExpForLevel(7));
         NewProcess.CloseWindows();
-        NewProcess.GoByTheMap("Hallway2");
+        UnityPlayer.Tap("Map");
+        Engine.Run(2f);
+        UnityPlayer.Tap("Hallway2");
+        Engine.Run(3f);
+        Assert.NotEqual("", GameObject.Find("MSPlayerMindPanel(Clone)").GetComponentInChildren<SpriteText>().Text);
+        NewProcess.CloseWindows();
         Assert.Equal(1, MSManager.GetSingleton().GetStage("MS001"));
 
         NewProcess.GoByTheMap("Hallway2");
@@ -86,6 +91,11 @@ public class WorldTests
 
         NewProcess.SearchRoom9();
         Assert.Equal(4, MSManager.GetSingleton().GetStage("MS001"));
+        Assert.True(Engine.Tap("HudJournal"));
+        Engine.Run(2f);
+        Assert.True(Engine.Tap("miniStoryTab"));
+        Engine.Run(2f);
+        Assert.NotEqual("", Object.FindObjectOfType<MSJournalDetailView>().GetComponentInChildren<SpriteText>().Text);
         Assert.Empty(Engine.Errors);
     }
 
