@@ -129,11 +129,17 @@ public static class NewProcess
     /// <summary>Goes to the place by the map, as the HUD's map button and a way there do.</summary>
     public static void GoByTheMap(string place)
     {
+        ArriveByTheMap(place);
+        CloseWindows();
+    }
+
+    /// <summary>Goes to the place by the map and leaves open what opens there.</summary>
+    public static void ArriveByTheMap(string place)
+    {
         UnityPlayer.Tap("Map");
         Engine.Run(2f);
         UnityPlayer.Tap(place);
         Engine.Run(3f);
-        CloseWindows();
     }
 
     /// <summary>From the main hallway: enters room 9, searches it to the end and comes back through the exit panel.</summary>

@@ -75,10 +75,7 @@ public class WorldTests
         NewProcess.StartNamedGame();
         Game.GetPlayerStats().AddExp(Res.GetGamePlayResourceManager().GetExpForLevel(7));
         NewProcess.CloseWindows();
-        UnityPlayer.Tap("Map");
-        Engine.Run(2f);
-        UnityPlayer.Tap("Hallway2");
-        Engine.Run(3f);
+        NewProcess.ArriveByTheMap("Hallway2");
         Assert.NotEqual("", GameObject.Find("MSPlayerMindPanel(Clone)").GetComponentInChildren<SpriteText>().Text);
         NewProcess.CloseWindows();
         Assert.Equal(1, MSManager.GetSingleton().GetStage("MS001"));
@@ -107,10 +104,7 @@ public class WorldTests
             NewProcess.StartNamedGame();
             Game.GetPlayerStats().AddExp(Res.GetGamePlayResourceManager().GetExpForLevel(6));
             NewProcess.CloseWindows();
-            UnityPlayer.Tap("Map");
-            Engine.Run(2f);
-            UnityPlayer.Tap("Hallway2");
-            Engine.Run(3f);
+            NewProcess.ArriveByTheMap("Hallway2");
             while (Engine.Tap("getRewardButton") || UnityPlayer.Tap("LevelUpPanel/closeButton"))
                 Engine.Run(1f);
             Engine.Run(2f);
