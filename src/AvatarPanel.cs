@@ -55,7 +55,7 @@ public class AvatarPanel : Singleton<AvatarPanel>, IPanel, IHudPanel<object> {
 				completeAction();	
 			}
 			if(!LocalSaver.IsNameTyped()) {
-				InputNameDialog.Create(null, null, false);	
+				InputNameDialogNew.Create();	
 			}
 		});
 		

@@ -188,8 +188,8 @@ public class InputNameDialogNew : MonoBehaviour, IPanel, IHudPanel<object>
 
     public static void Create()
     {
-        GameObject gmo = ObjectUtils.CreateGameObject(PrefabsHolder.GetInputNameDialogPrefab(), 0f, 120f, -50);
-        gmo.GetComponent<InputNameDialog>().Init(null);
-        gmo.GetComponent<InputNameDialog>().Show(null);
+        GameObject gmo = ObjectUtils.CreateGameObject(PrefabsHolder.GetInputNameDialogNewPrefab(), 0f, 120f, -50);
+        gmo.GetComponent<InputNameDialogNew>().Init(new InputData(null, Game.GetPlayerStats().GetName()));
+        gmo.GetComponent<InputNameDialogNew>().Show(null);
     }
 }

@@ -88,7 +88,7 @@ public class NetworkPanel : Singleton<NetworkPanel>, IPanel, IHudPanel<object>
 
             if (!LocalSaver.IsNameTyped())
             {
-                Singleton<GameController>.GetSingleton().Execute(() => InputNameDialog.Create(), 0.3f );
+                Singleton<GameController>.GetSingleton().Execute(() => InputNameDialogNew.Create(), 0.3f );
             }
 
             Debug.Log("called of twitter and fb manuals");

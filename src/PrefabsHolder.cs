@@ -115,6 +115,7 @@ public static class PrefabsHolder  {
 	private static GameObject manualArrowTapPrefab;
 	private static GameObject storeBuyUseDialogPrefab;
 	private static GameObject inputNameDialogPrefab;
+	private static GameObject inputNameDialogNewPrefab;
 	private static GameObject HotOfferPanelPrefab;
 	private static GameObject nightSpotPrefab;
 	private static GameObject hourBonusPanelPrefab;
@@ -172,6 +173,11 @@ public static class PrefabsHolder  {
         Utils.LoadPrefab(ref inputNameDialogPrefab, "Panels/InputNameDialog");
         return inputNameDialogPrefab;
     }	
+
+	public static GameObject GetInputNameDialogNewPrefab() {
+        Utils.LoadPrefab(ref inputNameDialogNewPrefab, "Panels/InputNameDialogNew");
+        return inputNameDialogNewPrefab;
+    }
 
 	public static GameObject GetStoreBuyUseDialogPrefab() {
         Utils.LoadPrefab(ref storeBuyUseDialogPrefab, "Panels/StoreBuyUseDialog");

@@ -10,7 +10,7 @@ public class NetworkTests
         NewProcess.WithServer(() =>
         {
             var host = new HostProcess("network=\"false\"", "network=\"true\"", "cheats=\"false\"", "cheats=\"true\"");
-            string a = host.PlayFirstStart("a", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "type Holmes2", "tap okButton", "wait 1",
+            string a = host.PlayFirstStart("a", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "tap nameTextField", "type Holmes2", "tap okButton", "wait 1",
                 "tap writeMessageButton", "wait 1", "tap inputField", "type First note", "tap sendButton", "wait 2",
                 "tap writeMessageButton", "wait 1", "tap inputField", "type Second note", "tap sendButton", "wait 2",
                 "tap NetworkPanel(Clone)/wall/messages/WallEntry(Clone)[1]/deleteButton", "wait 2", "screen", "tap closeButton", "wait 1",
@@ -18,7 +18,7 @@ public class NetworkTests
             Assert.Contains("message \"Second note\"", a);
             Assert.DoesNotContain("message \"First note\"", a);
 
-            string b = host.PlayFirstStart("b", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "type Watson", "tap okButton", "wait 1",
+            string b = host.PlayFirstStart("b", "tap getRewardButton", "wait 1", "tap HudWall", "wait 3", "tap nameTextField", "type Watson", "tap okButton", "wait 1",
                 "tap playersTab", "wait 2", "tap inputCodeButton", "wait 1", "tap textField", "type 99", "tap positiveButton", "wait 3",
                 "tap inputCodeButton", "wait 1", "tap textField", "type 1", "tap positiveButton", "wait 3",
                 "tap friendsTab", "wait 2", "tap viewWallButton", "wait 3", "screen", "tap FriendWallPanel(Clone)/closeButton", "wait 1", "tap closePanelButton", "wait 1",
@@ -26,6 +26,7 @@ public class NetworkTests
             Assert.Contains("error code: 1", b);
             Assert.Contains("you added user: 1 to friends", b);
             string friendWall = b.Substring(b.IndexOf("FriendWallPanel(Clone)\n"));
+            Assert.Contains("playerName \"Holmes2\"", friendWall);
             Assert.Contains("message \"Second note\"", friendWall);
             Assert.Contains("icon picture CE0002", friendWall);
 

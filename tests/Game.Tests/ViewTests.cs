@@ -5,15 +5,18 @@ using Xunit;
 public class ViewTests
 {
     [Fact]
-    public void AvatarPickedInItsPanelIsOnTheHudAlsoAfterARestart()
+    public void AvatarAndNamePickedInItsPanelAreOnTheHudAlsoAfterARestart()
     {
         var host = new HostProcess();
-        string first = host.PlayFirstStart("save", "tap avatar", "wait 1", "type Watson", "tap okButton", "wait 1",
-            "tap avatar5", "tap acceptButton", "wait 1", "screen", "tap Map", "wait 2");
-        string second = host.Play("screen");
+        string first = host.PlayFirstStart("save", "tap avatar", "wait 1", "tap nameTextField", "type ", "tap okButton", "screen",
+            "type Watson", "tap okButton", "wait 1", "tap avatar5", "tap acceptButton", "wait 1", "screen", "tap Map", "wait 2");
+        string second = host.Play("tap avatar", "wait 1", "screen");
 
+        Assert.Contains("errorText \"Please type another name.\"", first);
         Assert.Contains("avatar picture a5", first);
         Assert.Contains("avatar picture a5", second);
+        Assert.Contains("playerName \"Watson\"", second);
+        Assert.Contains("windows: AVATAR_PANEL\n", second);
         Assert.DoesNotContain("Exception", first + second);
     }
 
