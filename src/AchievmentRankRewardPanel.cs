@@ -146,6 +146,9 @@ public class AchievmentRankRewardPanel : MonoBehaviour, IPanel, IHudPanel<Achiev
 	/// The reward is granted before the hide transition starts, not after it.
 	/// </summary>
 	private void OnClose(IUIObject btn) {
+		if (rewardReceived) {
+			return;
+		}
 		PlayerReward();
 		
 		Hide(null);
