@@ -26,6 +26,8 @@ public class ActionMessageBoxPanel : MonoBehaviour, IPanel, IHudPanel<ActionMess
 
     private Data iData;
 
+    private bool closing;
+
     [SerializeField] SpriteText panelText;
     [SerializeField] UIButton positiveButton;
     [SerializeField] UIButton negativeButton;
@@ -54,6 +56,11 @@ public class ActionMessageBoxPanel : MonoBehaviour, IPanel, IHudPanel<ActionMess
 
     private void OnPositiveButton(IUIObject btn)
     {
+        if (closing)
+        {
+            return;
+        }
+        closing = true;
         // PositiveAction runs inside Hide's completion, after the window is unregistered and the
         // dark overlay is gone, but before this object is destroyed.
         Hide(t =>
@@ -67,6 +74,11 @@ public class ActionMessageBoxPanel : MonoBehaviour, IPanel, IHudPanel<ActionMess
 
     private void OnNegativeButton(IUIObject btn)
     {
+        if (closing)
+        {
+            return;
+        }
+        closing = true;
         Hide(t =>
         {
             if(iData.NegativeAction != null)
