@@ -78,7 +78,7 @@ public class AlchemyBezie : MonoBehaviour
             // t is the fraction of duration elapsed; a duration of 0 makes t infinite, so the move
             // ends on the first frame at p2.
             float t = timer / duration;
-            transform.localPosition = (1-t) * (1-t) * p0 + t * (1-t) * p1 + t * t * p2;
+            transform.localPosition = (1-t) * (1-t) * p0 + 2 * t * (1-t) * p1 + t * t * p2;
             
             
             // t overshoots 1 by up to one frame, so the position snaps exactly to p2.
