@@ -39,6 +39,7 @@ public class AlchemyWishlist : Singleton<AlchemyWishlist> {
 	[SerializeField] private SpriteText verifyMessageText;
 	
 	private WishlistData wishlist;
+	private bool viewsDisplaced;
 
 	void OnEnable() {
 		GetComponent<FacebookHandler>().RegisterAction(OnWishlistShared);
@@ -56,6 +57,9 @@ public class AlchemyWishlist : Singleton<AlchemyWishlist> {
 		var items = wishlist.GetItems();
 		// Slots past the item count are cleared; items beyond the slot count are not shown.
 		for (int i = 0; i < views.Length; i++) {
+			if (viewsDisplaced) {
+				views[i].transform.Translate(new Vector3(0, 0, -200));
+			}
 			if (i < items.Count) {
 				views[i].Init(items[i]);
 			} else {
@@ -63,7 +67,9 @@ public class AlchemyWishlist : Singleton<AlchemyWishlist> {
 			}
 		}
 
+		viewsDisplaced = false;
 		verifyMessageText.Text = string.Empty;
+		shareButton.Hide(false);
 		shareButton.controlIsEnabled = true;
 		shareButton.SetValueChangedDelegate(OnShareButton);
 	}
@@ -71,10 +77,12 @@ public class AlchemyWishlist : Singleton<AlchemyWishlist> {
 	public void ResetView() {
 		foreach (var view in views) {
 			view.ResetView();
-			// Pushes each slot 200 along z; nothing shown here moves it back, so calling this
-			// repeatedly pushes slots further.
-			view.transform.Translate(new Vector3(0, 0, 200));
+			// Pushes each slot 200 along z once; Init moves it back.
+			if (!viewsDisplaced) {
+				view.transform.Translate(new Vector3(0, 0, 200));
+			}
 		}
+		viewsDisplaced = true;
 		
 		shareButton.controlIsEnabled = false;
         shareButton.SetValueChangedDelegate(null);
