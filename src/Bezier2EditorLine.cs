@@ -46,7 +46,8 @@ public class Bezier2EditorLine : MonoBehaviour
         {
             // Stores the current array reference; CalcualtePoints always allocates a new array, so
             // saved curves are not overwritten by later redraws.
-            savedCurves.Add(bezierPositions);
+            if (bezierPositions != null)
+                savedCurves.Add(bezierPositions);
         }
     }
 
