@@ -62,6 +62,7 @@ public class BezierAnimatable : MonoBehaviour, IAnimatable, ITemplateAnimatable<
             if(t >= 1.0f)
             {
                 started = false;
+                transform.localPosition = p3;
                 if(completeAction != null)
                 {
                     completeAction();
