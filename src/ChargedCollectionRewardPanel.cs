@@ -114,6 +114,7 @@ public class ChargedCollectionRewardPanel : MonoBehaviour, IPanel, IGameObject, 
 		
 		SilverReward silverReward;				// Серебрянная награда
 		ExpReward expReward;					// Опытная награда
+		bool rewardTaken;
 
 		/// <summary>
 		/// Иниициализация, выдача наград
@@ -201,6 +202,9 @@ public class ChargedCollectionRewardPanel : MonoBehaviour, IPanel, IGameObject, 
 		
 		void OnTake(IUIObject btn)
 		{
+			if (rewardTaken)
+				return;
+			rewardTaken = true;
 			// Дать игроку его награду
 			if (silverReward != null)
 				Game.GetPlayerStats().AddSilver(silverReward.GetCount(), true);
