@@ -58,7 +58,10 @@ public class DailyBonusController : MonoBehaviour
 			yield return StartCoroutine(CorShowDailyBonusPanel(1));
 		}
 		else {
-			DateTime oldDate = DateTime.Parse(SaveManager.GetString(DATE_KEY, DateTime.Now.ToString()));
+			// A date that cannot be read, such as one saved under another language setting, reads
+			// as DateTime.MinValue, so the streak restarts.
+			DateTime oldDate;
+			DateTime.TryParse(SaveManager.GetString(DATE_KEY, DateTime.Now.ToString()), out oldDate);
 			int oldDay = SaveManager.GetInt(DAY_KEY, 1);
 			// Days counts whole 24-hour spans from the saved time, not calendar days: saved 23:00,
 			// checked next day 22:59 gives 0, so the bonus waits.
