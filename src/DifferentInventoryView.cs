@@ -94,9 +94,10 @@ public class DifferentInventoryView : MonoBehaviour, IGameObject, IDataView<Diff
 			{
 				this.buyTransaction.Transaction(this.data);
 			});
-			// Unlike DisableBuyButton, this does not clear the icon and price self-disable flags,
-			// so after a disable the icon and price may switch themselves off again when
-			// re-enabled.
+			// Like DisableBuyButton, this sets the icon and price self-disable flags, here clearing
+			// them before the icon and price are re-enabled.
+			this.moneyIcon.GetComponent<DisableSafeOnEnable>().SetNeedDisable(false);
+			this.priceText.GetComponent<DisableSafeOnEnable>().SetNeedDisable(false);
 			this.moneyIcon.gameObject.SetActiveRecursively(true);
 			this.priceText.gameObject.SetActiveRecursively(true);
 			if (this.data.GetMoneyType() == MoneyType.gold)
