@@ -47,7 +47,11 @@ public class DropObject : MonoBehaviour
 	private IEnumerator CorWaiting()
 	{
 		yield return new WaitForSeconds(5f);
-		if(!giveCompleted) GiveData();
+		if(!giveCompleted)
+		{
+			giveCompleted = true;
+			GiveData();
+		}
 		MoveOut();
 	}
 	
