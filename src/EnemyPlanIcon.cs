@@ -20,6 +20,8 @@ public class EnemyPlanIcon : MonoBehaviour, IEnemyIcon {
 	
 	private LoopByPathAnimatable loop;
 	
+	private GameObject[] stepObjs;
+	
 	/// <summary>
 	/// Loads two footprint prefabs. Their order in stepPrefabs is the order in which CorSteps
 	/// alternates them.
@@ -60,6 +62,16 @@ public class EnemyPlanIcon : MonoBehaviour, IEnemyIcon {
     void OnDestroy()
     {
         Debug.Log("EnemyPlanIcon : OnDestroy : Enemy Icon Destroed");
+        
+        if (stepObjs != null)
+        {
+            foreach (GameObject go in stepObjs)
+            {
+                if (go)
+                    GameObject.Destroy(go);
+            }
+            stepObjs					= null;
+        }
         
         s1              			= null;
         s2             				= null;
@@ -148,6 +160,7 @@ public class EnemyPlanIcon : MonoBehaviour, IEnemyIcon {
 		GameObject[]				objs = new GameObject[2];
 		objs[0]						= ObjectUtils.CreateGameObject(stepPrefabs[0], 0f, 0f, 100f);
 		objs[1]						= ObjectUtils.CreateGameObject(stepPrefabs[1], 0f, 0f, 100f);
+		stepObjs					= objs;
 		
 		int				ind = 0;
 		while (ind < stepPrefabs.Length) {
