@@ -22,10 +22,12 @@ public class EnterRoomRoomInfo : MonoBehaviour, IGameObject, IDataView<int>
 	        base.Init (data, parent);
 			Location loc = Res.GetLocationManager().GetLocation(data);
 			
-			// A missing location is only logged, and loc.GetTexture then throws.
+			// A missing location is logged and the view is left in its reset state.
 			if(loc == null)
 			{
 				Debug.LogError("location with id: "+data+" not exists ");
+				Reset();
+				return;
 			}
 			
 			roomIcon.SetTex(loc.GetTexture(Game.GetGameState().GetGameMode()));
