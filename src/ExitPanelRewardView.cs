@@ -26,6 +26,9 @@ public class ExitPanelRewardView : MonoBehaviour, IGameObject, IDataView<Locatio
 				silverCount.Text = GamePlay.GetRoomRewardData().BaseSilver.ToString();
 			}
 			
+			if (GamePlay.GetRoomRewardData() == null)
+				return;
+			
 			int expDiff = GamePlay.GetRoomRewardData().GetExpDiff();
 			int silverDiff = GamePlay.GetRoomRewardData().GetSilverDiff();
 			
