@@ -166,8 +166,8 @@ public static class Extensions{
 	}
 
 	/// <summary>
-	/// These throw if the attribute is missing or cannot be parsed. int.Parse and float.Parse use
-	/// the current culture.
+	/// These throw if the attribute is missing or cannot be parsed. int.Parse uses the current
+	/// culture and float.Parse uses the invariant culture.
 	/// </summary>
 	public static int GetIntAttribute(this XmlNode node, string attrName) {
 		return int.Parse(node.Attributes[attrName].Value);
@@ -176,7 +176,7 @@ public static class Extensions{
 		return node.Attributes[attrName].Value;
 	}
 	public static float GetFloatAttribute(this XmlNode node, string attrName) {
-		return float.Parse(node.Attributes[attrName].Value);
+		return float.Parse(node.Attributes[attrName].Value, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
     public static void SetMaterialColorAlpha(this SpriteBase sprite, float alpha)

@@ -32,7 +32,12 @@ public class BankTests
     [Fact]
     public void PaidPurchasesGrantThePackGoldAndTheOfferItems()
     {
+        // The data is read on a device whose language writes decimals with a comma.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         NewProcess.StartGame();
+        System.Globalization.CultureInfo.CurrentCulture = culture;
+        Assert.Equal(4.99f, Res.GetOfferPacksManager().GetBankOffer("BPACK02").GetRealPrice());
         IBankProductData pack = Res.GetBankProductDataManager().GetProducts().First(p => p.GetMoneyType() == MoneyType.gold && p.GetPackType() == MoneyPackType.small);
         int gold = Game.GetPlayerStats().GetGold();
         int tools = Game.GetInventoryManager().GetToolManager().GetItemCount("T002");
