@@ -77,12 +77,12 @@ public class FriendWallWishView : MonoBehaviour, IGameObject, IDataView<FriendWa
 			base.Init(data, parent);
 			icon.SetTex(data.CollectionInfo.GetTexture());
 			
-			// This first check differs from UpdateGiftButton: it uses Has-checks over collections,
-			// elements and other items, and ingredients are not among them, so an ingredient-only
-			// slot starts disabled until a count-change event calls UpdateGiftButton.
+			// This first check differs from UpdateGiftButton: it checks ownership across collections,
+			// elements, other items and ingredients, whatever the info type is.
 			if(Game.GetPlayerCollectionManager().HasCollectionElement(data.CollectionInfo.GetId()) || 
 			Game.GetPlayerCollectionManager().HasCollection(data.CollectionInfo.GetId()) || 
-			Game.GetInventoryManager().GetOtherManager().HasItem(data.CollectionInfo.GetId())){
+			Game.GetInventoryManager().GetOtherManager().HasItem(data.CollectionInfo.GetId()) ||
+			Game.GetInventoryManager().GetIngredientManager().GetItemCount(data.CollectionInfo.GetId()) > 0){
 			giftButton.EnableButton(OnGiftButton);
 			}else{
 			giftButton.DisableButton();
