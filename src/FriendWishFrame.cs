@@ -124,8 +124,8 @@ public class FriendWishFrame : MonoBehaviour, IGameObject, IDataView<FriendWishF
 
         /// <summary>
         /// Stores the data and parent, shows the item texture and wires the click handler. The
-        /// handler is wired only when the id is found as a collection element, a collection or an
-        /// "other" inventory item; otherwise the button is disabled with no handler.
+        /// button starts enabled when the id is found as a collection element, a collection or an
+        /// "other" inventory item; otherwise it starts disabled, with the handler still wired.
         /// </summary>
         public void Init(Data data, IGameObject parent)
         {
@@ -144,8 +144,10 @@ public class FriendWishFrame : MonoBehaviour, IGameObject, IDataView<FriendWishF
             }
             else
             {
-                giftButton.DisableButton();
+                giftButton.EnableButton(OnGiftButton);
+                giftButton.controlIsEnabled = false;
             }
+            UpdateGiftButton();
         }
 
         /// <summary>
