@@ -406,6 +406,7 @@ public class GameState : ISaveableObject, ISaveable<GameState.SaveInfo>
             this.currentChapter = info.chapter;
             this.lastSearchResultStatus = info.lastSearchResultStatus;
             this.searchCounter = info.searchCounter;
+            this.prevRoomId = info.prevRoom;
             // DateTime.Parse throws FormatException on text it cannot read.
             this.playersUpdateTime = DateTime.Parse(info.playersUpdateTime);
         }
