@@ -91,7 +91,11 @@ public class HotOfferPanel : Singleton<HotOfferPanel>, IPanel, IHudPanel<object>
     void Update()
     {
         if (curTime < 0f)
+        {
+            enabled = false;
             Hide(null);
+            return;
+        }
 
         // ts.Seconds gives the whole seconds, 0 to 59. The tens digit is 1 from 10 upward and 0
         // below, which covers the 15.2 s range. For example, 12.7 s shows "1" and "2".
