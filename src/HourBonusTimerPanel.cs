@@ -26,6 +26,7 @@ public class HourBonusTimerPanel : Singleton<HourBonusTimerPanel>, IPanel, IHudP
 
     private int s1;
     private int s2;
+    private bool hideRequested;
 	
     public void Init(object initData)
     {
@@ -103,8 +104,11 @@ public class HourBonusTimerPanel : Singleton<HourBonusTimerPanel>, IPanel, IHudP
     void Update()
     {
         // Closes once the copied time passes zero.
-        if (curTime < 0)
+        if (curTime < 0 && !hideRequested)
+        {
+            hideRequested = true;
             Hide(null);
+        }
 
         // Refreshes the text only during the first tenth of each one-second cycle.
         if (innerTimer < 0.1f)
