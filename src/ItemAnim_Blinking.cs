@@ -30,6 +30,7 @@ public class ItemAnim_Blinking : MonoBehaviour
 			if(ntimer >= 1.0f)
 			{
 				timer = 0.0f;
+				ntimer = 0.0f;
 				System.Random rnd = new System.Random();
 				first = second;
 				// Next excludes its upper bound and throws if toAlpha is below fromAlpha, so
