@@ -42,12 +42,16 @@ public class LoopByPathAnimatable : MonoBehaviour
     }
 
     /// <summary>
-    /// times must have at least as many entries as positions. currentPointIndex is not reset, so a
-    /// new path resumes at the stored segment index.
+    /// times must have at least as many entries as positions. currentPointIndex is kept while it is
+    /// within the new path, so a new path resumes at the stored segment index; otherwise it starts at 0.
     /// </summary>
     public void Animate(Vector3[] positions, float[] times)
     {
         this.positions = positions;
+        if (currentPointIndex >= positions.Length)
+        {
+            currentPointIndex = 0;
+        }
         timer = 0.0f;
         this.times = times;
         started = true;
