@@ -51,10 +51,11 @@ public class PanelMover : MonoBehaviour
 				// Covers the remaining distance divided by remaining time each step, e.g. 100
 				// units with 0.5 s left at 0.02 s steps moves 4 units. The target is local but the
 				// distance uses world position, so they match only under an untransformed parent.
-				transform.Translate((endPos - transform.position)/end_time * Time.deltaTime);
+				transform.Translate((endPos - transform.position)/(end_time + Time.deltaTime) * Time.deltaTime);
 			}
 			else
 			{
+				transform.localPosition = endPos;
 				move = false;
 				time = 0;
 				// The callback runs once, after move is cleared, so it may start a new move.
