@@ -268,6 +268,11 @@ public class PatientManager : Singleton<PatientManager>, ISaveableObject, ISavea
 				.Init(patientData, currentRoom);
 			
 			patientsList.Add(temp);
+
+			if (addToSaveList)
+			{
+				AddPatient(patientData.GetId(), currentRoom);
+			}
 			
 			if (XCODE.GetSingleton(false))
 			{
@@ -309,6 +314,7 @@ public class PatientManager : Singleton<PatientManager>, ISaveableObject, ISavea
 	{
 		// Matches are gathered first because removing from a list inside foreach throws.
 		var patientsToRemove = new List<GameObject>();
+		patientsList.RemoveAll(p => !p);
 		
 		foreach(GameObject patient in patientsList)
 		{
@@ -331,6 +337,7 @@ public class PatientManager : Singleton<PatientManager>, ISaveableObject, ISavea
 
 	public bool ExistPatient()
 	{
+		patientsList.RemoveAll(p => !p);
 		return !(patientsList.Count == 0);
 	}
 
