@@ -161,6 +161,10 @@ public class PatientRewardPanel : Singleton<PatientRewardPanel>, IPanel, IGameOb
         /// Получает ли игрок серебро?
         /// </summary>
         private bool hasSilver;
+        /// <summary>
+        /// Вознаграждение уже получено?
+        /// </summary>
+        private bool taken;
         
         /// <summary>
         /// Инициализация.
@@ -270,6 +274,11 @@ public class PatientRewardPanel : Singleton<PatientRewardPanel>, IPanel, IGameOb
         /// </param>
         private void OnTake(IUIObject btn) 
         {        
+            if (taken)
+            {
+                return;
+            }
+            taken = true;
             // Order: counters and rewards first, then patient removal and quests, and hiding last.
             Game.GetGameCountersManager().IncreaseCounter("AC_MEET_N_PATIENTS", 1);
             if ((bool)Singleton<XCODE>.GetSingleton()) 
