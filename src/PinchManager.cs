@@ -19,6 +19,7 @@ public class PinchManager : Singleton<PinchManager>
     bool pinched = false;
 
     bool pinchEnabled = true;
+    bool pinchLocked = false;
     
     static bool started = false;
     
@@ -43,6 +44,7 @@ public class PinchManager : Singleton<PinchManager>
     
     public void DisablePinch(){
         pinchEnabled = false;
+        pinchLocked = true;
         Singleton<PinchCamera>.GetSingleton(false).camera.orthographicSize = 766f;
         Singleton<PinchCamera>.GetSingleton(false).transform.position = new Vector3(0f,0f,-500f);
     }
@@ -54,6 +56,7 @@ public class PinchManager : Singleton<PinchManager>
     
     public void EnablePinch() {
         pinchEnabled = true;
+        pinchLocked = false;
     }
 
     //=====================
@@ -85,7 +88,7 @@ public class PinchManager : Singleton<PinchManager>
                 pinchEnabled = false;
             }
             else {
-                pinchEnabled = true;
+                pinchEnabled = !pinchLocked;
             }
         }
     }
