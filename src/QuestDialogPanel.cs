@@ -65,7 +65,11 @@ public class QuestDialogPanel : MonoBehaviour, IPanel, IHudPanel<List<string>>
     private void OnSkip(IUIObject btn)
     {
         StopAllCoroutines();
-        textIndex++;
+        if (!stopped)
+        {
+            textIndex++;
+        }
+        stopped = false;
         if (textIndex < initData.Count)
         {
             StartCoroutine(CorShowAllTexts(initData));
