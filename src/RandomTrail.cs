@@ -50,13 +50,15 @@ public class RandomTrail : MonoBehaviour {
 			
 			transform.localPosition = pos;
 			
-			// The point set is rebuilt at the end of every leg.
+			// The point set is rebuilt after the last leg, starting from where the object stands.
 			if(timer >= points[curIndex].Time) {
 				curIndex++;
 				if(curIndex == points.Length) {
 					curIndex = 0;
+					Vector3 current = points[0].Position;
+					points = GetPoints();
+					points[0].Position = current;
 				}
-				points = GetPoints();
 				timer = 0;
 			}			
 		}
