@@ -147,7 +147,7 @@ public class RewardRoomManager
             int newRank = Res.GetGamePlayResourceManager().GetRoomRecordPoints(Game.GetGameState().GetSearchTime(), Game.GetPlayerLocationsManager().GetLocationRank(Game.GetGameState().GetSearchLocation()));
             if (CrSettings.EnableNetworkFeature)
             {
-                oldRank = Game.StorageManager.GetTopManager().GetAllUsersTopManager().GetTopForLocation(Game.GetGameState().GetSearchLocation()).GetUserCount();
+                oldRank = Game.GetPlayerLocationsManager().GetRecord(Game.GetGameState().GetSearchLocation());
                 Game.StorageManager.GetRecordsManager().AddRecord(Game.GetGameState().GetSearchLocation(), newRank);
             }
             else
