@@ -26,12 +26,12 @@ public class RotationBySpeedAnimatable : MonoBehaviour {
 	void Update() {
 		if (started) {
 			// Speed grows by AngleAcceleration each second and the Z angle, in degrees,
-			// accumulates it. The spin stops after one second and holds its last angle.
+			// accumulates it. The spin stops after Data.Time seconds and holds its last angle.
 			currentSpeed += data.AngleAcceleration * Time.deltaTime;
 			currentAngle += currentSpeed * Time.deltaTime;
 			timer += Time.deltaTime;
 			transform.localRotation = Quaternion.Euler(0, 0, currentAngle);
-			if (timer >= 1.0f) {
+			if (timer >= data.Time) {
 				started = false;
 			}
 		}
