@@ -67,6 +67,7 @@ namespace SaveSystem.IO
                 System.IO.TextReader reader = new System.IO.StreamReader(mstream);
 
                 value = reader.ReadToEnd();
+                UnityEngine.PlayerPrefs.SetString(profileName, value);
             }
         }
 
