@@ -115,9 +115,11 @@ public class StoryPanel : Singleton<StoryPanel>, IPageablePanel, ITabPanel<List<
 			
 			
 			levelText.Text = string.Empty;
+			hintText.Text = string.Empty;
+			finishedStamp.renderer.material.SetColor(("_Color"), new  Color(0.58f, 0.58f, 0.58f, 0f));
 			Quest quest = Res.GetQuestManager().GetQuestForJournalRecord(dataList[currentPage].GetId());
 			// The hint and stamp are updated only when the quest has a player-level condition.
-			// Otherwise they keep their previous values.
+			// Otherwise they stay cleared.
 			if(quest != null && quest.GetCompleteManager().GetConditionOfType(ConditionType.player_level_ge) != null){
 				// %level% is replaced with the required level, so a level-5 condition puts 5 into
 				// the hint.
