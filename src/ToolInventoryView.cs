@@ -56,6 +56,8 @@ public class ToolInventoryView : MonoBehaviour, IGameObject, IDataView<ToolData>
                 buyTransaction.Transaction(data);
             });
 
+            moneyIcon.GetComponent<DisableSafeOnEnable>().SetNeedDisable(false);
+            priceText.GetComponent<DisableSafeOnEnable>().SetNeedDisable(false);
             moneyIcon.gameObject.SetActiveRecursively(true);
             priceText.gameObject.SetActiveRecursively(true);
 
