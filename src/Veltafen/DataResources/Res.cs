@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using Veltafen.Quests;
@@ -478,13 +479,12 @@ namespace Veltafen.DataResources
 													int roomId = int.Parse(path.Attributes["room_id"].Value);
 													GameMode mode = (GameMode)Enum.Parse(typeof(GameMode), path.Attributes["mode"].Value);
 													string prefPath = path.Attributes["prefab_path"].Value;
-													// float.Parse follows the current culture, so a
-													// locale that uses a comma as its decimal separator
-													// can misread "1.5". The same applies to the enemy
-													// coordinates below.
-													float x = float.Parse(path.Attributes["x"].Value);
-													float y = float.Parse(path.Attributes["y"].Value);
-													float z = float.Parse(path.Attributes["z"].Value);
+													// float.Parse uses the invariant culture, so "1.5"
+													// reads the same on every locale. The same applies
+													// to the enemy coordinates below.
+													float x = float.Parse(path.Attributes["x"].Value, CultureInfo.InvariantCulture);
+													float y = float.Parse(path.Attributes["y"].Value, CultureInfo.InvariantCulture);
+													float z = float.Parse(path.Attributes["z"].Value, CultureInfo.InvariantCulture);
 													
 													paths.Add(new PatientData.PatientPath()
 													{
@@ -549,9 +549,9 @@ namespace Veltafen.DataResources
 											int roomId = int.Parse(pathNode.Attributes["room_id"].Value);
 											GameMode mode = (GameMode)Enum.Parse(typeof(GameMode), pathNode.Attributes["mode"].Value);
 											string prefPath = pathNode.Attributes["prefab_path"].Value;
-											float x = float.Parse(pathNode.Attributes["x"].Value);
-											float y = float.Parse(pathNode.Attributes["y"].Value);
-											float z = float.Parse(pathNode.Attributes["z"].Value);
+											float x = float.Parse(pathNode.Attributes["x"].Value, CultureInfo.InvariantCulture);
+											float y = float.Parse(pathNode.Attributes["y"].Value, CultureInfo.InvariantCulture);
+											float z = float.Parse(pathNode.Attributes["z"].Value, CultureInfo.InvariantCulture);
 											
 											paths.Add(new EnemyData.EnemyPath()
 											{
