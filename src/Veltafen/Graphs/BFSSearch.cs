@@ -24,9 +24,9 @@ namespace Veltafen.Graphs
       discovered = new bool[VMAX + 1];
       parent = new int[VMAX + 1];
       
-      // Only slots 1..node count are reset. A parent of -1 marks the search root or a node that
+      // Slots 1..VMAX are reset. A parent of -1 marks the search root or a node that
       // was never reached.
-      for (int i = 1; i <= graph.GetNodesCount(); i++) {
+      for (int i = 1; i <= VMAX; i++) {
         processed[i] = discovered[i] = false;
         parent[i] = -1;
       }
