@@ -18,6 +18,7 @@ namespace Veltafen.Network
 		#region Methods
 		public List<NetworkManagerBanners> ParseBanners(string text)
 		{
+			bannersList = new List<NetworkManagerBanners>();
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
 			doc.LoadXml(text);
