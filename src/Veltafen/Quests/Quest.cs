@@ -241,7 +241,9 @@ namespace Veltafen.Quests {
             string questText = string.Empty;
             // charge_story quests show the journal text. Other types show the start topic.
             if (this.questData.GetQuestType() == QuestType.charge_story_collection) {
-                questText = journalEntry.GetText();
+                if (journalEntry != null) {
+                    questText = journalEntry.GetText();
+                }
             } else {
                 questText = this.questData.GetStartTopic();
             }
