@@ -10,14 +10,16 @@ public class QuestTests
         NewProcess.StartNamedGame();
         QuestManager quests = Game.GetQuestManager();
         quests.RunNotStartedQuests();
-        Assert.Equal(QuestStatus.not_started, quests.GetQuest("SQ2001").GetState().GetStatus());
+        Assert.Equal(QuestStatus.not_started, quests.GetQuest("SQ1003").GetState().GetStatus());
 
         Game.GetPlayerStats().AddExp(Veltafen.DataResources.Res.GetGamePlayResourceManager().GetExpForLevel(2));
         NewProcess.CloseWindows();
         quests.RunNotStartedQuests();
         quests.RunNotStartedQuests();
 
-        Assert.True(quests.IsRunning("SQ2001"));
+        Assert.True(quests.IsRunning("SQ1003"));
+        // Two side quests run now, the most that levels 1 to 5 allow, so SQ2001 of the same level waits.
+        Assert.Equal(QuestStatus.not_started, quests.GetQuest("SQ2001").GetState().GetStatus());
         Assert.Empty(Engine.Errors);
     }
 

@@ -90,7 +90,7 @@ namespace Veltafen.Quests
                                 break;
                             }
                         }
-                        else if (GetCurrentCountRunningQuests() <= GetMaxCountOfRunningQuests())
+                        else if (GetCurrentCountRunningQuests() < GetMaxCountOfRunningQuests())
                         {
                             if (q.GetStartManager().AllConditionsIsValid())
                             {
@@ -190,7 +190,7 @@ namespace Veltafen.Quests
         /// </summary>
         public void StartQuest(string questId)
         {
-            if ((Game.GetManualManager().IsQuestsGenerationAllowed()) && (GetCurrentCountRunningQuests() <= GetMaxCountOfRunningQuests()))
+            if ((Game.GetManualManager().IsQuestsGenerationAllowed()) && (GetCurrentCountRunningQuests() < GetMaxCountOfRunningQuests()))
             {
                 foreach (Quest q in quests)
                 {
