@@ -68,6 +68,8 @@ public class WallEntryView : MonoBehaviour, IGameObject, IDataView<IWallEntry>
             if (data.GetWallId() == Singleton<NetworkManager>.GetSingleton(false).GetUserManager().GetPlayerId())
             {
                 // Replaced on every Init. Reset sets it back to null.
+                deleteButton.gameObject.SetActiveRecursively(true);
+                deleteButton.controlIsEnabled = true;
                 deleteButton.SetValueChangedDelegate(OnDeleteMessageButton);
             }
             else
