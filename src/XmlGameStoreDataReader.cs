@@ -27,9 +27,8 @@ public class XmlGameStoreDataReader {
 
 		xmlDocument.LoadXml (XmlStrings);
 
-		// If the file starts with an XML declaration or comment, that node becomes the root and
-		// the result is empty.
-		XmlNode rootNode = xmlDocument.FirstChild;
+		// The document element is the root; a leading XML declaration or comment is passed over.
+		XmlNode rootNode = xmlDocument.DocumentElement;
 
 		List<GameStoreItem> result = new List<GameStoreItem> ();
 
