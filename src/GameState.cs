@@ -13,7 +13,7 @@ public class GameState : ISaveableObject, ISaveable<GameState.SaveInfo>
 
     /// <summary>
     /// The persisted subset of GameState. playersUpdateTime is kept as text from DateTime.ToString
-    /// and read back with DateTime.Parse in Load.
+    /// and read back with DateTime.TryParse in Load.
     /// </summary>
     public class SaveInfo
     {
@@ -407,8 +407,9 @@ public class GameState : ISaveableObject, ISaveable<GameState.SaveInfo>
             this.lastSearchResultStatus = info.lastSearchResultStatus;
             this.searchCounter = info.searchCounter;
             this.prevRoomId = info.prevRoom;
-            // DateTime.Parse throws FormatException on text it cannot read.
-            this.playersUpdateTime = DateTime.Parse(info.playersUpdateTime);
+            // A date that cannot be read, such as one saved under another language setting,
+            // reads as DateTime.MinValue.
+            DateTime.TryParse(info.playersUpdateTime, out this.playersUpdateTime);
         }
     }
 }
