@@ -20,7 +20,7 @@ namespace Veltafen.DataResources {
 					// Enum.Parse is case-sensitive here and throws on a name BonusEffect lacks.
 					BonusEffect effect = (BonusEffect)Enum.Parse(typeof(BonusEffect), node.Attributes["effect"].Value);
 					string description = node.Attributes["description"].Value;
-					float time = float.Parse(node.Attributes["time"].Value);
+					float time = float.Parse(node.Attributes["time"].Value, System.Globalization.CultureInfo.InvariantCulture);
 					int silver = int.Parse(node.Attributes["silver"].Value);
 					int gold = int.Parse(node.Attributes["gold"].Value);
 					string icon_path = node.Attributes["icon_path"].Value;

@@ -76,10 +76,10 @@ namespace Veltafen.DataResources
                                 if(locInfoNode.Name == "location") {
                                    int locId = int.Parse(locInfoNode.Attributes["id"].Value);
                                    // min_rank must be a LocationRank name; prob goes through
-                                   // float.Parse under the current culture, so a decimal separator
-                                   // that culture doesn't expect can fail or misread.
+                                   // float.Parse under the invariant culture, so "0.5" reads the
+                                   // same on every locale.
                                    LocationRank minRank = (LocationRank)Enum.Parse(typeof(LocationRank), locInfoNode.Attributes["min_rank"].Value);
-                                   float prob = float.Parse(locInfoNode.Attributes["prob"].Value);
+                                   float prob = float.Parse(locInfoNode.Attributes["prob"].Value, System.Globalization.CultureInfo.InvariantCulture);
                                    lInfos.Add(new CollectionElementLocationInfo(locId, minRank, prob));
                                 }
                             }

@@ -34,7 +34,7 @@ namespace Veltafen.DataResources {
 						string texture = node.Attributes["texture"].Value;
 						// prob is parsed with the current culture, so the decimal separator in the
 						// file must match it.
-						float prob = float.Parse(node.Attributes["prob"].Value);
+						float prob = float.Parse(node.Attributes["prob"].Value, System.Globalization.CultureInfo.InvariantCulture);
 						
 						WeaponData di = new WeaponData(id,
 						                               name,
@@ -67,7 +67,7 @@ namespace Veltafen.DataResources {
 						int gold = int.Parse(node.Attributes["gold"].Value);
 						string icon_path = node.Attributes["icon_path"].Value;
 						string texture = node.Attributes["texture"].Value;
-						float prob = float.Parse(node.Attributes["prob"].Value);
+						float prob = float.Parse(node.Attributes["prob"].Value, System.Globalization.CultureInfo.InvariantCulture);
 						
 						ChargeElementData el = new ChargeElementData(id,
 						                                             name,
