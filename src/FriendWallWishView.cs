@@ -78,14 +78,16 @@ public class FriendWallWishView : MonoBehaviour, IGameObject, IDataView<FriendWa
 			icon.SetTex(data.CollectionInfo.GetTexture());
 			
 			// This first check differs from UpdateGiftButton: it checks ownership across collections,
-			// elements, other items and ingredients, whatever the info type is.
+			// elements, other items and ingredients, whatever the info type is. A slot that starts
+			// disabled keeps its handler, so UpdateGiftButton can enable it later.
 			if(Game.GetPlayerCollectionManager().HasCollectionElement(data.CollectionInfo.GetId()) || 
 			Game.GetPlayerCollectionManager().HasCollection(data.CollectionInfo.GetId()) || 
 			Game.GetInventoryManager().GetOtherManager().HasItem(data.CollectionInfo.GetId()) ||
 			Game.GetInventoryManager().GetIngredientManager().GetItemCount(data.CollectionInfo.GetId()) > 0){
 			giftButton.EnableButton(OnGiftButton);
 			}else{
-			giftButton.DisableButton();
+			giftButton.EnableButton(OnGiftButton);
+			giftButton.controlIsEnabled = false;
 			}
 		}
 		
