@@ -73,6 +73,8 @@ public class DailyBonusPanel : Singleton<DailyBonusPanel>, IPanel, IHudPanel<obj
 	/// </summary>
 	void OnClose(IUIObject btn)
 	{
+		closeButton.SetValueChangedDelegate(null);
+		closeSmallButton.SetValueChangedDelegate(null);
 		DailyBonusData bonus = Res.GetDailyBonusManager().GetDailyBonusData(currentDayNumber);
 		if (bonus.GetMoneyType() == MoneyType.silver)
 			Game.GetPlayerStats().AddSilver(bonus.GetCount(), false);

@@ -148,6 +148,7 @@ public class EnemyRewardPanel : MonoBehaviour, IPanel, IHudPanel<EnemyData>
 
 	private void OnTake(IUIObject btn)
 	{
+		takeButton.SetValueChangedDelegate(null);
 		// The generic kill counter rises for every enemy. Per-id counters rise only for the ids
 		// listed.
 		Game.GetGameCountersManager().IncreaseCounter("AC_KILL_N_ENEMIES", 1);

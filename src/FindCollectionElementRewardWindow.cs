@@ -100,6 +100,7 @@ public class FindCollectionElementRewardWindow : MonoBehaviour, IPanel, IGameObj
 
 		private void OnTake(IUIObject btn)
         {
+            takeButton.SetValueChangedDelegate(null);
             // Rewards are granted before the dismiss starts. The window destroys itself when that
             // transition ends.
             data.GetRewardsManager().Process();

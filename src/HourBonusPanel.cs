@@ -81,6 +81,7 @@ public class HourBonusPanel : Singleton<HourBonusPanel>, IPanel, IHudPanel<objec
 
     private void OnTakeButton(IUIObject btn)
     {        
+        takeButton.SetValueChangedDelegate(null);
         // The timer is reset before the silver is added.
         Singleton<HourBonusNotifier>.GetSingleton(false).ResetTimer();
         Game.GetPlayerStats().AddSilver(250, false);

@@ -96,6 +96,7 @@ public class SideQuestRewardPanel : MonoBehaviour, IPanel, IGameObject, IHudPane
         /// </summary>
         void OnTake(IUIObject btn)
         {
+            takeButton.SetValueChangedDelegate(null);
             data.GetRewardsManager().Process();
             if (data.GetId() == "MQ0001")
             {
