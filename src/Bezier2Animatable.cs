@@ -32,10 +32,11 @@ public class Bezier2Animatable : MonoBehaviour
             // apply bezier curve
             timer += Time.deltaTime;
             float t = timer / data.time;
-            // Stops once the elapsed fraction reaches 1. No callback is run.
+            // Stops at the end point once the elapsed fraction reaches 1. No callback is run.
             if(t >= 1.0f)
             {
                 started = false;
+                transform.localPosition = data.end;
                 return;
             }
             else
