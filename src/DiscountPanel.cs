@@ -114,6 +114,7 @@ public class DiscountPanel : Singleton<DiscountPanel>, IPanel, IHudPanel<object>
 	{
 		// Hides when the countdown goes below zero.
 		if (curTime < 0f) {
+			enabled = false;
 			Hide(null);
 		}
 		

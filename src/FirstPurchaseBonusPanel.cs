@@ -136,11 +136,11 @@ public class FirstPurchaseBonusPanel : Singleton<FirstPurchaseBonusPanel>, IPane
             timerText_minutes.Text = string.Format("{0:00}", s2);
         }
         curTime -= Time.deltaTime;
-        // Once the countdown passes zero the labels are cleared and the panel hides. Update keeps
-        // running until the hide transition destroys the object, so Hide can be requested on
-        // several frames.
+        // Once the countdown passes zero the labels are cleared and the panel hides. Update stops
+        // there, so Hide is requested once.
         if(curTime < 0)
         {
+            enabled = false;
             timerText_hours.Text = string.Empty;
             timerText_minutes.Text = string.Empty;
             Hide(null);
