@@ -52,6 +52,7 @@ public class ConfirmDialog : MonoBehaviour, IPanel, IGameObject, IHudPanel<Confi
 
         private InitData data = null;
         private IGameObject parent = null;
+        private bool closing = false;
 
         // Public methods
 
@@ -146,11 +147,18 @@ public class ConfirmDialog : MonoBehaviour, IPanel, IGameObject, IHudPanel<Confi
 
         private void OnPositiveButton(IUIObject btn)
         {
+            // A second press while the dialog hides runs no action.
+            if (closing)
+                return;
+            closing = true;
             ((IHudPanel<InitData>)parent).Hide(data.PositiveAction);
         }
 
         private void OnNegativeButton(IUIObject btn)
         {
+            if (closing)
+                return;
+            closing = true;
             ((IHudPanel<InitData>)parent).Hide(data.NegativeAction);
         }
     }

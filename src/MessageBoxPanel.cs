@@ -78,6 +78,7 @@ public class MessageBoxPanel : MonoBehaviour, IPanel, IGameObject, IHudPanel<Mes
         public SpriteText messageText;
         public UIButton positiveButton;
         public UIButton closeButton;
+        private bool closing;
 
         public override void Init(Data data, IGameObject parent)
         {
@@ -95,6 +96,10 @@ public class MessageBoxPanel : MonoBehaviour, IPanel, IGameObject, IHudPanel<Mes
 
         private void OnPositiveButton(IUIObject btn)
         {
+            // A second press while the box hides runs no action.
+            if (closing)
+                return;
+            closing = true;
             // The positive action runs after the dismiss transition finishes. Anything it opens
             // therefore appears after this box has left the window state.
             parent.GetGameObject().GetComponent<MessageBoxPanel>().Hide(t =>
@@ -106,6 +111,9 @@ public class MessageBoxPanel : MonoBehaviour, IPanel, IGameObject, IHudPanel<Mes
 
         private void OnCloseButton(IUIObject btn)
         {
+            if (closing)
+                return;
+            closing = true;
             // The close action runs after the dismiss transition finishes, the same way as the
             // positive action.
             parent.GetGameObject().GetComponent<MessageBoxPanel>().Hide(t =>
