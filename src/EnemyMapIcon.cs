@@ -1,83 +1,44 @@
-using UnityEngine;
-using System.Collections;
+using System;
 using Veltafen.DataResources;
-using Veltafen.Quests;
+using UnityEngine;
 
-/// <summary>
-/// Tappable enemy in a scene. A valid tap opens the kill panel.
-/// </summary>
-public class EnemyGameObject : MonoBehaviour, IEnemyIcon
+[AddComponentMenu("Game/Npc/Enemy Map Icon")]
+public class EnemyMapIcon : MonoBehaviour, IEnemyIcon
 {
-    private EnemyData data;
-    private int roomId;
+	private EnemyData	data;
+	private int			roomId;
 
-    public void Init(EnemyData enemy, int RoomId)
-    {
-        // The GUID suffix makes the name unique, so the raycast name check in OnTouch matches only
-        // this object.
-        name += System.Guid.NewGuid().ToString();
+	public void Init(EnemyData data, int roomId)
+	{
+		// The GUID suffix gives every icon a unique name for name-based hit tests.
+		name += Guid.NewGuid().ToString();
 
-        data = enemy;
-        roomId = RoomId;
+		this.data		= data;
+		this.roomId		= roomId;
+	}
 
-        GetComponent<InputHandler>().RegisterAction(OnTouch);
+	public EnemyData GetData()
+	{
+		return data;
+	}
 
-        StartCoroutine(CorSound());
-    }
-    IEnumerator CorSound()
-    {
-        // Waits a random 0 to 2 seconds.
-        yield return new WaitForSeconds(Random.value * 2);
-        if ((bool)Singleton<SoundManager>.GetSingleton(false))
-        {
-        }
-    }
+	public int GetRoomId()
+	{
+		return roomId;
+	}
+	
+	public void ShowInfo()
+	{
+		// The info dialog opens only while no window is shown.
+		if (!Game.GetWindowState().ExistWindows())
+		{
+			InfoIconDialog.Data idd		= new InfoIconDialog.Data();
+			idd.Title					= data.GetName();
+			idd.Text					= data.GetDbText();
+			idd.Icon					= data.GetInfoTexture();
+			idd.CloseAction				= null;
 
-    public EnemyData GetData()
-    {
-        return data;
-    }
-
-    public int GetRoomId()
-    {
-        return roomId;
-    }
-
-    /// <summary>
-    /// A tap arrow is added only for this enemy id while that quest is running.
-    /// </summary>
-    public void CreateArrow()
-    {
-        Debug.Log(data.GetId());
-
-        // Uses the same id that is set as ArrowId below.
-        ManualArrow.DestroyArrow(666);
-        if (data.GetId() == "E0001")
-            if (Game.GetQuestManager().GetQuest("MQ0004").IsRunning())
-            {
-                
-                ManualArrow.ManualArrowData manArrow = new ManualArrow.ManualArrowData();
-                manArrow.NeedDestroy = false;
-                manArrow.MoveDirection = ManualArrow.ManualArrowMoveDirection.UpToDown;
-                manArrow.Type = ManualArrow.ArrowType.Tap;
-                manArrow.ArrowId = 666;
-                ManualArrow.Create(manArrow, new Vector3(40f, 400f, -0.2f), transform);
-                SceneUtils.FindObjectOfType<ManualArrow>().gameObject.layer = gameObject.layer; //иначе уведёт панель;
-            }
-    }
-
-
-    private void OnTouch(Vector2 position)
-    {
-        // The object must be hit by the pinch-camera ray. No window may be open, and the
-        // main-camera ray must hit nothing in front of it.
-        if (SceneUtils.PinchCameraRaycastName(position) == name)
-        {
-            if (!Game.GetWindowState().ExistWindows() && string.IsNullOrEmpty(SceneUtils.MainCameraRaycastName(position)))
-            {
-                // The weapon data is looked up by the enemy's weapon id and cast to WeaponData.
-                EnemyManager.CreateKillEnemyPanel(GetData(), (WeaponData)Res.GetStoreResourceManager().GetDiffManager().GetData(GetData().GetWeaponId()), GetRoomId());
-            }
-        }
-    }
+			InfoIconDialog.Create(idd);
+		}
+	}
 }
