@@ -45,12 +45,12 @@ public class PinchManager : Singleton<PinchManager>
     public void DisablePinch(){
         pinchEnabled = false;
         pinchLocked = true;
-        Singleton<PinchCamera>.GetSingleton(false).camera.orthographicSize = 766f;
+        Singleton<PinchCamera>.GetSingleton(false).camera.orthographicSize = MAX_CAMERA_SIZE;
         Singleton<PinchCamera>.GetSingleton(false).transform.position = new Vector3(0f,0f,-500f);
     }
     
     public void ResetPinchCamera() {
-        Singleton<PinchCamera>.GetSingleton(false).camera.orthographicSize = 766f;
+        Singleton<PinchCamera>.GetSingleton(false).camera.orthographicSize = MAX_CAMERA_SIZE;
         Singleton<PinchCamera>.GetSingleton(false).transform.position = new Vector3(0f,0f,-500f);
     }
     
