@@ -48,7 +48,7 @@ public class GiftPanel : Singleton<GiftPanel>, IPanel, IGameObject, IHudPanel<Li
 			Game.GetWindowState ().RemoveWindow (PANEL_NAME);
 			dark.Destroy ();
 			if (completeAction != null) {
-				completeAction ((object)null);
+				completeAction (null);
 			}
 			// Unload runs before Destroy, while this object still exists; the destroy then
 			// triggers OnDestroy, which releases the prefab.

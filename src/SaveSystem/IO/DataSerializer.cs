@@ -33,7 +33,7 @@ namespace SaveSystem.IO
                 // The binder limits which types can come out of the file. Any type it rejects
                 // throws SerializationException.
                 bFormatter.Binder = new SaveDataBinder();
-                objectToSerialize = (Object)bFormatter.Deserialize(stream);
+                objectToSerialize = bFormatter.Deserialize(stream);
                 stream.Close();
                 return objectToSerialize;
         }
