@@ -77,7 +77,10 @@ public class HourBonusNotifier : Singleton<HourBonusNotifier>
         else
         {
             string s = SaveManager.GetString(DATE_KEY, System.DateTime.Now.ToString());
-            System.DateTime prevDate = System.DateTime.Parse(s);
+            // A date that cannot be read, such as one saved under another language setting, reads
+            // as DateTime.MinValue, so the bonus is ready at once.
+            System.DateTime prevDate;
+            System.DateTime.TryParse(s, out prevDate);
             // Seconds since the last saved tick, which includes time the game was closed.
             float diffSeconds = (float)(System.DateTime.Now - prevDate).TotalSeconds; 
 
