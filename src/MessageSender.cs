@@ -143,8 +143,8 @@ public static class MessageSender
 		Send<RequestCompletedStatusSettedHandler>(h => h.OnCompletedStatusSetted(wallId, entryId));
 	}
 
-	// The game server's answers. An answer with no data (or a status other than 1) is the failure,
-	// and the number beside it is the error code.
+	// The game server's answers. An answer with no data (or a status other than -1, which is no
+	// error) is the failure, and the number beside it is the error code.
 	public static void SendRandomUsersReceivedMessage(List<UserData> users)
 	{
 		Send<RandomUsersReceivedHandler>(h =>
@@ -237,7 +237,7 @@ public static class MessageSender
 	{
 		Send<TakeGiftHandler>(h =>
 		{
-			if (status == 1)
+			if (status == -1)
 				h.OnGiftTaken(gift);
 			else
 				h.OnGiftTakenFail(status);
@@ -248,7 +248,7 @@ public static class MessageSender
 	{
 		Send<TakeAllGiftsHandler>(h =>
 		{
-			if (status == 1)
+			if (status == -1)
 				h.OnAllGiftsTaken();
 			else
 				h.OnAllGiftsTakeFail(status);
@@ -259,7 +259,7 @@ public static class MessageSender
 	{
 		Send<RecordWrittenHandler>(h =>
 		{
-			if (status == 1)
+			if (status == -1)
 				h.OnRecordWritten();
 			else
 				h.OnRecordWrittenFail(status);
