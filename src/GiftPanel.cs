@@ -168,31 +168,30 @@ public class GiftPanel : Singleton<GiftPanel>, IPanel, IGameObject, IHudPanel<Li
 
 								Game.GetPlayerStats().AddSilver(-this.price, false);
 								TakeGifts();
+
+								// The counter is read from the network gift manager before RemoveAll;
+								// read afterwards it would always be 0.
+								int count = Singleton<NetworkManager>.GetSingleton().GetGiftManager().GetGifts().Count;
+								if (count > 0) {
+									Game.GetGameCountersManager().IncreaseCounter("AC_RECEIVE_N_GIFTS", count);
+								}
+
+								Singleton<NetworkManager>.GetSingleton().GetGiftManager().RemoveAll();
+								
+								this.list.ClearList(true);
+								
+								if (Singleton<GiftPanel>.GetSingleton (false)) {
+									Singleton<GiftPanel>.GetSingleton (false).UpdateGiftCountText (Singleton<NetworkManager>.GetSingleton ().GetGiftManager ().GetGifts ().Count);
+								}
 								waitObj.GetComponent<WaitOperationObject>().OnSuccess();
 							}, code => {
 								UnityEngine.Debug.Log("take all fail");
 								waitObj.GetComponent<WaitOperationObject>().OnFail();
 							});
 							waitObj.GetComponent<WaitOperationObject>().Init(null, null, null, 60f);
-							// The request goes out before the reply arrives, and the code below
-							// clears the local gift list and UI right away, without waiting for
-							// the result.
+							// The request goes out here; the local gift list and UI are cleared only
+							// when the server answers that it took the gifts.
 							Singleton<NetworkManager>.GetSingleton ().TakeAllGifts (Singleton<NetworkManager>.GetSingleton ().GetUserManager ().GetPlayerId ());
-
-							// The counter is read from the network gift manager before RemoveAll;
-							// read afterwards it would always be 0.
-							int count = Singleton<NetworkManager>.GetSingleton().GetGiftManager().GetGifts().Count;
-							if (count > 0) {
-								Game.GetGameCountersManager().IncreaseCounter("AC_RECEIVE_N_GIFTS", count);
-							}
-
-							Singleton<NetworkManager>.GetSingleton().GetGiftManager().RemoveAll();
-							
-							this.list.ClearList(true);
-							
-							if (Singleton<GiftPanel>.GetSingleton (false)) {
-								Singleton<GiftPanel>.GetSingleton (false).UpdateGiftCountText (Singleton<NetworkManager>.GetSingleton ().GetGiftManager ().GetGifts ().Count);
-							}
 						} else {
 							Bank.ShowBank();						
 						}
