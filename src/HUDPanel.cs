@@ -585,13 +585,13 @@ public class HUDPanel : Singleton<HUDPanel>,IPanel
 
     private void LoadGifts() {
         if (!Game.GetWindowState().ExistWindows() && Game.StorageManager.PlayerInitialized()) {
-            // Input stays locked for the request. Fail and timeout unlock it, and success unlocks
-            // it just before the gift panel opens.
+            // Input stays locked for the request. Fail and timeout unlock it, and so does success,
+            // which then opens the gift panel unless another window opened meanwhile.
             Game.GetGameState().SetInputLocked(true);
             GameObject waitObj = GameObject.Instantiate(PrefabsHolder.GetWaitOperationObjectPrefab(), new Vector3(0, 0, -100), Quaternion.identity) as GameObject;
             waitObj.AddComponent<GiftsReceivedHandler>().RegisterAction(delegate(List<Veltafen.Network.GiftData> lst) {
+                Game.GetGameState().SetInputLocked(false);
                 if (!Game.GetWindowState().ExistWindows()) {
-                    Game.GetGameState().SetInputLocked(false);
                     GiftPanel.Create(lst, null);
                 }
                 waitObj.GetComponent<WaitOperationObject>().OnSuccess();
