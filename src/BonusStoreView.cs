@@ -31,7 +31,7 @@ public class BonusStoreView : MonoBehaviour, IGameObject, ITransactionHolder<ISt
             viewSprite.SetTexture(data.GetTexture());
             viewSprite.SetUVs(new Rect(0.0f, 0.0f, 1f, 1f));
 
-            if (data.GetMoneyType() == MoneyType.silver)
+            if (data.GetMoneyType() == MoneyType.gold)
             {
                 moneySprite.SetTexture(TexturesHolder.GetGoldTexture());
             }

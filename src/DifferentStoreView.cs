@@ -22,7 +22,7 @@ public class DifferentStoreView : MonoBehaviour, IGameObject, ITransactionHolder
             viewSprite.SetTexture(data.GetTexture());
             viewSprite.SetUVs(new Rect(0.0f, 0.0f, 1f, 1f));
 
-            if ((int) data.GetMoneyType() == (int)MoneyType.silver)
+            if ((int) data.GetMoneyType() == (int)MoneyType.gold)
             {
                 moneySprite.SetTexture(TexturesHolder.GetGoldTexture());
             }

@@ -4,7 +4,7 @@ using Xunit;
 public class ReachTests
 {
     [Fact]
-    public void TwoItemsOfOneShopPageAreBoughtByTheirPaths()
+    public void TwoItemsOfOneShopPageAreBoughtByTheirPathsAndEachPageShowsItsPricesCurrency()
     {
         NewProcess.StartNamedGame();
         int magnifiers = Game.GetInventoryManager().GetToolManager().GetItemCount("T001");
@@ -26,6 +26,16 @@ public class ReachTests
         Assert.Equal(magnifiers + 1, Game.GetInventoryManager().GetToolManager().GetItemCount("T001"));
         Assert.Equal(dynamites + 1, Game.GetInventoryManager().GetToolManager().GetItemCount("T002"));
         Assert.Equal(silver - 150, Game.GetPlayerStats().GetSilver());
+
+        // Each page shows the currency of an item's price beside it.
+        foreach (var (tab, item, money) in new[] { ("bonusesTab", "BON001", "silver"), ("foodTab", "F0001", "silver"), ("otherTab", "W001", "silver"), ("otherTab", "CHSC0001", "gold") })
+        {
+            Assert.True(UnityPlayer.Tap(tab));
+            Engine.Run(1f);
+            var screen = new System.IO.StringWriter();
+            UnityPlayer.PrintScreen(screen);
+            Assert.Matches("viewSprite picture " + item + "\\s+moneySprite picture " + money + "_new", screen.ToString());
+        }
         Assert.Empty(Engine.Errors);
     }
 
