@@ -10,11 +10,11 @@ public class MapPlank : MonoBehaviour {
    [SerializeField] private int locationId;
 
    public void Hide() {
-      GetComponent<SpriteBase>().Hide(false);
+      GetComponent<SpriteBase>().Hide(true);
    }
 
    public void Show() {
-      GetComponent<SpriteBase>().Hide(true);
+      GetComponent<SpriteBase>().Hide(false);
    }
 
    public int GetLocationId() {

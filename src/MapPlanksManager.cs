@@ -18,19 +18,19 @@ public class MapDoor : MonoBehaviour
     }
 
     /// <summary>
-    /// In EZ GUI, SpriteBase.Hide(false) makes the sprite visible.
+    /// In EZ GUI, SpriteBase.Hide(true) makes the sprite invisible.
     /// </summary>
     public void Hide()
     {
-        gameObject.GetComponent<SpriteBase>().Hide(false);
+        gameObject.GetComponent<SpriteBase>().Hide(true);
     }
 
     /// <summary>
-    /// In EZ GUI, SpriteBase.Hide(true) makes the sprite invisible.
+    /// In EZ GUI, SpriteBase.Hide(false) makes the sprite visible.
     /// </summary>
     public void Show()
     {
-        gameObject.GetComponent<SpriteBase>().Hide(true);
+        gameObject.GetComponent<SpriteBase>().Hide(false);
     }
 }
 
