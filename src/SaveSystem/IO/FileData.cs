@@ -8,6 +8,12 @@ namespace SaveSystem.IO
 		
 		public string data;
 		
+		/// <summary>
+		/// XmlSerializer, which DataSerializer's XML helpers use, needs a parameterless constructor.
+		/// </summary>
+		public FileData() {
+		}
+		
 		public FileData(string data) {
 			this.data = data;
 		}
