@@ -64,8 +64,9 @@ public class GiftTransaction : ITransaction<GiftTransaction.TransactionData>
                     // Lowers the panel's shown count once per send, whatever Count is.
                     Singleton<GiftFriendsPanel>.GetSingleton().DecreaseElementCount();
 
-                    // Each info type removes from its own store. Any other type removes nothing.
-                    if (product.Element.GetInfoType() == CollectionInfoType.ChargeElement)
+                    // Each info type removes from its own store; story charge elements are kept
+                    // in the other inventory as charge elements are.
+                    if (product.Element.GetInfoType() == CollectionInfoType.ChargeElement || product.Element.GetInfoType() == CollectionInfoType.ChargeStoryCollectionElement)
                     {
                         Game.GetInventoryManager().GetOtherManager().RemoveItem(product.Element.GetId(), product.Count);
                     }
