@@ -43,6 +43,15 @@ public class HostProcess
     /// <summary>One start of another player, with a save folder of its own.</summary>
     public string PlayIn(string saveFolder, params string[] commands)
     {
+        return PlayIn(saveFolder, commands, null, null);
+    }
+
+    /// <summary>
+    /// One start that plays the commands until its output shows the line, then runs the step (e.g. the
+    /// server stops) and plays the rest.
+    /// </summary>
+    public string PlayIn(string saveFolder, string[] commands, string line, Action step, params string[] rest)
+    {
         var start = new ProcessStartInfo("dotnet", "Host.dll " + saveFolder)
         {
             WorkingDirectory = Folder,
@@ -54,8 +63,17 @@ public class HostProcess
         using (Process host = Process.Start(start))
         {
             host.StandardInput.WriteLine(string.Join("\n", commands));
+            string output = "";
+            if (line != null)
+            {
+                host.StandardInput.Flush();
+                for (string read = host.StandardOutput.ReadLine(); read != null; read = read.Contains(line) ? null : host.StandardOutput.ReadLine())
+                    output += read + "\n";
+                step();
+                host.StandardInput.WriteLine(string.Join("\n", rest));
+            }
             host.StandardInput.Close();
-            string output = host.StandardOutput.ReadToEnd();
+            output += host.StandardOutput.ReadToEnd();
             host.WaitForExit();
             return output;
         }

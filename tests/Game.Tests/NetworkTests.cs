@@ -44,6 +44,48 @@ public class NetworkTests
     }
 
     [Fact]
+    public void AllGiftsAreTakenForTheirSilverAndATakeTheServerMissesKeepsThem()
+    {
+        var server = new GameServer();
+        server.Start(CrSettings.ServerUrl);
+        try
+        {
+            var host = new HostProcess("network=\"false\"", "network=\"true\"");
+            string id = Regex.Match(host.PlayFirstStart("a", "tap getRewardButton", "wait 1"), "User id : (\\d+)").Groups[1].Value;
+            SendGifts(id, "CE0002", "CE0003");
+            string taken = host.PlayIn("a", "tap HudGifts", "wait 3", "screen",
+                "tap takeAllButton", "wait 1", "tap useButton", "wait 3", "screen", "tap closeButton", "wait 1", "tap HudCollections", "wait 2", "screen");
+            Assert.Contains("giftCountText \"2\"", taken);
+            Assert.Contains("giftCountText \"0\"", taken);
+            Assert.Contains("playerSilver \"1850\"", taken);
+            Assert.Matches("nameText \"Medal\"\\s+countText \"1\"", taken);
+            Assert.Matches("nameText \"Stamp\"\\s+countText \"1\"", taken);
+
+            // Two more gifts; the server stops before they are taken, so the panel keeps them and takes no silver.
+            SendGifts(id, "CE0004", "CE0005");
+            string failed = host.PlayIn("a", new[] { "tap HudGifts", "wait 3", "screen" }, "giftCountText \"2\"", server.Stop,
+                "tap takeAllButton", "wait 1", "tap useButton", "wait 3", "screen");
+            string afterTake = failed.Substring(failed.LastIndexOf("level:"));
+            Assert.Contains("take all fail", failed);
+            Assert.Contains("giftCountText \"2\"", afterTake);
+            Assert.Single(Regex.Matches(failed, "playerSilver \"(\\d+)\"").Select(m => m.Value).Distinct());
+            Assert.DoesNotContain("Exception", taken + failed);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    /// <summary>Gifts from another player (id 0) to the player, as the game sends them.</summary>
+    private static void SendGifts(string receiver, params string[] items)
+    {
+        foreach (string item in items)
+            new System.Net.Http.HttpClient().PostAsync(CrSettings.ServerUrl + "main.php", new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string>
+                { { "action", "send_gift" }, { "sender", "0" }, { "receiver", receiver }, { "game_id", item }, { "count", "1" } })).Result.EnsureSuccessStatusCode();
+    }
+
+    [Fact]
     public void NetworkModeShowsTheServersNewsAndItsBankAnswersUnpaid()
     {
         NewProcess.WithServer(() =>
