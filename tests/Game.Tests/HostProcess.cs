@@ -66,9 +66,13 @@ public class HostProcess
             string output = "";
             if (line != null)
             {
-                host.StandardInput.Flush();
-                for (string read = host.StandardOutput.ReadLine(); read != null; read = read.Contains(line) ? null : host.StandardOutput.ReadLine())
+                string read;
+                while ((read = host.StandardOutput.ReadLine()) != null)
+                {
                     output += read + "\n";
+                    if (read.Contains(line))
+                        break;
+                }
                 step();
                 host.StandardInput.WriteLine(string.Join("\n", rest));
             }
